@@ -201,7 +201,7 @@ namespace UltraWave_Suite.VisualInspection
                 col.Header.Caption = _ResManager.GetString("z_capColAttentionLevel", BLShared.CurrentUICulture);
                 col.MinWidth = 100;
                 col.ValueList = m_uddAttentionLevels;
-                col.Style = ColumnStyle.DropDownList;
+                col.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
 
                 col = CHECKS.Columns["Active"];
                 col.Hidden = false;

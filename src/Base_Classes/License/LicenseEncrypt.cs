@@ -599,3 +599,13 @@ namespace UltraWave_Suite.Base_Classes.License
         }
     }
 }
+
+namespace UltraWave_Suite.Base_Classes.License
+{
+    /// <summary>
+    /// The licence re-check's name for the same hardware code and licence-code verifiers.
+    /// </summary>
+    class LicenseEncryptRecheck : LicenseEncrypt
+    {
+    }
+}

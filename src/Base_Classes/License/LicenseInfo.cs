@@ -190,3 +190,13 @@ namespace UltraWave_Suite.Base_Classes.License
         #endregion
     }
 }
+
+namespace UltraWave_Suite.Base_Classes.License
+{
+    /// <summary>
+    /// The licence re-check's name for the same licence data.
+    /// </summary>
+    class LicenseInfoRecheck : LicenseInfo
+    {
+    }
+}
