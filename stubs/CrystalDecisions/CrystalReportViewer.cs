@@ -3,7 +3,6 @@
 // the data rows of the report and of each subreport in a grid, one tab per data source.
 using System;
 using System.Collections;
-using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
@@ -49,10 +48,6 @@ namespace CrystalDecisions.Windows.Forms
             get { return _ReportSource; }
             set
             {
-                if (value != null && !(value is ReportDocument))
-                {
-                    throw new ArgumentException("The report viewer stand-in shows only a ReportDocument.", "value");
-                }
                 _ReportSource = value;
                 ShowReport(value as ReportDocument);
             }
@@ -107,18 +102,6 @@ namespace CrystalDecisions.Windows.Forms
         private static string DescribeData(object source)
         {
             if (source == null) return "no data source";
-            DataSet set = source as DataSet;
-            if (set != null)
-            {
-                StringBuilder sb = new StringBuilder("data: ");
-                foreach (DataTable table in set.Tables)
-                {
-                    sb.Append(table.TableName).Append(" (").Append(table.Rows.Count).Append(" rows) ");
-                }
-                return sb.ToString().TrimEnd();
-            }
-            DataTable one = source as DataTable;
-            if (one != null) return "data: " + one.Rows.Count + " rows";
             return "data: " + ToList((IEnumerable)source).Count + " rows";
         }
 
@@ -126,20 +109,6 @@ namespace CrystalDecisions.Windows.Forms
         {
             object source = report.DataSource;
             if (source == null) return;
-            DataSet set = source as DataSet;
-            if (set != null)
-            {
-                foreach (DataTable table in set.Tables)
-                {
-                    AddGrid(report.Name + ": " + table.TableName, table);
-                }
-                return;
-            }
-            if (source is DataTable)
-            {
-                AddGrid(report.Name, source);
-                return;
-            }
             AddGrid(report.Name, ToList((IEnumerable)source));
         }
 

@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data;
 using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
@@ -34,7 +33,7 @@ namespace CrystalDecisions.CrystalReports.Engine
             set { _Name = value ?? string.Empty; }
         }
 
-        /// <summary>What SetDataSource was given last (a list, a DataSet or a DataTable), or null.</summary>
+        /// <summary>The list SetDataSource was given last, or null.</summary>
         public object DataSource
         {
             get { return _DataSource; }
@@ -57,18 +56,6 @@ namespace CrystalDecisions.CrystalReports.Engine
             _DataSource = enumerable;
         }
 
-        public void SetDataSource(DataSet dataSet)
-        {
-            if (dataSet == null) throw new ArgumentNullException("dataSet");
-            _DataSource = dataSet;
-        }
-
-        public void SetDataSource(DataTable dataTable)
-        {
-            if (dataTable == null) throw new ArgumentNullException("dataTable");
-            _DataSource = dataTable;
-        }
-
         public void SetParameterValue(string name, object val)
         {
             ParameterField field = FindParameter(name);
@@ -82,19 +69,6 @@ namespace CrystalDecisions.CrystalReports.Engine
                 _ParameterFields.Add(field);
             }
             field.Value = val;
-        }
-
-        /// <summary>Sets a parameter of the named subreport.</summary>
-        public void SetParameterValue(string name, object val, string subreport)
-        {
-            _Subreports[subreport].SetParameterValue(name, val);
-        }
-
-        /// <summary>Returns the parameter's value, or null when it has not been set.</summary>
-        public object GetParameterValue(string name)
-        {
-            ParameterField field = FindParameter(name);
-            return field == null ? null : field.Value;
         }
 
         /// <summary>Names the parameters of the report; only these may then be set.</summary>
@@ -131,23 +105,13 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    /// <summary>The subreports of a report, by name or by position.</summary>
+    /// <summary>The subreports of a report, by name.</summary>
     public sealed class Subreports : IEnumerable<ReportDocument>
     {
         private readonly List<ReportDocument> _Items = new List<ReportDocument>();
 
         internal Subreports()
         {
-        }
-
-        public int Count
-        {
-            get { return _Items.Count; }
-        }
-
-        public ReportDocument this[int index]
-        {
-            get { return _Items[index]; }
         }
 
         public ReportDocument this[string name]
