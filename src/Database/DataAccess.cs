@@ -21,6 +21,14 @@ namespace UltraWave_Suite.Database
             _Database = DAShared.GetDatabase();
         }
 
+        /// <summary>
+        /// The database this object works on.
+        /// </summary>
+        public IDatabase p_Database
+        {
+            get { return _Database; }
+        }
+
         #region Execute
 
         /// <summary>

@@ -24,6 +24,7 @@ namespace UltraWave_Suite.VisualInspection.Enums
     public enum ResponseActivityLevel
     {
         Pending,
+        Waiting = Pending,
         NotPending,
         Overdue,
     }
