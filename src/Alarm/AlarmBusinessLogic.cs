@@ -20,7 +20,7 @@ namespace UltraWave_Suite.Alarm
     /// Instance flags _IsNewAlarm and _IsEditAlarm steer ValidateAlarmData, so a single instance
     /// should not run saves or updates from more than one thread at once.
     /// </summary>
-    public class AlarmBusinessLogic
+    public partial class AlarmBusinessLogic
     {
         #region - Internal Objects -
         ResourceManager _ResManager = new ResourceManager("UltraWave_Suite.Alarm.AlarmStrings", Assembly.GetExecutingAssembly());
@@ -37,76 +37,6 @@ namespace UltraWave_Suite.Alarm
         private static bool _AttachAlarmUpdated = false;
         #endregion
 
-        #region - Enums -
-
-        public enum AlarmModes
-        {
-            Absolute,
-            Safe,
-            Relative
-        }
-
-        /// <summary>
-        /// The values are the level IDs used by RetrieveAlarmLevel(AlarmLevels), which casts the
-        /// enum to int.
-        /// </summary>
-        public enum AlarmLevels
-        {
-            Normal = 2,
-            Alert = 3,
-            Warning = 4,
-            Danger = 5
-        }
-
-        public enum RelativeLevelTypes
-        {
-            GrowingUp,
-            GrowingDown
-        }
-
-        public enum AlarmUIModes
-        {
-            NewAlarm,
-            EditAlarm,
-            AttachAlarm,
-            AttachWithNew
-        }
-
-        public enum RelativeModes
-        {
-            PreviousValue,
-            ReferenceValue,
-            StartingValue
-        }
-
-        public enum ValidOn
-        {
-            One,
-            Five,
-            Ten,
-            All
-        }
-
-        public enum FieldsOnTrigger
-        {
-            USRMS,
-            USMaxRMS,
-            USCrestFactor,
-            Value,
-            USPeak,
-            //Direct transmission alarm
-            Dry,
-            RelativeHumidity,
-            //Accelerometers alarm
-            RMSAcceleration,
-            PeakAcceleration,
-            CrestFactorAcceleration,
-            RMSSpeed,
-            Temperature,
-            RPM,
-            MFL
-        }
-        #endregion
 
         #region Static Members
         public static bool AttachAlarmUpdated
