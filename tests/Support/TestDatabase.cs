@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using UltraWave_Suite.Database;
+using UltraWave_Suite.DatabaseSetup;
 using Xunit;
 
 // The program keeps its database and caches in static members: the tests run one at a time.
@@ -33,6 +34,17 @@ namespace Suite.Tests.Support
             db.CloseConnection();
 
             DAShared.RegisterDatabase(new PostgreSQLDatabase(settings), false);
+        }
+
+        /// <summary>
+        /// An empty schema as UseEmptySchema gives, with the program's tables created (and
+        /// brought to the program's version) by DbSetupBusinessLogic.NewVersionUpdates, as at
+        /// the program's first start.
+        /// </summary>
+        public static void UseProgramSchema(string Name)
+        {
+            UseEmptySchema(Name);
+            DbSetupBusinessLogic.NewVersionUpdates();
         }
     }
 }
