@@ -332,6 +332,48 @@ namespace UltraWave_Suite.VisualInspection
             return sql;
         }
 
+        /// <summary>
+        /// The node columns and functions the inspection queries read (PostgreSQL only): a node's
+        /// inspection interval, sf_get_nodePath (the node with its path from the top of the tree,
+        /// and with its active descendants when asked) and sf_is_interval_overdue (interval types
+        /// as NodeBusinessLogic.CategoryIntervels: 0 hours, 1 days, 2 weeks, 3 months; no interval
+        /// is never overdue).
+        /// </summary>
+        private string CreateNodeFunctions()
+        {
+            if (m_Provider != Database.DAShared.DbTypes.PostGreSQL)
+                return "";
+            return @"
+                                    ALTER TABLE tbl_mast_nodes ADD COLUMN IF NOT EXISTS visualinspection_interval integer;
+                                    ALTER TABLE tbl_mast_nodes ADD COLUMN IF NOT EXISTS visualinspection_interval_type integer;
+                                    CREATE OR REPLACE FUNCTION sf_get_nodePath(p_node_id integer, p_incl_child_nodes boolean)
+                                    RETURNS TABLE(node_id integer, node_name varchar, node_parentid integer, node_order integer, path_level integer, path_nodeids integer[], path_nodename text, path_nodenames text[], path_order text, root_nodeid integer) AS $$
+                                    WITH RECURSIVE up(node_id, node_parentid, depth) AS (
+                                        SELECT N.node_id, N.node_parentid, 0 FROM tbl_mast_nodes N WHERE N.node_id = p_node_id
+                                        UNION ALL
+                                        SELECT P.node_id, P.node_parentid, U.depth + 1 FROM up U JOIN tbl_mast_nodes P ON P.node_id = U.node_parentid)
+                                    , anc AS (
+                                        SELECT array_agg(N.node_id ORDER BY U.depth DESC) ids, array_agg(N.node_name::text ORDER BY U.depth DESC) names
+                                            , string_agg(lpad('' || N.node_order, 5, '0') || lpad('' || N.node_id, 10, '0'), '.' ORDER BY U.depth DESC) ord
+                                        FROM up U JOIN tbl_mast_nodes N ON N.node_id = U.node_id)
+                                    , tree AS (
+                                        SELECT N.node_id, N.node_name, N.node_parentid, N.node_order, array_length(A.ids, 1) path_level, A.ids path_nodeids, A.names path_nodenames, A.ord path_order
+                                        FROM tbl_mast_nodes N, anc A WHERE N.node_id = p_node_id
+                                        UNION ALL
+                                        SELECT C.node_id, C.node_name, C.node_parentid, C.node_order, T.path_level + 1, T.path_nodeids || C.node_id, T.path_nodenames || C.node_name::text
+                                            , T.path_order || '.' || lpad('' || C.node_order, 5, '0') || lpad('' || C.node_id, 10, '0')
+                                        FROM tree T JOIN tbl_mast_nodes C ON C.node_parentid = T.node_id
+                                        WHERE p_incl_child_nodes AND C.active = true)
+                                    SELECT T.node_id, T.node_name, T.node_parentid, T.node_order, T.path_level, T.path_nodeids, array_to_string(T.path_nodenames, '/')
+                                        , T.path_nodenames, T.path_order, T.path_nodeids[1] FROM tree T;
+                                    $$ LANGUAGE sql STABLE;
+                                    CREATE OR REPLACE FUNCTION sf_is_interval_overdue(p_created_on timestamp, p_interval integer, p_interval_type integer) RETURNS boolean AS $$
+                                    SELECT coalesce(p_created_on + CASE p_interval_type WHEN 0 THEN make_interval(hours => p_interval) WHEN 1 THEN make_interval(days => p_interval)
+                                        WHEN 2 THEN make_interval(weeks => p_interval) WHEN 3 THEN make_interval(months => p_interval) END < localtimestamp, false);
+                                    $$ LANGUAGE sql STABLE;
+                                ";
+        }
+
         public string GetDatabaseCreationSql()
         {
             // The order of these pieces matters because of the foreign keys. Levels and
@@ -342,7 +384,8 @@ namespace UltraWave_Suite.VisualInspection
                 CreateVisualInspectionTable() +
                 CreateIssueTable() +
                 CreateNodeTable() +
-                CreateResponseTable();
+                CreateResponseTable() +
+                CreateNodeFunctions();
         }
 
         public bool CreateDatabaseObjects()

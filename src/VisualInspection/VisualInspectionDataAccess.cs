@@ -420,12 +420,13 @@ namespace UltraWave_Suite.VisualInspection
                 if (Reader != null)
                     Reader.Close();
 
-                _Database.CloseConnection();
+                if (Trans == null)
+                    _Database.CloseConnection();
             }
         }
 
         /// <summary>
-        /// AttentionLevel.Value must be set. The connection is closed whatever Trans is.
+        /// AttentionLevel.Value must be set. The connection is closed only when no transaction was passed.
         /// </summary>
         public bool UpdateIssue(Issue _Issue, IDbTransaction Trans)
         {
@@ -464,7 +465,8 @@ namespace UltraWave_Suite.VisualInspection
             }
             finally
             {
-                _Database.CloseConnection();
+                if (Trans == null)
+                    _Database.CloseConnection();
             }
         }
 
@@ -495,7 +497,8 @@ namespace UltraWave_Suite.VisualInspection
             }
             finally
             {
-                _Database.CloseConnection();
+                if (Trans == null)
+                    _Database.CloseConnection();
             }
         }
 
@@ -715,7 +718,7 @@ namespace UltraWave_Suite.VisualInspection
 
                 if (_softDelete)
                 {
-                    SQLcode = @"update tbl_mast_visualinspectionnodes set active = 0 where vin_id = {0};";
+                    SQLcode = @"update tbl_mast_visualinspectionnodes set active = false where vin_id = {0};";
                 }
                 else
                 {

@@ -10,7 +10,6 @@ using UltraWave_Suite.Operator;
 using UltraWave_Suite.VisualInspection.Enums;
 using System.Resources;
 using UltraWave_Suite.Base_Classes;
-using UltraWave_Suite.General.Base_Classes;
 using System.Reflection;
 using UltraWave_Suite.Node;
 using System.Collections.Generic;

@@ -288,7 +288,7 @@ namespace UltraWave_Suite.VisualInspection
                 //Don't bother if no value is changing.
                 //So, if there is a value before the change, and the
                 //values are the same...then stop processing...
-                if ((e.Cell.Value != null) && (e.NewValue.ToString().Trim() == e.Cell.Value.ToString().Trim()))
+                if ((e.Cell.Value != null) && (e.NewValue != null) && (e.NewValue.ToString().Trim() == e.Cell.Value.ToString().Trim()))
                 {
                     return;
                 }
@@ -352,15 +352,15 @@ namespace UltraWave_Suite.VisualInspection
 
                 if (e.Cell.Band.Index == 0)
                 {
-                    // The confirmation text takes the entity noun as its {0} argument.
-                    sMsg = string.Format(sMsg, _ResManager.GetString("z_visualinspection", BLShared.CurrentUICulture));
+                    // The confirmation text takes the old and the new name.
+                    sMsg = string.Format(sMsg, e.Cell.Value, e.NewValue);
                     // A missing ID means the row has never been saved, so naming it is not a
                     // rename and gets no confirmation.
                     if (((VisualInspection)e.Cell.Row.ListObject).ID.HasValue == false) newRow = true;
                 }
                 else
                 {
-                    sMsg = string.Format(sMsg, _ResManager.GetString("z_issue", BLShared.CurrentUICulture));
+                    sMsg = string.Format(sMsg, e.Cell.Value, e.NewValue);
                     if (((Issue)e.Cell.Row.ListObject).ID.HasValue == false) newRow = true;
                 }
 
