@@ -178,7 +178,7 @@ namespace UltraWave_Suite.Database
         /// <summary>
         /// A command for the statements on the opened connection, in the current transaction.
         /// </summary>
-        private IDbCommand PrepareCommand(string SQL)
+        protected IDbCommand PrepareCommand(string SQL)
         {
             IDbCommand dbCommand = _Database.GetCommand();
             dbCommand.CommandText = SQL;

@@ -68,6 +68,11 @@ namespace UltraWave_Suite.DatabaseSetup
             {
                 new SysConfigBusinessLogic().InitializeSysConfig();
                 LoginUserManager.InitializeLogin();
+                new Sensor.SensorDataAccess().CreateDatabaseObjects();
+                new SystemImage.ImageDataAccess().CreateDatabaseObjects();
+                new Grease.GreaseDataAccess().CreateDatabaseObjects();
+                new Event.EventDataAccess().CreateDatabaseObjects();
+                new Operator.OperatorDataAccess().CreateDatabaseObjects();
                 DA.CommitTransaction();
             }
             catch
