@@ -58,6 +58,7 @@ namespace UltraWave_Suite.Device.Update
             m_filesize = 0;
             localFileStream = null;
             m_Success = false;
+            m_Aborted = false;
             m_remoteFile = remotefile;
             m_localFile = localfile;
 
@@ -172,7 +173,7 @@ namespace UltraWave_Suite.Device.Update
 
             m_BytesTransferred = e.TotalBytesTransferred;
 
-            int percentComplete = (int)((m_BytesTransferred / m_filesize) * 100);
+            int percentComplete = m_filesize > 0 ? (int)(m_BytesTransferred * 100 / m_filesize) : 100;
             DownloadProgressChangedArgs ea = new DownloadProgressChangedArgs(m_BytesTransferred, Convert.ToInt64(m_filesize));            
 
             m_DelegateUpdateProgressBar(e.PercentComplete);

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -12,7 +13,7 @@ namespace UltraWave_Suite.Device.Update
 {
     class WebConnection
     {
-        private string m_url = "http://www.updates.example/license/Service/DeviceUpdateRequest.php";
+        private string m_url = ConfigurationManager.AppSettings["UpdateServiceUrl"];
 
         private string m_licenseNr;
         private string m_serialNr;
@@ -102,7 +103,9 @@ namespace UltraWave_Suite.Device.Update
                 xli.LoadDynamicLicenceParameters(ref licInfo);
                 xli.LoadDynamicKMUSLicenceParameters(ref licInfo);
                 xli.LoadStaticNetworkLicenceParameters(ref licInfo);
+                xli.LoadStaticNetworkKMUSLicenceParameters(ref licInfo);
                 xli.LoadDynamicNetworkLicenceParameters(ref licInfo);
+                xli.LoadDynamicNetworkKMUSLicenceParameters(ref licInfo);
                 if (licInfo.p_DealerLicenseNr != null) 
                 {
                     m_licenseNr = licInfo.p_DealerLicenseNr;
@@ -151,9 +154,10 @@ namespace UltraWave_Suite.Device.Update
             catch(Exception e)
             {
                 Log.Instance.LogMsg("Could not load correct license parameters: " + e.Message, Log.Level.Error);
-                m_licenseNr = "1234";
-                m_serialNr = "4567";
-                m_hardwareNr = "98765";
+                // Only what could not be read is replaced by the placeholder numbers.
+                m_licenseNr = m_licenseNr ?? "1234";
+                m_serialNr = m_serialNr ?? "4567";
+                m_hardwareNr = m_hardwareNr ?? "98765";
             }
 
             m_pcbNr = di.p_PCBNr;
