@@ -19,7 +19,8 @@ namespace UltraWave_Suite.Operator
         public const int DefaultOperatorID = 1;
 
         /// <summary>
-        /// Creates the tables and the default operator (the system user, op_id 1).
+        /// Creates the tables and the default operator (the system user, op_id 1). The logbook holds
+        /// the handheld's login sessions (session start, operator).
         /// </summary>
         public void CreateDatabaseObjects()
         {
@@ -31,6 +32,8 @@ namespace UltraWave_Suite.Operator
                 "op_id integer NOT NULL, node_id integer NOT NULL, CONSTRAINT pk_mast_operatorindb PRIMARY KEY (oi_id), " +
                 "CONSTRAINT uq_operatorindb UNIQUE (op_id, node_id), CONSTRAINT fk_operators FOREIGN KEY (op_id) " +
                 "REFERENCES tbl_mast_operators (op_id) MATCH SIMPLE ON UPDATE NO ACTION ON DELETE CASCADE);" +
+                "CREATE TABLE IF NOT EXISTS tbl_mast_logbook (session timestamp without time zone NOT NULL, op_id integer, " +
+                "CONSTRAINT pk_mast_logbook PRIMARY KEY (session));" +
                 "INSERT INTO tbl_mast_operators (op_id, op_name, op_active) SELECT 1, 'System', true " +
                 "WHERE NOT EXISTS (SELECT 1 FROM tbl_mast_operators WHERE op_id = 1);" +
                 "SELECT setval('seq_operators', (SELECT max(op_id) FROM tbl_mast_operators));");
