@@ -238,10 +238,10 @@ namespace UltraWave_Suite.Reports
                         case StatusReportColumn.Measurement_US_MaxRMS:
                         case StatusReportColumn.Measurement_US_Peak:
                             Unit = "dBµV"; break;
-                        case StatusReportColumn.Measurement_HUM_Value:
                         case StatusReportColumn.Measurement_HUM_RelHumidity:
                             Unit = "%"; break;
                         case StatusReportColumn.Measurement_TEMP_Value:
+                        case StatusReportColumn.Measurement_HUM_Value:
                         case StatusReportColumn.Measurement_HUM_DewPoint:
                             // Temperature and acceleration units depend on the sensor settings.
                             // They are read once here, so the headers do not follow a later change

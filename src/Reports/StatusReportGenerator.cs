@@ -292,13 +292,13 @@ namespace UltraWave_Suite.Reports
                     {
                         var detailItem = (UltraWave_Suite.Measurement.BasicMeasurement)_item.Data;
 
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_DB];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_RMS];
                         cell.Value = detailItem.MeasuredPrimeValue;
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_uV];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_MaxRMS];
                         cell.Value = detailItem.MeasuredPeakValue;
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_Rs_uV];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_Peak];
                         cell.Value = detailItem.RealPeakValue;
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_CF];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_CrestFactor];
                         cell.Value = detailItem.CrestFactor;
                         cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_US_Sensitivity];
                         cell.Value = detailItem.Sensitivity;
@@ -313,12 +313,12 @@ namespace UltraWave_Suite.Reports
                         // A null reading leaves its cell empty instead of writing a value.
                         if (detailItem.MeasuredPrimeValue != null)
                         {
-                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_Temp_Value];
+                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_TEMP_Value];
                             // Readings go through the business logic conversions before they are
                             // written. The stored values are not written as they are.
                             cell.Value = UltraWave_Suite.Measurement.MeasurementBusinessLogic.ConvertTemperatureValue(detailItem.MeasuredPrimeValue.Value, false);
                         }
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_Temp_Emmissivity];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_TEMP_Emissitivity];
                         cell.Value = detailItem.Emissivity;
                     }
                     else { includeItem = false; }
@@ -341,17 +341,17 @@ namespace UltraWave_Suite.Reports
                         var detailItem = (UltraWave_Suite.Measurement.AcceleroStaticMeasurement)_item.Data;
                         if (detailItem.MeasuredPrimeValue != null)
                         {
-                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_ACC_PK];
+                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_ACC_RMS];
                             cell.Value = UltraWave_Suite.Measurement.MeasurementBusinessLogic.ConvertAccelerationValue(detailItem.MeasuredPrimeValue.Value, false);
                         }
                         if (detailItem.RealPeakValue != null)
                         {
-                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_ACC_Rms];
+                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_ACC_Peak];
                             cell.Value = UltraWave_Suite.Measurement.MeasurementBusinessLogic.ConvertAccelerationValue(detailItem.RealPeakValue.Value, false);
                         }
                         if (detailItem.Speed != null)
                         {
-                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_ACC_Vel];
+                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_ACC_Speed];
                             cell.Value = UltraWave_Suite.Measurement.MeasurementBusinessLogic.ConvertVelocityValue(detailItem.Speed.Value, false);
                         }
                     }
@@ -363,14 +363,17 @@ namespace UltraWave_Suite.Reports
                     {
                         var detailItem = (UltraWave_Suite.Measurement.HumidityMeasurement)_item.Data;
 
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_HUM_TEMP];
-                        cell.Value = detailItem.MeasuredPrimeValue;
+                        if (detailItem.MeasuredPrimeValue != null)
+                        {
+                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_HUM_Value];
+                            cell.Value = UltraWave_Suite.Measurement.MeasurementBusinessLogic.ConvertTemperatureValue(detailItem.MeasuredPrimeValue.Value, false);
+                        }
                         if (detailItem.DewPointValue != null)
                         {
-                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_HUM_DEWP];
+                            cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_HUM_DewPoint];
                             cell.Value = UltraWave_Suite.Measurement.MeasurementBusinessLogic.ConvertTemperatureValue(detailItem.DewPointValue.Value, false);
                         }
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_HUM_HUM];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_HUM_RelHumidity];
                         cell.Value = detailItem.MeasuredRelativeHumidityValue;
                     }
                     else { includeItem = false; }
@@ -381,7 +384,7 @@ namespace UltraWave_Suite.Reports
                     {
                         var detailItem = (UltraWave_Suite.Measurement.MFLMeasurement)_item.Data;
 
-                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_MF_MEAS];
+                        cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_MF_Value];
                         cell.Value = detailItem.MeasuredPrimeValue;
                     }
                     else { includeItem = false; }
@@ -423,7 +426,7 @@ namespace UltraWave_Suite.Reports
                         cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     }
 
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_Level];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Status_AlarmLevel];
                     // A measurement without an alarm level shows a grey "N/A". An assigned level
                     // shows its name in bold, in the level's own report colour.
                     if (item.MeasurementAlarmLevel == null)
@@ -439,7 +442,7 @@ namespace UltraWave_Suite.Reports
                     }
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
 
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_MeasuredOn];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Status_Timestamp];
                     cell.Value = item.MeasuredDateTime;
                     cell.Style.Numberformat.Format = "dd mmm yyyy hh:mm";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
@@ -468,7 +471,7 @@ namespace UltraWave_Suite.Reports
                         cell.Value = item.RespondedBy.OperatorName;
                         cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     }
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_Level];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Status_AlarmLevel];
                     // Unlike measurements, a visual inspection response always writes its level
                     // name and colour, with no "N/A" fallback.
                     cell.Value = item.CurrentLevel.Name;
@@ -476,16 +479,16 @@ namespace UltraWave_Suite.Reports
                     cell.Style.Font.Bold = true;
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
 
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_MeasuredOn];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Status_Timestamp];
                     cell.Value = item.RespondedOn;
                     cell.Style.Numberformat.Format = "dd mmm yyyy hh:mm";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
 
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.VI_Name];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.VisualInspection_Name];
                     cell.Value = item.VisualInspection.Name;
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.VI_Issue];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.VisualInspection_Issue];
                     cell.Value = item.Issue.Name;
-                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.VI_Status];
+                    cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.VisualInspection_ResolvedOn];
                     // The resolved time is written as text in the PC culture's "g" format, so it
                     // does not take an Excel date format.
                     cell.Value = item.ResolvedOn.ToStringOrDefault("g", UltraWave_Suite.Base_Classes.BLShared.PCCulture);
@@ -498,12 +501,12 @@ namespace UltraWave_Suite.Reports
             if (includeItem)
             {
                 // Set Default By Type
-                cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_GridRootName];
+                cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.TreeNode_Level];
                 cell.Value = _item.NodePath.Level;
                 cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
 
                 // Sector
-                cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.Measurement_GridLevelName];
+                cell = _worksheet.Cells[rowIndex, colIndex + (int)StatusReportColumn.TreeNode_FullPath];
                 cell.Value = _item.NodePath.Name;
 
                 // Node Paths
