@@ -82,6 +82,26 @@ namespace UltraWave_Suite.Measurement
 
         #endregion
 
+        #region Initialize
+
+        /// <summary>
+        /// Creates the measurement tables (database set-up).
+        /// </summary>
+        public bool InitializeMeasurement()
+        {
+            try
+            {
+                _DataAccess.CreateDatabaseObjects();
+                return true;
+            }
+            catch (Exception exp)
+            {
+                throw new SDTException(exp.Message, "MeasurementBusinessLogic", "InitializeMeasurement()");
+            }
+        }
+
+        #endregion
+
         #region Measurement Grid
 
         /// <summary>

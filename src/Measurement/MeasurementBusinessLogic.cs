@@ -4,14 +4,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using UltraWave_Suite.Base_Classes;
-using UltraWave_Suite.Admin.BL;
-using UltraWave_Suite.ChangeLog.BL;
-using UltraWave_Suite.Route.BL;
 using UltraWave_Suite.Sensor;
 using UltraWave_Suite.Lube;
-using UltraWave_Suite.Instruments;
 using UltraWave_Suite.Views.Measurement;
-using UltraWave_Suite.License;
 
 namespace UltraWave_Suite.Measurement
 {

@@ -565,7 +565,7 @@ namespace UltraWave_Suite.Measurement
                     Reader = this.ExecuteReader(_sSQL);
                     if (Reader.Read())
                     {
-                        BA = (byte[])Reader["wave_data"];
+                        BA = Reader["wave_data"] as byte[];
                         if (BA != null)
                         {
                             // The constructor receives the raw bytes, format and the stored
@@ -648,20 +648,16 @@ namespace UltraWave_Suite.Measurement
                             where   tree.node_key = 2 AND
                                     (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_ultrabasic Max where Max.node_id = A.node_id)  OR
                                      A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_ultrabasic Min where Min.node_id = A.node_id)  OR
-                                     A.mes_id = (select B.mes_id
+                                     A.mes_id in (select B.mes_id
                                                  from    tbl_tran_measur_ultrabasic B
                                                  where   B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_ultrabasic Max where Max.node_id = A.node_id) AND
                                                          B.node_id = A.node_id
                                                  order by B.mes_datetime desc
-                                                 limit 1))
+                                                 limit 10))
 	                        ORDER BY path_order);");
 
 
-                var Command = _Database.GetCommand();
-                Command.CommandText = _sSQL.ToString();
-                Command.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-                Reader = Command.ExecuteReader();
+                Reader = ExecuteReader(_sSQL.ToString());
 
                 DataTable dt = new DataTable();
                 // The rows are loaded into a DataTable, so the returned DataRows stay usable after
@@ -722,20 +718,16 @@ namespace UltraWave_Suite.Measurement
                             where   tree.node_key = 2 AND
                                     (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_acousticbasic Max where Max.node_id = A.node_id)  OR
                                      A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_acousticbasic Min where Min.node_id = A.node_id)  OR
-                                     A.mes_id = (select B.mes_id
+                                     A.mes_id in (select B.mes_id
                                                  from   tbl_tran_measur_acousticbasic B
                                                  where  B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_acousticbasic Max where Max.node_id = A.node_id) AND
                                                         B.node_id = A.node_id
                                                  order by B.mes_datetime desc
-                                                 limit 1))
+                                                 limit 10))
 	                        ORDER BY path_order);");
 
 
-                var Command = _Database.GetCommand();
-                Command.CommandText = _sSQL.ToString();
-                Command.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-                Reader = Command.ExecuteReader();
+                Reader = ExecuteReader(_sSQL.ToString());
 
                 DataTable dt = new DataTable();
                 dt.Load(Reader);

@@ -28,10 +28,9 @@ namespace UltraWave_Suite.Measurement {
         private static List<WaveFile> _WaveFiles = new List<WaveFile>(MeasurementDataAccess._WaveFileCacheCapacity);
 
         /// <summary>
-        /// Returns, for every point (node_key = 2) under ParentID, the first, latest and
-        /// second-latest speed readings. The rows are ordered by tree path. A point with one
-        /// reading yields one row, because its min and max rows are the same row. A point with no
-        /// readings yields no rows.
+        /// Returns, for every point (node_key = 2) under ParentID, the first speed reading and the
+        /// eleven latest (enough for the alarm checks over the last 10). The rows are ordered by
+        /// tree path. A point with no readings yields no rows.
         /// </summary>
         public List<DataRow> GetAllRPMReadingsNeededForAlarmLevel(int ParentID) {
             StringBuilder sb = new StringBuilder();
@@ -69,23 +68,16 @@ namespace UltraWave_Suite.Measurement {
                             "                            where   tree.node_key = 2 AND\r\n" +
                             "                                    (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_rpmbasic Max where Max.node_id = A.node_id)  OR\r\n" +
                             "                                     A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_rpmbasic Min where Min.node_id = A.node_id)  OR\r\n" +
-                            "                                     A.mes_id = (select B.mes_id\r\n" +
+                            "                                     A.mes_id in (select B.mes_id\r\n" +
                             "                                                 from   tbl_tran_measur_rpmbasic B\r\n" +
                             "                                                 where  B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_rpmbasic Max where Max.node_id = A.node_id) AND\r\n" +
                             "                                                        B.node_id = A.node_id\r\n" +
                             "                                                 order by B.mes_datetime desc\r\n" +
-                            "                                                 limit 1))\r\n" +
+                            "                                                 limit 10))\r\n" +
 
                             "\t                        ORDER BY path_order);");
 
-                // The connection is opened here and nothing in this method closes it. Only the
-                // reader is closed, so the connection's lifetime belongs to _Database.
-                IDbCommand currentCmd = _Database.GetCommand();
-                currentCmd.CommandText = sb.ToString();
-                currentCmd.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-
-                dr = currentCmd.ExecuteReader();
+                dr = ExecuteReader(sb.ToString());
 
                 DataTable dt = new DataTable();
 
@@ -147,21 +139,16 @@ namespace UltraWave_Suite.Measurement {
                             "                            where   tree.node_key = 2 AND\r\n" +
                             "                                    (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_tempbasic Max where Max.node_id = A.node_id)  OR\r\n" +
                             "                                     A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_tempbasic Min where Min.node_id = A.node_id)  OR\r\n" +
-                            "                                     A.mes_id = (select B.mes_id\r\n" +
+                            "                                     A.mes_id in (select B.mes_id\r\n" +
                             "                                                 from   tbl_tran_measur_tempbasic B\r\n" +
                             "                                                 where  B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_tempbasic Max where Max.node_id = A.node_id) AND\r\n" +
                             "                                                        B.node_id = A.node_id\r\n" +
                             "                                                order by B.mes_datetime desc\r\n" +
-                            "                                                limit 1))\r\n" +
+                            "                                                limit 10))\r\n" +
 
                             "\t                        ORDER BY path_order);");
 
-                IDbCommand currentCmd = _Database.GetCommand();
-                currentCmd.CommandText = sb.ToString();
-                currentCmd.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-
-                dr = currentCmd.ExecuteReader();
+                dr = ExecuteReader(sb.ToString());
 
                 DataTable dt = new DataTable();
 
@@ -216,20 +203,15 @@ namespace UltraWave_Suite.Measurement {
                             "                            where   tree.node_key = 2 AND\r\n" +
                             "                                    (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_massflowbasic Max where Max.node_id = A.node_id)  OR\r\n" +
                             "                                     A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_massflowbasic Min where Min.node_id = A.node_id)  OR\r\n" +
-                            "                                     A.mes_id = (select B.mes_id\r\n" +
+                            "                                     A.mes_id in (select B.mes_id\r\n" +
                             "                                                 from   tbl_tran_measur_massflowbasic B\r\n" +
                             "                                                 where  B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_massflowbasic Max where Max.node_id = A.node_id) AND\r\n" +
                             "                                                        B.node_id = A.node_id\r\n" +
                             "                                                 order by B.mes_datetime desc\r\n" +
-                            "                                                 limit 1))\r\n" +
+                            "                                                 limit 10))\r\n" +
                             "\t                        ORDER BY path_order);");
 
-                IDbCommand currentCmd = _Database.GetCommand();
-                currentCmd.CommandText = sb.ToString();
-                currentCmd.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-
-                dr = currentCmd.ExecuteReader();
+                dr = ExecuteReader(sb.ToString());
 
                 DataTable dt = new DataTable();
 
@@ -284,20 +266,15 @@ namespace UltraWave_Suite.Measurement {
                             "                            where   tree.node_key = 2 AND\r\n" +
                             "                                    (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_humiditybasic Max where Max.node_id = A.node_id)  OR\r\n" +
                             "                                     A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_humiditybasic Min where Min.node_id = A.node_id)  OR\r\n" +
-                            "                                     A.mes_id = (select B.mes_id\r\n" +
+                            "                                     A.mes_id in (select B.mes_id\r\n" +
                             "                                                 from   tbl_tran_measur_humiditybasic B\r\n" +
                             "                                                 where  B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_humiditybasic Max where Max.node_id = A.node_id) AND\r\n" +
                             "                                                        B.node_id = A.node_id\r\n" +
                             "                                                 order by B.mes_datetime desc\r\n" +
-                            "                                        limit 1))\r\n" +
+                            "                                        limit 10))\r\n" +
                             "\t                        ORDER BY path_order);");
 
-                IDbCommand currentCmd = _Database.GetCommand();
-                currentCmd.CommandText = sb.ToString();
-                currentCmd.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-
-                dr = currentCmd.ExecuteReader();
+                dr = ExecuteReader(sb.ToString());
 
                 DataTable dt = new DataTable();
 
@@ -355,20 +332,15 @@ namespace UltraWave_Suite.Measurement {
                             "                            where   tree.node_key = 2 AND\r\n" +
                             "                                    (A.mes_datetime = (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_accelerobasic Max where Max.node_id = A.node_id)  OR\r\n" +
                             "                                     A.mes_datetime = (select min(Min.mes_datetime) MinDate from tbl_tran_measur_accelerobasic Min where Min.node_id = A.node_id)  OR\r\n" +
-                            "                                     A.mes_id = (select B.mes_id\r\n" +
+                            "                                     A.mes_id in (select B.mes_id\r\n" +
                             "                                                 from   tbl_tran_measur_accelerobasic B\r\n" +
                             "                                                 where  B.mes_datetime < (select max(Max.mes_datetime) MaxDate from tbl_tran_measur_accelerobasic Max where Max.node_id = A.node_id) AND\r\n" +
                             "                                                        B.node_id = A.node_id\r\n" +
                             "                                                 order by B.mes_datetime desc\r\n" +
-                            "                                                 limit 1))\r\n" +
+                            "                                                 limit 10))\r\n" +
                             "\t                        ORDER BY path_order);");
 
-                IDbCommand currentCmd = _Database.GetCommand();
-                currentCmd.CommandText = sb.ToString();
-                currentCmd.Connection = _Database.GetConnection();
-                _Database.OpenConnection();
-
-                dr = currentCmd.ExecuteReader();
+                dr = ExecuteReader(sb.ToString());
 
                 DataTable dt = new DataTable();
 

@@ -93,52 +93,52 @@ namespace UltraWave_Suite.Measurement
 
         public List<BasicMeasurement> GetUltrasoundBasicMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<BasicMeasurement>(SensorBusinessLogic.SensorGroups.Ultrasound_Basic, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<BasicMeasurement>(SensorBusinessLogic.SensorGroups.Ultrasound_Basic, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<BasicMeasurement> GetAcousticBasicMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<BasicMeasurement>(SensorBusinessLogic.SensorGroups.Acoustic_Basic, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<BasicMeasurement>(SensorBusinessLogic.SensorGroups.Acoustic_Basic, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<ExtendedMeasurement> GetUltrasoundExtendedMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<ExtendedMeasurement>(SensorBusinessLogic.SensorGroups.Ultrasound_Extended, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<ExtendedMeasurement>(SensorBusinessLogic.SensorGroups.Ultrasound_Extended, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<ExtendedMeasurement> GetAcousticExtendedMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<ExtendedMeasurement>(SensorBusinessLogic.SensorGroups.Acoustic_Extended, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<ExtendedMeasurement>(SensorBusinessLogic.SensorGroups.Acoustic_Extended, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<AcceleroStaticMeasurement> GetAcceleroStaticMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<AcceleroStaticMeasurement>(SensorBusinessLogic.SensorGroups.Accelerometer_Basic, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<AcceleroStaticMeasurement>(SensorBusinessLogic.SensorGroups.Accelerometer_Basic, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<AcceleroDynamicMeasurement> GetAcceleroDynamicMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<AcceleroDynamicMeasurement>(SensorBusinessLogic.SensorGroups.Accelerometer_Extended, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<AcceleroDynamicMeasurement>(SensorBusinessLogic.SensorGroups.Accelerometer_Extended, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<HumidityMeasurement> GetHumidityMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<HumidityMeasurement>(SensorBusinessLogic.SensorGroups.Humidity_Temperature, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<HumidityMeasurement>(SensorBusinessLogic.SensorGroups.Humidity_Temperature, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<RPMMeasurement> GetRPMMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<RPMMeasurement>(SensorBusinessLogic.SensorGroups.RPM, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<RPMMeasurement>(SensorBusinessLogic.SensorGroups.RPM, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<TemperatureMeasurement> GetTemperatureMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<TemperatureMeasurement>(SensorBusinessLogic.SensorGroups.Tempreture, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<TemperatureMeasurement>(SensorBusinessLogic.SensorGroups.Tempreture, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         public List<MFLMeasurement> GetMFLMeasurements(string[] CategoryIDs, bool WithOperator, bool WithAlarmLevel, bool WithWaveFile, string Filter)
         {
-            return GetMeasurements<MFLMeasurement>(SensorBusinessLogic.SensorGroups.MassFlow, CategoryIDs, WithAlarmLevel, WithWaveFile, Filter);
+            return GetMeasurements<MFLMeasurement>(SensorBusinessLogic.SensorGroups.MassFlow, CategoryIDs, WithOperator, WithAlarmLevel, WithWaveFile, Filter);
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace UltraWave_Suite.Measurement
             try
             {
                 SensorBusinessLogic.SensorGroups CurrentType = Measurement.Sensor.SensorGroupType;
-                bool IsPC = _Database.DbType == DAShared.DbTypes.PostgreSQL;
+                bool IsPC = _Database.DbType == DAShared.DbTypes.PostGreSQL;
                 Dictionary<string, object> Values = new Dictionary<string, object>();
                 Values.Add("node_id", Measurement.CategoryID);
                 Values.Add("mes_flag", Measurement.IsManuallyEntered ? 1 : 0);

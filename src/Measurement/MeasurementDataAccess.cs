@@ -10,12 +10,9 @@ using System.Data.SqlClient;
 
 using UltraWave_Suite.Alarm;
 using UltraWave_Suite.Database;
-using UltraWave_Suite.Instrument;
 using UltraWave_Suite.Operator;
 using UltraWave_Suite.Sensor;
-using UltraWave_Suite.Sensors.US;
 using UltraWave_Suite.Node;
-using UltraWave_Suite.EquipmentItem;
 #endregion
 
 namespace UltraWave_Suite.Measurement
@@ -89,7 +86,7 @@ namespace UltraWave_Suite.Measurement
                             + GetTableName(CurrentType)
                             + " where node_id="
                             + CategoryID.ToString()
-                            + " order by mes_datetime desc;";
+                            + ";";
             }
             else if (RecordCount == 0) //CheckBetweenLevels
             {
@@ -785,8 +782,6 @@ namespace UltraWave_Suite.Measurement
                     {
                         Measurement.InstrumentLCDateTime = Convert.ToDateTime(DataReader["mes_inslcdate"].ToString());
                     }
-
-                    Convert.ToInt32(DataReader["mes_op_id"].ToString());
 
                     // Both constructors read from the current row. They must run before the reader
                     // is closed.
