@@ -1370,7 +1370,7 @@ namespace UltraWave_Suite.Node
             _CurrentMode = BLShared.UIModes.NewEntry;
 
             return SaveCategory(CreateCategory(Guid.Empty, null, CategoryName, ParentID, SoftID, Intervel, IntervelCategory, null, null, 
-            null, null, null, null, null, null, null, null, 0));
+            null, null, null, null, null, null, null, null, null, 0));
         }
 
         public MeasurementNode SaveAndRetrieveCategory(string CategoryName, int ParentID, string SoftID, 
@@ -1479,7 +1479,7 @@ namespace UltraWave_Suite.Node
 
                 string[] TreeNodeIDs = { TreeNodeID.ToString() };
 
-                List<SurveyList> surveyList = survey.RetrieveSurveyListsByItems(TreeNodeIDs);
+                List<SurveyList.SurveyList> surveyList = survey.RetrieveSurveyListsByItems(TreeNodeIDs);
 
                 if (surveyList.Count > 0)
                 {
@@ -2679,7 +2679,7 @@ namespace UltraWave_Suite.Node
             return listToDoList;
         }
 
-        public List<DatabaseView> RetrieveDatabaseViews()
+        public List<Views.Node.DatabaseView> RetrieveDatabaseViews()
         {
             return _DataAccess.GetDatabaseViews();
         }
@@ -3424,7 +3424,7 @@ namespace UltraWave_Suite.Node
 
                         DatabaseNode CurrentDatabaseNode = Node as DatabaseNode;
 
-                        RetTreeElement = new DatabaseView()
+                        RetTreeElement = new Views.TreeView.DatabaseView()
                         {
                             NodeID = CurrentDatabaseNode.NodeID,
                             NodeOrder = CurrentDatabaseNode.NodeOrder,

@@ -5,13 +5,12 @@ using System.Linq;
 using System.Data;
 
 using UltraWave_Suite.Base_Classes;
-using UltraWave_Suite.Base_Classes.BLShared;
+using static UltraWave_Suite.Base_Classes.BLShared;
 using UltraWave_Suite.Database;
 using UltraWave_Suite.SystemConfig;
 using UltraWave_Suite.Persistency.DAL;
 using UltraWave_Suite.Persistency.Model.Filters;
 using UltraWave_Suite.Alarm;
-using UltraWave_Suite.MasterData;
 using UltraWave_Suite.Sensor;
 
 namespace UltraWave_Suite.Node
@@ -613,7 +612,7 @@ namespace UltraWave_Suite.Node
                             return SaveEntireNode(sourceNode);
                         case NodeBusinessLogic.TreeNodeTypes.Category:   // source node is a measurement category
 
-                            if (target.ChildNodeType == NodeBusinessLogic.ChildNodeTypes.Tree)
+                            if (target.ChildNodeType == NodeBusinessLogic.ChildNodeTypes.TreeNode)
                             {                                                            
                                 Log.Instance.LogMsg("Invalid paste. only a tree node can paste under selected node.", Log.Level.Error);
                                 return false;                                
@@ -667,12 +666,12 @@ namespace UltraWave_Suite.Node
             bool bState = false;
 
             // retrieve target node
-            NodeBase target = GetNode(TargetNodeID,false);
+            NodeBase target = GetNode(TargetNodeID, false, false, false, false);
 
             // category should be created only under a tree node. Not like a tree node (can't have tree nodes as childs
             // and a category should be created only if there is no same category in the target node
             if (target.TreeNodeType != NodeBusinessLogic.TreeNodeTypes.Category
-                && target.ChildNodeType != NodeBusinessLogic.ChildNodeTypes.Tree)
+                && target.ChildNodeType != NodeBusinessLogic.ChildNodeTypes.TreeNode)
             {
                 MeasurementNode sourceNodeCategory = GetCategory(SourceNodeID);
 
@@ -696,7 +695,7 @@ namespace UltraWave_Suite.Node
             {
                 if (target.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.Category)
                     Log.Instance.LogMsg("target node is a measurement category. A measurement category can not be a parent of another node", Log.Level.Error);
-                else if (target.ChildNodeType == NodeBusinessLogic.ChildNodeTypes.Tree)
+                else if (target.ChildNodeType == NodeBusinessLogic.ChildNodeTypes.TreeNode)
                     Log.Instance.LogMsg("target node has tree nodes as childs. can not copy a measurement node.", Log.Level.Error);
                 bState = false;
             }

@@ -58,13 +58,10 @@ namespace UltraWave_Suite.Node
                         tnSourceNode.NodeName = GetPasteNodeName(Convert.ToInt32(ParentNode.NodeID),SourceNode.NodeName);
                         tnSourceNode.NodeName170 = string.Empty;
                         tnSourceNode.ParentID = ParentNode.NodeID;
-                        // Order 0 is the floor, so a target at the top keeps the copy at 0 as
-                        // well. Example: target order 3 gives the copy order 2, and the update
-                        // below moves siblings at 3 and above to 4 and above.
-                        if (TargetNode.NodeOrder == 0 )
-                            tnSourceNode.NodeOrder = 0;
-                        else
-                            tnSourceNode.NodeOrder = TargetNode.NodeOrder - 1;
+                        // The copy takes the target's order. Example: target order 3 gives the
+                        // copy order 3, and the update below moves the target and the siblings
+                        // after it to 4 and above.
+                        tnSourceNode.NodeOrder = TargetNode.NodeOrder;
                         //increase order after copy node
                         _sSQL = "update tbl_mast_nodes set node_order=node_order+1 where node_parentid={0} and node_order>={1};";
                         // This shift is written before the copy is saved, so the saved copy is not
@@ -83,10 +80,7 @@ namespace UltraWave_Suite.Node
                         MeasurementNode mnSourceNode = SourceNode as MeasurementNode;
                         //update source node order and parent ID
                         mnSourceNode.ParentID = ParentNode.NodeID;
-                        if (TargetNode.NodeOrder == 0)
-                            mnSourceNode.NodeOrder = 0;
-                        else
-                            mnSourceNode.NodeOrder = TargetNode.NodeOrder - 1;
+                        mnSourceNode.NodeOrder = TargetNode.NodeOrder;
                         //increase order after copy node, if the name does not exist under the parent
                         if (!NodeNameExsits(mnSourceNode, BLShared.UIModes.NewEntry))
                         {
@@ -186,7 +180,7 @@ namespace UltraWave_Suite.Node
                         //increase order after copy node, if the name does not exist under the parent
                         if (!NodeNameExsits(mnSourceNode, BLShared.UIModes.NewEntry))
                         {
-                            _sSQL = "update tbl_mast_nodes set node_order=node_order+1 where node_parentid={0} and node_order>={1};";
+                            _sSQL = "update tbl_mast_nodes set node_order=node_order+1 where node_parentid={0} and node_order>{1};";
                             _sSQL = string.Format(_sSQL, ParentNode.NodeID, TargetNode.NodeOrder);
                             ExecuteSQL(_sSQL);
                             //save node
@@ -338,12 +332,10 @@ namespace UltraWave_Suite.Node
                         }
                         //save source node
                         _TreeNode.ParentID = ParentNode.NodeID;
-                        // Example: target order 3 puts the source at 2, and the target is then
-                        // stored at 4. Other siblings are not renumbered here.
-                        if (TargetNode.NodeOrder == 0)
-                            _TreeNode.NodeOrder = 0;
-                        else
-                            _TreeNode.NodeOrder = TargetNode.NodeOrder-1;
+                        // Example: target order 3 puts the source at 3; the target and the
+                        // siblings after it move to 4 and above.
+                        _TreeNode.NodeOrder = TargetNode.NodeOrder;
+                        IncreaseNodeOrder(Convert.ToInt32(_TreeNode.ParentID), Convert.ToInt32(_TreeNode.NodeOrder));
                         //update drag + drop node
                         UpdateTreeNode(_TreeNode);
                         break;
@@ -369,10 +361,8 @@ namespace UltraWave_Suite.Node
                         }
                         //save source node
                         _MeasurementNode.ParentID = ParentNode.NodeID;
-                        if (TargetNode.NodeOrder == 0)
-                            _MeasurementNode.NodeOrder = 0;
-                        else
-                            _MeasurementNode.NodeOrder = TargetNode.NodeOrder - 1;
+                        _MeasurementNode.NodeOrder = TargetNode.NodeOrder;
+                        IncreaseNodeOrder(Convert.ToInt32(_MeasurementNode.ParentID), Convert.ToInt32(_MeasurementNode.NodeOrder));
                         //update node
                         UpdateCategory(_MeasurementNode);
                         break;
@@ -380,12 +370,10 @@ namespace UltraWave_Suite.Node
                         Log.Instance.LogMsg("Invalid paste. source node has invalid type.", Log.Level.Error);
                         return false;
                 }
-                //increase target node order
-                TargetNode.NodeOrder += 1;
-                if (TargetNode.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.TreeNode)
-                    UpdateTreeNode(TargetNode as TreeNode);
-                else if (TargetNode.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.Category)
-                    UpdateCategory(TargetNode as MeasurementNode);
+                //increase the order of the target and the siblings after it, not of the source
+                _sSQL = "update tbl_mast_nodes set node_order=node_order+1 where node_parentid={0} and node_order>={1} and node_id<>{2};";
+                _sSQL = string.Format(_sSQL, ParentNode.NodeID, TargetNode.NodeOrder, SourceNodeID);
+                ExecuteSQL(_sSQL);
                 return  true;
             }
             catch (Exception ex)
@@ -481,9 +469,9 @@ namespace UltraWave_Suite.Node
                         Log.Instance.LogMsg("Invalid paste. source node has invalid type.", Log.Level.Error);
                         return false;
                 }
-                //increase target node order
-                _sSQL = "update tbl_mast_nodes set node_order=node_order+1 where node_parentid={0} and node_order>={1};";
-                _sSQL = string.Format(_sSQL, ParentNode.NodeID, TargetNode.NodeOrder);
+                //increase the order of the siblings after the target, not of the source
+                _sSQL = "update tbl_mast_nodes set node_order=node_order+1 where node_parentid={0} and node_order>{1} and node_id<>{2};";
+                _sSQL = string.Format(_sSQL, ParentNode.NodeID, TargetNode.NodeOrder, SourceNodeID);
                 ExecuteSQL(_sSQL);
                 return true;
             }

@@ -3,28 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using UltraWave_Suite.Order;
-using UltraWave_Suite.Asset;
-using UltraWave_Suite.Substation;
 using UltraWave_Suite.Alarm;
-using UltraWave_Suite.Alarm.Safe;
-using UltraWave_Suite.Alarm.Absolute;
-using UltraWave_Suite.Alarm.Relative;
-using UltraWave_Suite.Station;
 using UltraWave_Suite.Sensor;
-using UltraWave_Suite.Alarm.Envelop;
 using UltraWave_Suite.Measurement;
-using UltraWave_Suite.Terminology;
-using UltraWave_Suite.ASPEN;
-using UltraWave_Suite.Notification;
-using UltraWave_Suite.Trigger;
-using UltraWave_Suite.Group;
 using UltraWave_Suite.Views;
-using UltraWave_Suite.Comment;
-using UltraWave_Suite.Administration.Role;
-using UltraWave_Suite.Administration.Menu;
-using UltraWave_Suite.Administration.User;
-using UltraWave_Suite.Administration;
 using UltraWave_Suite.Persistency.DAL;
 using UltraWave_Suite.Database;
 using System.Transactions;
@@ -568,7 +550,7 @@ namespace UltraWave_Suite.Node
                             }
                             intParentID = Convert.ToInt32(objCurrentTreeNode.ParentID);
                         }
-                        else if (objCurrentNodeData.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.DataBase)
+                        else if (objCurrentNodeData.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.Database)
                         {
                             break;
                         }
@@ -629,7 +611,7 @@ namespace UltraWave_Suite.Node
             while (true)
             {
                 NodeBase currentNode = GetNode(Convert.ToInt32(TempParentNode));
-                if (currentNode.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.DataBase)
+                if (currentNode.TreeNodeType == NodeBusinessLogic.TreeNodeTypes.Database)
                 {
                     break;
                 }

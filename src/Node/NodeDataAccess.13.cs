@@ -220,7 +220,7 @@ namespace UltraWave_Suite.Node {
                         }
 
                         if (CurNode.NavigationImage != null) {
-                            if (NavigationPictureIDs.Contains(CurNode.NavigationImage.ImageID.ToString())) CurNode.NavigationImage.ImageID = Convert.ToInt32(ImageIDs[CurNode.NavigationImage.ImageID.ToString()]);
+                            if (ImageIDs.Contains(CurNode.NavigationImage.ImageID.ToString())) CurNode.NavigationImage.ImageID = Convert.ToInt32(ImageIDs[CurNode.NavigationImage.ImageID.ToString()]);
                             else {
                                 SysImage RestoreImage = ImageBL.RetrieveImage(Convert.ToInt32(CurNode.NavigationImage.ImageID));
                                 if (RestoreImage != null && RestoreImage.ImageID == CurNode.NavigationImage.ImageID && RestoreImage.ImageType == CurNode.NavigationImage.ImageType) ImageIDs.Add(CurNode.NavigationImage.ImageID.ToString(), CurNode.NavigationImage.ImageID.ToString());
@@ -387,7 +387,7 @@ namespace UltraWave_Suite.Node {
                 BasicMeasurement BM = CureMeasurement as BasicMeasurement;
                 // The grease is replaced by the restored grease found through the old to new ID
                 // map built by RestoreGreases.
-                if (BM != null && BM.Grease != null && BM.Grease.GreaseID != null) BM.Grease = GreaseBusinessLogic.FindGrease(Convert.ToInt32(GreaseIDs[BM.Grease.GreaseID.Value.ToString()]));
+                if (BM != null && BM.Grease != null && BM.Grease.GreaseID != null) BM.Grease = GreaseBusinessLogic.FindGrease(Convert.ToInt32(GreaseIDs[BM.Grease.GreaseID.Value]));
 
                 if (SaveAsNew) NewMesId = MeBL.SaveMeasurementAndRetrieveLastID(CureMeasurement, true);
                 else NewMesId = MeBL.RestoreMeasurementAndRetrieveLastID(CureMeasurement);

@@ -5,19 +5,15 @@ using System.Data;
 using System.Linq;
 
 using UltraWave_Suite.Alarm;
-using UltraWave_Suite.Category.Images;
 using UltraWave_Suite.Database;
-using UltraWave_Suite.Database.DAShared;
+using static UltraWave_Suite.Database.DAShared;
 using UltraWave_Suite.Grease;
 using UltraWave_Suite.Measurement;
 using UltraWave_Suite.Operator;
 using UltraWave_Suite.Persistency.DAL;
-using UltraWave_Suite.SensorBase;
 using UltraWave_Suite.Base_Classes;
-using UltraWave_Suite.SystemImage.Images;
 using UltraWave_Suite.Event;
 using UltraWave_Suite.SystemImage;
-using UltraWave_Suite.Category;
 using UltraWave_Suite.Sensor;
 
 namespace UltraWave_Suite.Node
@@ -373,10 +369,10 @@ namespace UltraWave_Suite.Node
                                         }
                                         else
                                         {
-                                            // A category whose parent's child type is Database
+                                            // A category whose parent already holds tree nodes
                                             // cannot sit there, so it is placed in a rescue branch
                                             // instead.
-                                            if (GetChildNodeType(Convert.ToInt32(iNewID)) == NodeBusinessLogic.TreeNodeTypes.Database)
+                                            if (GetChildNodeType(Convert.ToInt32(iNewID)) == NodeBusinessLogic.ChildNodeTypes.TreeNode)
                                             {
                                                 NodeBusinessLogic NBL = new NodeBusinessLogic();
                                                 int? iRescueID = NBL.RetrieveRescueNodeID();

@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using UltraWave_Suite.Database;
-using UltraWave_Suite.Database.DAShared;
+using static UltraWave_Suite.Database.DAShared;
 using UltraWave_Suite.Node;
-using UltraWave_Suite.SystemImage.ImageBusinessLogic;
+using static UltraWave_Suite.SystemImage.ImageBusinessLogic;
 using UltraWave_Suite.Grease;
 using UltraWave_Suite.Persistency.DAL;
 

@@ -1228,15 +1228,6 @@ namespace UltraWave_Suite.Node
             }
         }
 
-        private static void AddNodeNameParameter(IDbCommand command, string nodeName)
-        {
-            IDbDataParameter parameter = command.CreateParameter();
-            parameter.ParameterName = "@node_name";
-            // A null name is sent as DBNull, so the column gets NULL. The name is passed as a
-            // parameter rather than formatted into the SQL text.
-            parameter.Value = (object)nodeName ?? DBNull.Value;
-            command.Parameters.Add(parameter);
-        }
         #endregion
     }
 }

@@ -4,8 +4,7 @@ namespace UltraWave_Suite.Node
     using System.Collections.Generic;
     using System.Data;
     using UltraWave_Suite.Database;
-    using UltraWave_Suite.Database.DAShared;
-    using UltraWave_Suite.Parameters;
+    using static UltraWave_Suite.Database.DAShared;
     using UltraWave_Suite.Persistency.DAL;
     using UltraWave_Suite.Persistency.Model.Filters;
     using UltraWave_Suite.SystemImage;

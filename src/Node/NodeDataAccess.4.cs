@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using UltraWave_Suite.Database;
 using UltraWave_Suite.BackupRestore;
-using UltraWave_Suite.MeasureType;
-using UltraWave_Suite.MeasureGroup;
-using UltraWave_Suite.CategoryDetail;
 using UltraWave_Suite.Operator;
 using UltraWave_Suite.SystemImage;
 using UltraWave_Suite.Event;
@@ -285,9 +282,9 @@ namespace UltraWave_Suite.Node
                 SurveyDataManager = new SurveyList170DataAccess();
                 // Both survey families are read through one variable. Each data-access object is
                 // used once and then replaced by the next one.
-                Database.GARRALIA170Surveys = SurveyDataManager.RetrieveEntireSurvey(DatabaseID, true);
+                Database.SDT170Surveys = SurveyDataManager.RetrieveEntireSurvey(DatabaseID, true);
                 SurveyDataManager = new SurveyList270DataAccess();
-                Database.GARRALIA270Surveys = SurveyDataManager.RetrieveEntireSurvey(DatabaseID, true);
+                Database.SDT270Surveys = SurveyDataManager.RetrieveEntireSurvey(DatabaseID, true);
 
                 // Retrieve grease list
                 Database.GreaseList = GreaseBusinessLogic.RetrieveGrease();

@@ -307,6 +307,8 @@ namespace UltraWave_Suite.Node
                                 Det.GreaseId = Convert.ToInt32(R["grease_id"].ToString());
                             if (R["max_grease_qty"].ToString() != string.Empty)
                                 Det.MaxGreaseQty = Convert.ToInt32(R["max_grease_qty"].ToString());
+                            if (R["max_grease_shot"].ToString() != string.Empty)
+                                Det.MaxGreaseShot = Convert.ToInt32(R["max_grease_shot"].ToString());
                             if (R["stop_at_max_grease"].ToString() != string.Empty)
                                 Det.StopAtMaxGrease = Convert.ToInt32(R["stop_at_max_grease"].ToString());
                         }
@@ -400,6 +402,8 @@ namespace UltraWave_Suite.Node
                             Det.GreaseId = Convert.ToInt32(R["grease_id"].ToString());
                         if (R["max_grease_qty"].ToString() != string.Empty)
                             Det.MaxGreaseQty = Convert.ToInt32(R["max_grease_qty"].ToString());
+                        if (R["max_grease_shot"].ToString() != string.Empty)
+                            Det.MaxGreaseShot = Convert.ToInt32(R["max_grease_shot"].ToString());
                         if (R["stop_at_max_grease"].ToString() != string.Empty)
                             Det.StopAtMaxGrease = Convert.ToInt32(R["stop_at_max_grease"].ToString());
                     }

@@ -27,11 +27,8 @@ using UltraWave_Suite.Alarm;
 using UltraWave_Suite.SystemImage;
 using UltraWave_Suite.Sensor;
 using UltraWave_Suite.Base_Classes;
-using UltraWave_Suite.ImageUtils;
 using UltraWave_Suite.Database;
 using UltraWave_Suite.Event;
-using UltraWave_Suite.AssetManagement;
-using UltraWave_Suite.Persistency.Model.Entities;
 using UltraWave_Suite.Persistency.DAL;
 using UltraWave_Suite.Persistency.Model.Filters;
 
@@ -164,6 +161,10 @@ namespace UltraWave_Suite.Node
                             if (pReader["max_grease_qty"].ToString() != string.Empty)
                             {
                                 pCategoryDetail.MaxGreaseQty = Convert.ToInt32(pReader["max_grease_qty"].ToString());
+                            }
+                            if (pReader["max_grease_shot"].ToString() != string.Empty)
+                            {
+                                pCategoryDetail.MaxGreaseShot = Convert.ToInt32(pReader["max_grease_shot"].ToString());
                             }
                         }
                         // stop_at_max_grease is only read from version 11 onward, but the version

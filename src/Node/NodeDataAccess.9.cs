@@ -7,20 +7,13 @@ using System.Transactions;
 using System.Windows.Forms;
 
 using UltraWave_Suite;
-using UltraWave_Suite.Note;
 using UltraWave_Suite.SystemImage;
 using UltraWave_Suite.Alarm;
 using UltraWave_Suite.Lube;
 using UltraWave_Suite.Event;
-using UltraWave_Suite.Route;
 using UltraWave_Suite.Database;
-using UltraWave_Suite.Equipment;
 using UltraWave_Suite.Measurement;
-using UltraWave_Suite.Measurement.FreeHand;
-using UltraWave_Suite.Printing;
 using UltraWave_Suite.Sensor;
-using UltraWave_Suite.Data;
-using UltraWave_Suite.Data.PDF;
 
 namespace UltraWave_Suite.Node
 {
@@ -534,6 +527,11 @@ namespace UltraWave_Suite.Node
                     if (reader["max_grease_qty"].ToString() != String.Empty)
                     {
                         categoryDetail.MaxGreaseQty = Convert.ToInt32(reader["max_grease_qty"].ToString());
+                    }
+
+                    if (reader["max_grease_shot"].ToString() != String.Empty)
+                    {
+                        categoryDetail.MaxGreaseShot = Convert.ToInt32(reader["max_grease_shot"].ToString());
                     }
 
                     if (reader["stop_at_max_grease"].ToString() != String.Empty)

@@ -8,15 +8,8 @@ using System.Windows.Forms;
 using System.Data;
 using UltraWave_Suite.Persistency.DAL;
 using UltraWave_Suite.Persistency.Model;
-using UltraWave_Suite.Persistency.Events;
-using UltraWave_Suite.InputFile;
 using UltraWave_Suite.Persistency.Model.Filters;
 using UltraWave_Suite.Event;
-using UltraWave_Suite.Analysis;
-using UltraWave_Suite.Persistency.Communication;
-using UltraWave_Suite.Firmware;
-using UltraWave_Suite.Persistency.Logging;
-using UltraWave_Suite.Files;
 using UltraWave_Suite.Alarm;
 
 namespace UltraWave_Suite.Node

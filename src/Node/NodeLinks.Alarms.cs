@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using UltraWave_Suite.Alarm;
 
 namespace UltraWave_Suite.Node
 {
@@ -9,7 +8,7 @@ namespace UltraWave_Suite.Node
     public partial class TreeNode
     {
         [XmlIgnore]
-        public AlarmLevel AlarmLevel { get; set; }
+        public Alarm.AlarmLevel AlarmLevel { get; set; }
     }
 
     public partial class MeasurementNode
@@ -17,7 +16,7 @@ namespace UltraWave_Suite.Node
         private List<Alarm.Alarm> _AttachedAlarms = new List<Alarm.Alarm>();
 
         [XmlIgnore]
-        public AlarmLevel AlarmLevel { get; set; }
+        public Alarm.AlarmLevel AlarmLevel { get; set; }
 
         public List<Alarm.Alarm> AttachedAlarms
         {
@@ -30,23 +29,22 @@ namespace UltraWave_Suite.Node
 namespace UltraWave_Suite.Views.TreeView
 {
     using System.Collections.Generic;
-    using UltraWave_Suite.Alarm;
-
+    
     public partial class TreeNodeView
     {
-        public AlarmLevel AlarmLevel { get; set; }
+        public UltraWave_Suite.Alarm.AlarmLevel AlarmLevel { get; set; }
     }
 
     public partial class CategoryView
     {
-        private List<Alarm.Alarm> _AttachedAlarms = new List<Alarm.Alarm>();
+        private List<UltraWave_Suite.Alarm.Alarm> _AttachedAlarms = new List<UltraWave_Suite.Alarm.Alarm>();
 
-        public AlarmLevel AlarmLevel { get; set; }
+        public UltraWave_Suite.Alarm.AlarmLevel AlarmLevel { get; set; }
 
-        public List<Alarm.Alarm> AttachedAlarms
+        public List<UltraWave_Suite.Alarm.Alarm> AttachedAlarms
         {
             get { return _AttachedAlarms; }
-            set { _AttachedAlarms = value ?? new List<Alarm.Alarm>(); }
+            set { _AttachedAlarms = value ?? new List<UltraWave_Suite.Alarm.Alarm>(); }
         }
     }
 }
