@@ -91,6 +91,8 @@ namespace UltraWave_Suite.Narration
             this.MinimizeBox = false;
             this.Name = "frmEventType";
             this.Load += new System.EventHandler(this.frmEventType_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmEventType_FormClosing);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmEventType_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.ultraGroupBox1)).EndInit();
             this.ultraGroupBox1.ResumeLayout(false);
             this.ultraGroupBox1.PerformLayout();

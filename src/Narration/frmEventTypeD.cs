@@ -206,7 +206,7 @@ namespace UltraWave_Suite.Narration
             try
             {
                 if ((_CurrentStatus == UIStatus.ModifyInProgress)
-                    && (MessageBox.Show(_ResManager.GetString("z_msgconfirmclose", BLShared.CurrentUICulture), _ResManager.GetString("z_msgconfirmclose", BLShared.CurrentUICulture), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No))
+                    && (MessageBox.Show(_ResManager.GetString("z_msgconfirmclose", BLShared.CurrentUICulture), _ResManager.GetString("capConfirm", BLShared.CurrentUICulture), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No))
                 {
                     e.Cancel = true;
                 }
