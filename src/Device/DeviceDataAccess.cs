@@ -1228,7 +1228,7 @@ namespace UltraWave_Suite.Device
                 {
                     // The file name is prefixed with the wave id, so two recordings with the same
                     // name do not overwrite each other. The same name goes into the row.
-                    string path = _WaveFileFolder + @"\" + WaveFiles[i].WaveFileID.ToString() + WaveFiles[i].WaveFileName;
+                    string path = Path.Combine(_WaveFileFolder, WaveFiles[i].WaveFileID.ToString() + WaveFiles[i].WaveFileName);
                     // The whole stream is rewound and buffered. Its length must fit in an int.
                     byte[] bytes = new byte[Convert.ToInt32(WaveFiles[i].WaveFileStream.Length)];
                     WaveFiles[i].WaveFileStream.Position = 0;
@@ -1503,7 +1503,7 @@ namespace UltraWave_Suite.Device
 
             // Every download targets the same transfer.wav. The WaveFile object is built
             // immediately after the transfer, before the next call replaces the file.
-            string localPath = m_MyDocFolder + @"\Documents\" + _CompanyLabel + @"\UAS\Data\WaveFiles\transfer.wav";
+            string localPath = Path.Combine(_WaveFileFolder, "transfer.wav");
 
             try
             {

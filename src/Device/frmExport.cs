@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using PortController.NET;
 using UltraWave_Suite.Base_Classes;
-using starksoft.Aspen.SDTTransfer;
 using UltraWave_Suite.Base_Classes.XML;
 using UltraWave_Suite.Device.Synchronisation;
+using UltraWave_Suite.Device.Update;
 using System.Resources;
 using System.Reflection;
 using FSM.DotNetSSH;
@@ -36,6 +36,7 @@ namespace UltraWave_Suite.Device
         /// Documents\&lt;company label&gt;\UAS.
         /// </summary>
         string m_MyDocFolder = BLShared.GetAllUsersPublicFolder(); 
+        private bool m_FirmwareUpdate;
         private string m_progress_text;
         private string m_subProgress_text;
         private int m_progress_value;
@@ -64,12 +65,77 @@ namespace UltraWave_Suite.Device
                 if (xmldeviceconnection.LoadSDT270IP(ref ip))
                     txt_ImportIP.Text = ip;
                 else
-                    txt_ImportIP.Text = "192.168.200.1";
+                    txt_ImportIP.Text = XMLDeviceConnection.USBAddress;
             }
             catch (Exception ex)
             {
                 Log.Instance.LogMsg("frmExport: Error loading default IP from device connectivity file: " + ex.Message, Log.Level.Error);
                 MessageBox.Show(_ResManager.GetString("String35", BLShared.CurrentUICulture));
+            }
+        }
+
+        /// <summary>
+        /// The firmware update window: the same window, whose start button installs the update
+        /// that the update service names for the connected device.
+        /// </summary>
+        public frmExport(bool FirmwareUpdate) : this()
+        {
+            m_FirmwareUpdate = FirmwareUpdate;
+            if (FirmwareUpdate)
+                Text = "Update Firmware";
+        }
+
+        /// <summary>
+        /// Identifies the device, downloads the update the service names for it and installs it
+        /// with the forced update's steps; the device restarts when more than its program changed.
+        /// </summary>
+        private void UpdateFirmware()
+        {
+            try
+            {
+                if (btn_USB.Checked)
+                    txt_ImportIP.Text = XMLDeviceConnection.USBAddress;
+                p_progress_text = "Checking device";
+                TransferForm identification = new TransferForm(txt_ImportIP.Text, false, null, null, null);
+                identification.AddDownloadScpFile(XMLDeviceInfo.DeviceInfoFile, @"/var/lock/sdt270appInfo.xml");
+                identification.ShowDialog();
+                if (!identification.p_result)
+                {
+                    MessageBox.Show(_ResManager.GetString("String43", BLShared.CurrentUICulture).Replace("\\n", "\n"), _ResManager.GetString("String39", BLShared.CurrentUICulture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                XMLDeviceInfo deviceInfo = DeviceUpdate.LoadDeviceInfo(true);
+                BLShared.DeviceTypeConnected = deviceInfo.p_PCBIssue == "9" ? BLShared.DeviceType.SDT270_mk2
+                    : (deviceInfo.p_PCBIssue != string.Empty && Convert.ToInt32(deviceInfo.p_PCBIssue) <= 8) ? BLShared.DeviceType.SDT270_mk1 : BLShared.DeviceType.unknown;
+
+                p_progress_text = "Downloading the update";
+                DeviceUpdate update = DeviceUpdate.Download(deviceInfo, DeviceUpdate.DownloadFolder,
+                    delegate(int percent) { SetSubProgressValue(percent); }, delegate(int min, int max, int value) { SetSubProgressText(p_subProgress_text, max); });
+                if (update.p_Firmware == null && update.p_Kernel == null && update.p_Fpga == null && update.p_Uboot == null)
+                {
+                    p_progress_text = "The device is up to date.";
+                    MessageBox.Show(p_progress_text + " " + update.p_Message);
+                    return;
+                }
+                p_progress_text = "Updating the device";
+                p_progress_value = 0;
+                progressBar1.Maximum = 80 + update.p_Libs.Count * 10 + update.p_Programs.Count * 20 + update.p_Archives.Count * 20;
+                if (!ForceDeviceUpdate_New(update.p_Firmware, update.p_Fpga, update.p_Kernel, update.p_Uboot, update.p_Programs, update.p_Libs, update.p_Archives))
+                    return;
+                if (update.p_Kernel != null || update.p_Fpga != null || update.p_Uboot != null)
+                {
+                    TransferForm rebootForm = new TransferForm(txt_ImportIP.Text, false, null, null, null);
+                    rebootForm.AddSystemCommandScp(@"/sbin/reboot", false);
+                    rebootForm.ShowDialog();
+                }
+                p_progress_value = progressBar1.Maximum;
+                MessageBox.Show(_ResManager.GetString("z_msgUpdateCompletedRestart", BLShared.CurrentUICulture).Replace("\\n", "\n"), _ResManager.GetString("z_capUpdateCompletedRestart", BLShared.CurrentUICulture), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                Close();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.LogMsg("Firmware update error: " + ex.Message, Log.Level.Error);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -89,7 +155,7 @@ namespace UltraWave_Suite.Device
                 // before it is used.
                 if (btn_USB.Checked == true)
                 {
-                    txt_ImportIP.Text = "192.168.200.1";
+                    txt_ImportIP.Text = XMLDeviceConnection.USBAddress;
                 }
                 else
                 {
@@ -142,7 +208,7 @@ namespace UltraWave_Suite.Device
                     // below read it from the local path after the dialog closes.
                     TransferForm identificationTransferForm = new TransferForm(txt_ImportIP.Text, false,
                         new FileTransferEvent(sshCp_OnTransferStart), new FileTransferEvent(sshCp_OnTransferProgress), new FileTransferEvent(sshCp_OnTransferEnd));
-                    identificationTransferForm.AddDownloadScpFile(m_MyDocFolder + "\\Documents\\" + _CompanyLabel + "\\UAS\\device.xml", @"/var/lock/sdt270appInfo.xml");
+                    identificationTransferForm.AddDownloadScpFile(XMLDeviceInfo.DeviceInfoFile, @"/var/lock/sdt270appInfo.xml");
                     identificationTransferForm.ShowDialog();
                     // A false result is turned into an exception so that every identification
                     // failure ends in the same message and closes the window.
@@ -209,29 +275,31 @@ namespace UltraWave_Suite.Device
                     {
                         p_progress_text = "Force device update";
                         p_progress_value = 0;
-                        string firmwarefilename = Application.StartupPath + @"\Resources\firmware\sdt270app.r1139";
-                        string fpgafilename = Application.StartupPath + @"\Resources\firmware\sdt270.bit.r378";
-                        string kernelfilename = Application.StartupPath + @"\Resources\firmware\uImage.r1131";
+                        string firmwarefilename = FirmwareFolder("firmware") + @"sdt270app.r1139";
+                        string fpgafilename = FirmwareFolder("firmware") + @"sdt270.bit.r378";
+                        string kernelfilename = FirmwareFolder("firmware") + @"uImage.r1131";
                         List<FTPFile> progList = new List<FTPFile>();
                         List<FTPFile> libList = new List<FTPFile>();
                         List<FTPFile> arcList = new List<FTPFile>();
                         FTPFile tempFtpFile;
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware\", "calibserver.r959");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware") + @"", "calibserver.r959");
                         progList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware\", "updateserver.r906");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware") + @"", "updateserver.r906");
                         progList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware\", "libsqlite3-3.6.23.1.so.0");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware") + @"", "libsqlite3-3.6.23.1.so.0");
                         libList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware\", "libsqlite3-3.6.23.1.so.0.8.6");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware") + @"", "libsqlite3-3.6.23.1.so.0.8.6");
                         libList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware\", "startupmod.r100");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware") + @"", "startupmod.r100");
                         arcList.Add(tempFtpFile);
 
                         // Scale for this run: 50 + 2 libs * 10 + 2 programs * 20 + 1 archive * 20
                         // = 130. The progress setter clamps at this maximum, so extra increments
                         // do not overflow the bar.
                         progressBar1.Maximum = 50 + libList.Count * 10 + progList.Count * 20 + arcList.Count * 20;
-                        ForceDeviceUpdate_New(firmwarefilename, fpgafilename, kernelfilename, null, progList, libList, arcList);
+                        // A failed update has shown its message; nothing is uploaded then.
+                        if (!ForceDeviceUpdate_New(firmwarefilename, fpgafilename, kernelfilename, null, progList, libList, arcList))
+                            return;
                         updateRequested = true;
                     }
                 }
@@ -243,31 +311,32 @@ namespace UltraWave_Suite.Device
                     {
                         p_progress_text = "Force device update";
                         p_progress_value = 0;
-                        string firmwarefilename = Application.StartupPath + @"\Resources\firmware-mk2\sdt270app.r20289";
+                        string firmwarefilename = FirmwareFolder("firmware-mk2") + @"sdt270app.r20289";
                         // A null FPGA file name makes ForceDeviceUpdate_New skip the bitstream
                         // step.
                         string fpgafilename = null;
                         if (Convert.ToInt32(XMLDeviceInfo.p_fpgaVersion) < 69)
                         {
-                            fpgafilename = Application.StartupPath + @"\Resources\firmware-mk2\sdt270mk2.bit.rev69";
+                            fpgafilename = FirmwareFolder("firmware-mk2") + @"sdt270mk2.bit.rev69";
                         }
-                        string kernelfilename = Application.StartupPath + @"\Resources\firmware-mk2\uImage.r2010";
-                        string ubootfilename = Application.StartupPath + @"\Resources\firmware-mk2\u-boot.bin.rev15";
+                        string kernelfilename = FirmwareFolder("firmware-mk2") + @"uImage.r2010";
+                        string ubootfilename = FirmwareFolder("firmware-mk2") + @"u-boot.bin.rev15";
                         List<FTPFile> progList = new List<FTPFile>();
                         List<FTPFile> libList = new List<FTPFile>();
                         List<FTPFile> arcList = new List<FTPFile>();
                         FTPFile tempFtpFile;
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware-mk2\", "calibserver.rev1051");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware-mk2") + @"", "calibserver.rev1051");
                         progList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware-mk2\", "updateserver.rev1051");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware-mk2") + @"", "updateserver.rev1051");
                         progList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware-mk2\", "sdt270stop.rev2");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware-mk2") + @"", "sdt270stop.rev2");
                         progList.Add(tempFtpFile);
-                        tempFtpFile = new FTPFile(Application.StartupPath + @"\Resources\firmware-mk2\", "startup_virtualserver.r100");
+                        tempFtpFile = new FTPFile(FirmwareFolder("firmware-mk2") + @"", "startup_virtualserver.r100");
                         arcList.Add(tempFtpFile);
                         // mk2 scale: 60 + 0 libs * 10 + 3 programs * 20 + 1 archive * 20 = 140.
                         progressBar1.Maximum = 60 + libList.Count * 10 + progList.Count * 20 + arcList.Count * 20;
-                        ForceDeviceUpdate_New(firmwarefilename, fpgafilename, kernelfilename, ubootfilename, progList, libList, arcList);
+                        if (!ForceDeviceUpdate_New(firmwarefilename, fpgafilename, kernelfilename, ubootfilename, progList, libList, arcList))
+                            return;
                         updateRequested = true;
                         // A new bitstream leads to power-off instead of reboot at the end.
                         if (fpgafilename != null)
@@ -311,6 +380,14 @@ namespace UltraWave_Suite.Device
                     else if (BLShared.DeviceTypeConnected == BLShared.DeviceType.SDT270_mk2)
                     {
                         transferForm.AddUploadScpFile(BL.SQLiteFileName, @"/home/predmain_sdt270_mk2.db");
+                    }
+                    else
+                    {
+                        // An unknown model gets no database, so the upload has failed.
+                        Log.Instance.LogMsg("No database upload for an unknown device, PCB issue " + XMLDeviceInfo.p_PCBIssue, Log.Level.Error);
+                        MessageBox.Show(_ResManager.GetString("String43", BLShared.CurrentUICulture).Replace("\\n", "\n"));
+                        Close();
+                        return;
                     }
                     Log.Instance.LogMsg("Uploading " + BL.SQLiteFileName, Log.Level.Verbose);
                     transferForm.ShowDialog();
@@ -467,6 +544,11 @@ namespace UltraWave_Suite.Device
 
         private void button1_Click(object sender, EventArgs e)
         {
+            if (m_FirmwareUpdate)
+            {
+                UpdateFirmware();
+                return;
+            }
             // Export runs only after the user confirms the warning.
             if (MessageBox.Show(_ResManager.GetString("z_msgTransferFromPcToDevice", BLShared.CurrentUICulture).Replace("\\n", "\n"), _ResManager.GetString("z_txtTransferFromPcToDevice", BLShared.CurrentUICulture), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
                 Export();
@@ -628,9 +710,8 @@ namespace UltraWave_Suite.Device
                 }
                 else if (e.KeyCode == Keys.Enter)
                 {
-                    // Enter starts the export directly, without the confirmation shown by the
-                    // button.
-                    Export();
+                    // Enter does what the start button does.
+                    button1_Click(sender, EventArgs.Empty);
                 }
             }
             catch (System.Exception ex)
@@ -662,7 +743,7 @@ namespace UltraWave_Suite.Device
         /// bar, and each image is uploaded under an .update name before being copied over the live
         /// name.
         /// </summary>
-        private void ForceDeviceUpdate_New(String firmwareFileName, String fpgaFileName, String kernelFileName, String ubootFileName, List<FTPFile> progList, List<FTPFile> libList, List<FTPFile> tarImagesList)
+        private bool ForceDeviceUpdate_New(String firmwareFileName, String fpgaFileName, String kernelFileName, String ubootFileName, List<FTPFile> progList, List<FTPFile> libList, List<FTPFile> tarImagesList)
         {
             TransferForm transferForm = null;
             try
@@ -696,7 +777,7 @@ namespace UltraWave_Suite.Device
                                 string msg = _ResManager.GetString("String66", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 string cap = _ResManager.GetString("z_capUPProgramError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
+                                return false;
                             }
                             Log.Instance.LogMsg(String.Format("Uploaded archive {0}.", filename), Log.Level.Verbose);
                             // ClearFiles empties the queued task so the next ShowDialog runs only
@@ -716,7 +797,7 @@ namespace UltraWave_Suite.Device
                                 string msg = _ResManager.GetString("String67", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 string cap = _ResManager.GetString("z_capUPProgramError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
+                                return false;
                             }
                             Log.Instance.LogMsg(filename + " installed.", Log.Level.Verbose);
                             transferForm.ClearFiles();
@@ -743,7 +824,7 @@ namespace UltraWave_Suite.Device
                                 string msg = _ResManager.GetString("z_msgUPLibError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 string cap = _ResManager.GetString("z_capUPLibError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
+                                return false;
                             }
                             Log.Instance.LogMsg(String.Format("Uploaded lib {0}.", filename), Log.Level.Verbose);
                             transferForm.ClearFiles();
@@ -781,7 +862,7 @@ namespace UltraWave_Suite.Device
                                 string msg = _ResManager.GetString("z_msgCloseProcessError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 string cap = _ResManager.GetString("z_capCloseProcessError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
+                                return false;
                             }
                             Log.Instance.LogMsg("Stopped process.", Log.Level.Verbose);
                             transferForm.ClearFiles();
@@ -796,7 +877,7 @@ namespace UltraWave_Suite.Device
                                 string msg = _ResManager.GetString("z_msgUPProgramError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 string cap = _ResManager.GetString("z_capUPProgramError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                                 MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
+                                return false;
                             }
                             Log.Instance.LogMsg(String.Format("Uploaded program {0}.", filename), Log.Level.Verbose);
                             transferForm.ClearFiles();
@@ -819,7 +900,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgUPKernelError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capUPKernelError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Copying kernel.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -834,7 +915,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgCPKernelError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capCPKernelError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Copied kernel.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -862,7 +943,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgUPBitstreamError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capUPBitstreamError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Uploaded FPGA bitstream.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -885,7 +966,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgCPBitstreamError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capCPBitstreamError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Copied bitstream.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -905,7 +986,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgUPUbootError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capUPUbootError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Copying uboot.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -920,7 +1001,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgCPUbootError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capCPUbootError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Copied uboot.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -939,7 +1020,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgUPFirmwareError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capUPFirmwareError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Uploaded firmware.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -956,7 +1037,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgCloseProcessError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capCloseProcessError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Stopped process.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -971,7 +1052,7 @@ namespace UltraWave_Suite.Device
                         string msg = _ResManager.GetString("z_msgCPFirmwareError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         string cap = _ResManager.GetString("z_capCPFirmwareError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                         MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                     Log.Instance.LogMsg("Copied firmware.", Log.Level.Verbose);
                     transferForm.ClearFiles();
@@ -992,7 +1073,7 @@ namespace UltraWave_Suite.Device
                             string msg = _ResManager.GetString("z_msgStartProcessError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                             string cap = _ResManager.GetString("z_capStartProcessError", BLShared.CurrentUICulture).Replace("\\n", "\n");
                             MessageBox.Show(msg, cap, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return;
+                            return false;
                         }
                         Log.Instance.LogMsg("Started process.", Log.Level.Verbose);
                         transferForm.ClearFiles();
@@ -1001,6 +1082,7 @@ namespace UltraWave_Suite.Device
                 }
                 p_subProgress_text = "Update completed.";
                 Log.Instance.LogMsg("Update completed.",Log.Level.Verbose);
+                return true;
             }
             catch (Exception ex)
             {
@@ -1011,8 +1093,18 @@ namespace UltraWave_Suite.Device
                     transferForm.ClearFiles();
                 }
                 MessageBox.Show(ex.Message);
+                return false;
             }
 
+        }
+
+        /// <summary>
+        /// The folder of the bundled update files (Resources/firmware or firmware-mk2 beside the
+        /// program), with a trailing separator.
+        /// </summary>
+        private static string FirmwareFolder(string Name)
+        {
+            return Path.Combine(Path.Combine(Application.StartupPath, "Resources"), Name) + Path.DirectorySeparatorChar;
         }
         #endregion ForceUpdate
 
