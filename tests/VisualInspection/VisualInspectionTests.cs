@@ -3,6 +3,7 @@ using System.Linq;
 using Suite.Tests.Support;
 using UltraWave_Suite.Operator;
 using UltraWave_Suite.VisualInspection;
+using ResponseActivityLevel = UltraWave_Suite.VisualInspection.Enums.ResponseActivityLevel;
 using Xunit;
 using Level = UltraWave_Suite.VisualInspection.Enums.AttentionLevel;
 
@@ -77,11 +78,33 @@ namespace Suite.Tests.VisualInspectionTests
             Assert.False(Assert.Single(bl.GetVisualInspectionNodes(nodeId, false)).Active);
         }
 
+        [Fact]
+        public void AnInspectionPastTheNodesIntervalIsOverdueAndAResolvedIssueTurnsTheNodeOK()
+        {
+            VisualInspectionResponse response = RecordLeakResponse("vi_overdue", DateTime.Now.AddDays(-3));
+            int nodeId = response.NodeID.Value;
+            new UltraWave_Suite.Database.DataAccess().ExecuteNonQuery(
+                "update tbl_mast_nodes set visualinspection_interval = 2, visualinspection_interval_type = 1;", false);
+            VisualInspectionBusinessLogic bl = new VisualInspectionBusinessLogic();
+
+            Assert.True(Assert.Single(bl.GetVisualInspectionNodes(nodeId, false)).IsOverdue);
+            Assert.Equal(ResponseActivityLevel.Overdue, Assert.Single(bl.GetPendingVisualInspectionResponses(1)).ActivityLevel);
+
+            VisualInspectionResponsesTreeView tree = bl.GetVisualInspectionResponsesTreeView(1);
+            VisualInspectionResponse open = Assert.Single(Assert.Single(tree).Responses);
+            open.ResolvedOn = DateTime.Now;
+            open.ResolvedBy = open.RespondedBy;
+            bl.SaveVisualInspectionResponsesTreeView(tree);
+
+            Assert.True(Assert.Single(bl.GetVisualInspectionResponses(nodeId)).IsResolved);
+            Assert.Equal(Level.OK, Assert.Single(bl.GetVisualInspectionNodes(nodeId, false)).AttentionLevel.EnumValue);
+        }
+
         /// <summary>
         /// A node with one inspection assigned and one response (issue "Leak", level Danger) read
         /// back from the database.
         /// </summary>
-        internal static VisualInspectionResponse RecordLeakResponse(string Schema)
+        internal static VisualInspectionResponse RecordLeakResponse(string Schema, DateTime RespondedOn)
         {
             int nodeId = CreateTables(Schema);
             VisualInspectionBusinessLogic bl = new VisualInspectionBusinessLogic();
@@ -96,7 +119,7 @@ namespace Suite.Tests.VisualInspectionTests
             bl.SaveVisualInspectionResponse(new VisualInspectionResponse
             {
                 NodeID = nodeId, VisualInspection = pump, Issue = pump.Issues[1], InstrumentSerial = -1,
-                RespondedOn = DateTime.Now, RespondedBy = new OperatorBusinessLogic().RetrieveOperator(1)
+                RespondedOn = RespondedOn, RespondedBy = new OperatorBusinessLogic().RetrieveOperator(1)
             });
             return bl.GetVisualInspectionResponses(nodeId).Single();
         }
