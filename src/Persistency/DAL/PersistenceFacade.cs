@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using UltraWave_Suite.Database;
+using UltraWave_Suite.Narration;
 using UltraWave_Suite.Node;
+using UltraWave_Suite.Persistency.Model;
 using UltraWave_Suite.Persistency.Model.Filters;
 
 namespace UltraWave_Suite.Persistency.DAL
@@ -31,6 +33,24 @@ namespace UltraWave_Suite.Persistency.DAL
         }
 
         #region Get
+
+        /// <summary>
+        /// Every active object of the class. Narratives are the active event types.
+        /// </summary>
+        public List<object> Get(string ClassName)
+        {
+            if (ClassName == Narrative.className)
+            {
+                List<object> narratives = new List<object>();
+                foreach (EventType eventType in new NarrativeDataAccess().GetEventTypes())
+                {
+                    if (eventType.Active)
+                        narratives.Add(new Narrative { m_message = eventType.Message });
+                }
+                return narratives;
+            }
+            return Get(null, ClassName);
+        }
 
         public List<object> Get(object Example, string ClassName)
         {
