@@ -97,8 +97,8 @@ namespace UltraWave_Suite.Listings
                 // The list is rebuilt on every run, so pressing OK twice never doubles the
                 // entries.
                 this.MisList.Clear();
-                // Every category of the current database is checked. The two check boxes are never
-                // read here, so both kinds of missed point are always included.
+                // Every category of the current database is checked; the two check boxes choose
+                // which kinds of missed point are listed.
                 List<MeasurementNode> pointmeasures = this._NodeManager.RetrieveAllCategories(Convert.ToInt32(BLShared.CurrentDatabaseID));
                 for (int i = 0; i < pointmeasures.Count; i++)
                 {
@@ -107,6 +107,7 @@ namespace UltraWave_Suite.Listings
                     // from the resources instead of a date and a day count.
                     if (!logic.IsMeasurementAvailable())
                     {
+                        if (!this.chkWithout.Checked) continue;
                         MesMissed miss = new MesMissed();
                         {
                             miss.NodeID = Convert.ToInt32(pointmeasures[i].NodeID);
@@ -151,7 +152,7 @@ namespace UltraWave_Suite.Listings
                         // on the 20th: due on the 15th, so it is listed. An IntervelType not
                         // matched above leaves interd at DateTime.MinValue, which is always
                         // earlier than now, so such a point is always listed.
-                        if (interd < DateTime.Now)
+                        if (this.chkNotRespected.Checked && interd < DateTime.Now)
                         {
                             MesMissed miss = new MesMissed();
                             {
@@ -217,12 +218,12 @@ namespace UltraWave_Suite.Listings
                 for (int i = 0; i < this.MisList.Count; i++)
                 {
                     string outtext = string.Empty;
-                    // This value is overwritten on the next line, so the point path never reaches
-                    // the output. Each row holds only name, last date and delay separated by tabs.
+                    // Each point is its path on one line, then name, last date and delay separated
+                    // by tabs.
                     outtext = this.MisList[i].PointPath + "\r\n";
                     // Each row already ends in "\r\n" and WriteLine adds one more, so rows in the
                     // file are separated by a blank line.
-                    outtext = this.MisList[i].NodeName + "\t" + this.MisList[i].LastMeasureDate + "\t" + this.MisList[i].Delay + "\r\n";
+                    outtext += this.MisList[i].NodeName + "\t" + this.MisList[i].LastMeasureDate + "\t" + this.MisList[i].Delay + "\r\n";
                     writer.WriteLine(outtext);
                 }
 
@@ -239,7 +240,7 @@ namespace UltraWave_Suite.Listings
                 {
                     string outtext = string.Empty;
                     outtext = this.MisList[i].PointPath + "\r\n";
-                    outtext = this.MisList[i].NodeName + "\t" + this.MisList[i].LastMeasureDate + "\t" + this.MisList[i].Delay + "\r\n";
+                    outtext += this.MisList[i].NodeName + "\t" + this.MisList[i].LastMeasureDate + "\t" + this.MisList[i].Delay + "\r\n";
                     ClipData = ClipData + outtext;
                 }
 

@@ -11,7 +11,6 @@ using UltraWave_Suite.SurveyList;
 using UltraWave_Suite.Base_Classes;
 using UltraWave_Suite.Sensor;
 using UltraWave_Suite.Node;
-using UltraWave_Suite.MeasurementIntervel;
 using UltraWave_Suite.SystemConfig;
 using UltraWave_Suite.Reports;
 

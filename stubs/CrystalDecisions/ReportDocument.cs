@@ -71,6 +71,12 @@ namespace CrystalDecisions.CrystalReports.Engine
             field.Value = val;
         }
 
+        /// <summary>Sets a parameter of the subreport with that name.</summary>
+        public void SetParameterValue(string name, object val, string subreport)
+        {
+            _Subreports[subreport].SetParameterValue(name, val);
+        }
+
         /// <summary>Names the parameters of the report; only these may then be set.</summary>
         protected void DefineParameters(params string[] names)
         {
