@@ -30,7 +30,6 @@ using UltraWave_Suite.Views.TreeView;
 using UltraWave_Suite.Measurement;
 using UltraWave_Suite.Views.Alarm;
 
-using UltraWave_Suite.BackupRestore;
 
 namespace UltraWave_Suite.Node
 {
@@ -2888,7 +2887,7 @@ namespace UltraWave_Suite.Node
 
                 // Without any measurement there is nothing to compare against, so the node keeps
                 // no alarm level at all rather than showing Normal.
-                if (!MeasurementBusinessLogic.MeasurementAvailable(Convert.ToInt32(CurrentCategory.NodeID)))
+                if (!MeasurementBusinessLogic.MeasurementAvailable(Convert.ToInt32(CurrentCategory.NodeID), CurrentCategory.CategorySensor.SensorGroupType))
                     return DefinedAlarmLevel;
 
                 List<Alarm.Alarm> CategoryAlarms = CurrentCategory.AttachedAlarms;
@@ -3229,7 +3228,7 @@ namespace UltraWave_Suite.Node
 
                 Alarm.Alarm RetAlarm = new Alarm.Alarm();
                 RetAlarm.TriggerField = _CheckingField;
-                if (!MeasurementBusinessLogic.MeasurementAvailable(Convert.ToInt32(CurrentCategory.NodeID)))
+                if (!MeasurementBusinessLogic.MeasurementAvailable(Convert.ToInt32(CurrentCategory.NodeID), CurrentCategory.CategorySensor.SensorGroupType))
                     return RetAlarm;
 
                 List<Alarm.Alarm> CategoryAlarms = CurrentCategory.AttachedAlarms;
@@ -3607,7 +3606,7 @@ namespace UltraWave_Suite.Node
                 if (CurrentCategory.AlarmLevel == null)
                     return AttachedAlarmLevelCnt;
 
-                if (!MeasurementBusinessLogic.MeasurementAvailable(Convert.ToInt32(CurrentCategory.NodeID)))
+                if (!MeasurementBusinessLogic.MeasurementAvailable(Convert.ToInt32(CurrentCategory.NodeID), CurrentCategory.CategorySensor.SensorGroupType))
                     return AttachedAlarmLevelCnt;
 
                 List<Alarm.Alarm> CategoryAlarms = CurrentCategory.AttachedAlarms;

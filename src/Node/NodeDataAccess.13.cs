@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using UltraWave_Suite.Alarm;
 using UltraWave_Suite.Base_Classes;
-using UltraWave_Suite.BackupRestore;
 using UltraWave_Suite.Database;
 using UltraWave_Suite.Event;
 using UltraWave_Suite.Grease;

@@ -3,7 +3,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Collections.Generic;
 using UltraWave_Suite.Database;
-using UltraWave_Suite.BackupRestore;
 using UltraWave_Suite.Operator;
 using UltraWave_Suite.SystemImage;
 using UltraWave_Suite.Event;
