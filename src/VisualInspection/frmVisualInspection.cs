@@ -328,11 +328,11 @@ namespace UltraWave_Suite.VisualInspection
                 //          OR    the new name has a duplicate across other visual inspections    
                 if ((e.Cell.Band.Index == 0 &&
                         m_VisualInspections.
-                        Count(v => ((v.Name != null) && (v.ID != _visualInspection.ID) &&
+                        Count(v => ((v.Name != null) && (v != _visualInspection) &&
                                                         (v.Name.ToLower() == e.NewValue.ToString().ToLower()))) > 0)
                     ||
                     (e.Cell.Band.Index == 1 &&
-                        _visualInspection.Issues.Count(i => ((i.Name != null) && (i.ID != _issue.ID) &&
+                        _visualInspection.Issues.Count(i => ((i.Name != null) && (i != _issue) &&
                                                         (i.Name.ToLower() == e.NewValue.ToString().ToLower()))) > 0))
                 
                 {
