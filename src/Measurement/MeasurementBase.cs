@@ -59,6 +59,21 @@ namespace UltraWave_Suite.Measurement
 
         public Operator.Operator Operator { get; set; }
 
+        /// <summary>
+        /// False for the speed, temperature and mass-flow sensors, whose prime value is the plain
+        /// reading; true where it is an RMS (or, for humidity, the dry temperature beside the
+        /// humidity).
+        /// </summary>
+        public bool PrimeValueIsRMS
+        {
+            get
+            {
+                return Sensor == null || (Sensor.SensorGroupType != UltraWave_Suite.Sensor.SensorBusinessLogic.SensorGroups.RPM
+                    && Sensor.SensorGroupType != UltraWave_Suite.Sensor.SensorBusinessLogic.SensorGroups.Tempreture
+                    && Sensor.SensorGroupType != UltraWave_Suite.Sensor.SensorBusinessLogic.SensorGroups.MassFlow);
+            }
+        }
+
         public override string ToString()
         {
             string information = "Measurement ID - " + Convert.ToString(MeasurementID) + "\n";

@@ -301,9 +301,9 @@ namespace UltraWave_Suite.Measurement
             return new MeasurementBusinessLogic(NodeID, MeasureType).RetrieveOneBeforeLastMeasurementValue(CheckingField);
         }
 
-        public static bool MeasurementAvailable(int NodeID, SensorBusinessLogic.SensorGroups MeasureType)
+        public static bool MeasurementAvailable(int NodeID)
         {
-            return new MeasurementBusinessLogic(NodeID, MeasureType).IsMeasurementAvailable();
+            return new MeasurementBusinessLogic(NodeID).IsMeasurementAvailable();
         }
 
         public List<DataRow> GetAllUSStaticReadingsNeededForAlarmLevel(int ParentID) { return _DataAccess.GetAllUSStaticReadingsNeededForAlarmLevel(ParentID); }

@@ -15,32 +15,37 @@ namespace UltraWave_Suite.Measurement
     {
         #region Database Objects
 
-        private const string CommonColumns = "mes_id serial NOT NULL, node_id integer NOT NULL, mes_flag smallint NOT NULL DEFAULT 0, mes_softid varchar(6), " +
-            "mes_datetime timestamp NOT NULL, mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_op_id integer, ";
-
         /// <summary>
         /// Creates the measurement tables, the wave-file table and the reference table. The node
-        /// and operator tables must exist.
+        /// table must exist. The columns stand in the handheld's order, which the subtree loaders'
+        /// readers rely on (node_id and mes_datetime by position); mes_op_id comes last.
         /// </summary>
         public void CreateDatabaseObjects()
         {
             try
             {
                 StringBuilder sSQL = new StringBuilder();
-                AppendTable(sSQL, "tbl_tran_measur_ultrabasic", "mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, " +
-                    "mes_realpeak double precision, mes_recordtime integer, mes_samplerate integer DEFAULT 128000, mes_nb_grease_shot double precision, mes_lube_alarm_status integer, mes_grease_id integer");
-                AppendTable(sSQL, "tbl_tran_measur_ultraextended", "mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, " +
-                    "mes_avgrpm integer, mes_realpeak double precision, mes_recordtime integer");
-                AppendTable(sSQL, "tbl_tran_measur_acousticbasic", "mes_rms double precision, mes_peak double precision, mes_sensivity double precision");
-                AppendTable(sSQL, "tbl_tran_measur_acousticextended", "mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_avgrpm integer");
-                AppendTable(sSQL, "tbl_tran_measur_accelerobasic", "mes_rms double precision, mes_realpeak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, " +
-                    "mes_speed double precision, mes_recordtime integer, mes_samplerate integer");
-                AppendTable(sSQL, "tbl_tran_measur_acceleroextended", "mes_rms double precision, mes_realpeak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, " +
-                    "mes_avgrpm integer, mes_recordtime integer, mes_speed double precision");
-                AppendTable(sSQL, "tbl_tran_measur_humiditybasic", "mes_dry double precision, mes_relativehumidity double precision");
-                AppendTable(sSQL, "tbl_tran_measur_rpmbasic", "mes_rms double precision");
-                AppendTable(sSQL, "tbl_tran_measur_tempbasic", "mes_rms double precision, mes_emissivity double precision DEFAULT 1");
-                AppendTable(sSQL, "tbl_tran_measur_massflowbasic", "mes_rms double precision");
+                AppendTable(sSQL, "tbl_tran_measur_ultrabasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_realpeak double precision, mes_recordtime integer, mes_samplerate integer DEFAULT 128000, " +
+                    "mes_nb_grease_shot double precision, mes_lube_alarm_status integer, mes_grease_id integer");
+                AppendTable(sSQL, "tbl_tran_measur_ultraextended", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_avgrpm integer, mes_realpeak double precision, mes_recordtime integer");
+                AppendTable(sSQL, "tbl_tran_measur_acousticbasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp");
+                AppendTable(sSQL, "tbl_tran_measur_acousticextended", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_peak double precision, mes_sensivity double precision, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_avgrpm integer");
+                AppendTable(sSQL, "tbl_tran_measur_accelerobasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_realpeak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_speed double precision, mes_recordtime integer, mes_samplerate integer");
+                AppendTable(sSQL, "tbl_tran_measur_acceleroextended", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_realpeak double precision, mes_sensivity double precision, mes_filter integer, mes_resonant integer, mes_mixer integer, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_avgrpm integer, mes_recordtime integer, mes_speed double precision");
+                AppendTable(sSQL, "tbl_tran_measur_humiditybasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_dry double precision, mes_relativehumidity double precision, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp");
+                AppendTable(sSQL, "tbl_tran_measur_rpmbasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp");
+                AppendTable(sSQL, "tbl_tran_measur_tempbasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp, mes_emissivity double precision DEFAULT 1");
+                AppendTable(sSQL, "tbl_tran_measur_massflowbasic", "node_id integer, mes_flag smallint, mes_softid varchar(6), mes_rms double precision, mes_datetime timestamp, " +
+                    "mes_senserial integer, mes_instserial integer, mes_senlcdate timestamp, mes_inslcdate timestamp");
                 sSQL.Append("CREATE TABLE tbl_trans_wavefiles (wave_id serial NOT NULL, mes_id integer NOT NULL, node_id integer NOT NULL, wave_name varchar(50), sample_rate integer, noof_samples integer, " +
                     "bits_persample integer, wave_data bytea, compressed smallint NOT NULL DEFAULT 0, CONSTRAINT pk_trans_wavefiles PRIMARY KEY (wave_id), " +
                     "CONSTRAINT fk_nodes FOREIGN KEY (node_id) REFERENCES tbl_mast_nodes (node_id) ON DELETE CASCADE);");
@@ -56,7 +61,7 @@ namespace UltraWave_Suite.Measurement
 
         private static void AppendTable(StringBuilder sSQL, string TableName, string Columns)
         {
-            sSQL.Append("CREATE TABLE " + TableName + " (" + CommonColumns + Columns + ", CONSTRAINT pk_" + TableName + " PRIMARY KEY (mes_id), " +
+            sSQL.Append("CREATE TABLE " + TableName + " (mes_id serial NOT NULL, " + Columns + ", mes_op_id integer, CONSTRAINT pk_" + TableName + " PRIMARY KEY (mes_id), " +
                 "CONSTRAINT fk_nodes FOREIGN KEY (node_id) REFERENCES tbl_mast_nodes (node_id) ON DELETE CASCADE);");
         }
 
