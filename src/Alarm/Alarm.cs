@@ -22,9 +22,10 @@ namespace UltraWave_Suite.Alarm
     /// (a mode that is not used is null).
     /// </summary>
     [Serializable]
-    public partial class Alarm : AlarmBase
+    public class Alarm : AlarmBase
     {
         public AlarmBusinessLogic.FieldsOnTrigger TriggerField { get; set; }
+        public Sensor.Sensor AlarmSensor { get; set; }
         public SafeModeAlarm SafeModeAlarm { get; set; }
         public AbsoluteModeAlarm AbsoluteModeAlarm { get; set; }
         public RelativeModeAlarm RelativeModeAlarm { get; set; }

@@ -73,6 +73,7 @@ namespace UltraWave_Suite.DatabaseSetup
                 new Grease.GreaseDataAccess().CreateDatabaseObjects();
                 new Event.EventDataAccess().CreateDatabaseObjects();
                 new Operator.OperatorDataAccess().CreateDatabaseObjects();
+                new Alarm.AlarmDataAccess().CreateDatabaseObjects();
                 new Narration.NarrativeDataAccess().CreateDatabaseObjects();
                 DA.CommitTransaction();
             }
