@@ -208,7 +208,7 @@ namespace UltraWave_Suite.Device
                     // below read it from the local path after the dialog closes.
                     TransferForm identificationTransferForm = new TransferForm(txt_ImportIP.Text, false,
                         new FileTransferEvent(sshCp_OnTransferStart), new FileTransferEvent(sshCp_OnTransferProgress), new FileTransferEvent(sshCp_OnTransferEnd));
-                    identificationTransferForm.AddDownloadScpFile(XMLDeviceInfo.DeviceInfoFile, @"/var/lock/sdt270appInfo.xml");
+                    identificationTransferForm.AddDownloadScpFile(Base_Classes.XML.XMLDeviceInfo.DeviceInfoFile, @"/var/lock/sdt270appInfo.xml");
                     identificationTransferForm.ShowDialog();
                     // A false result is turned into an exception so that every identification
                     // failure ends in the same message and closes the window.
