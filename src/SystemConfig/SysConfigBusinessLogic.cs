@@ -15,7 +15,10 @@ namespace UltraWave_Suite.SystemConfig
 
         public enum SysConfigTypes
         {
-            Default_Settings = 1
+            Default_Settings = 1,
+            Static_Trending_Defaults,
+            Static_Trending_Graph_Settings,
+            Static_Trending_Overlay_Settings
         }
 
         public enum DefaultSettings
@@ -39,18 +42,80 @@ namespace UltraWave_Suite.SystemConfig
         }
 
         /// <summary>
-        /// Setting kinds of the trending defaults; their members come with the trending settings.
+        /// The trend graph's general settings (frmBasicTrendingDefaults, tab "general").
+        /// MeasurementRange: 0 all measurements, 1 the most recent MostRecentCount, 2 from
+        /// DateFrom to DateTo (yyyy-MM-dd), 3 from the event EventID. Colours are ARGB numbers.
         /// </summary>
         public enum StaticTrendingDefaults
         {
+            MeasurementRange = 1,
+            MostRecentCount,
+            DateFrom,
+            DateTo,
+            EventID,
+            ShowTime,
+            ShowDate,
+            ShowCursors,
+            EventColor,
+            BackColor
         }
 
+        /// <summary>
+        /// The main trend graph: one TrendingLineSetting per line, the X axis line, and whether
+        /// alarms and events are drawn.
+        /// </summary>
         public enum StaticTrendingGraphSettings
         {
+            LubeSensePeak = 1,
+            LubeSenseCrest,
+            LubeSenseMaxRMS,
+            LubeSenseRMS,
+            LubeSenseGreaseQty,
+            USPeak,
+            USCrest,
+            USMaxRMS,
+            USRMS,
+            VibAccPeak,
+            VibAccCrest,
+            VibVeloRMS,
+            VibAccRMS,
+            HumDryTemp,
+            HumRelHum,
+            TempValue,
+            RPMValue,
+            MFLValue,
+            XAxis,
+            ShowAlarm,
+            ShowEvents
         }
 
+        /// <summary>
+        /// The overlay graph: the same lines, whether alarms and events are drawn, and the number
+        /// of measurements overlaid.
+        /// </summary>
         public enum StaticTrendingOverlaySettings
         {
+            LubeSensePeak = 1,
+            LubeSenseCrest,
+            LubeSenseMaxRMS,
+            LubeSenseRMS,
+            LubeSenseGreaseQty,
+            USPeak,
+            USCrest,
+            USMaxRMS,
+            USRMS,
+            VibAccPeak,
+            VibAccCrest,
+            VibVeloRMS,
+            VibAccRMS,
+            HumDryTemp,
+            HumRelHum,
+            TempValue,
+            RPMValue,
+            MFLValue,
+            ShowAlarm,
+            ShowEvents,
+            OverlayCount
         }
 
         #endregion

@@ -19,11 +19,6 @@ using System.Security.Principal;
 using System.Net.Mail;
 using System.Net.Mime;
 using Infragistics.Shared;
-using UltraWave_Suite.LangResource;
-using ZedGraph;
-using Bulb;
-using UltraWave_Suite.Data;
-using UltraWave_Suite.Other;
 
 namespace UltraWave_Suite.SystemConfig
 {
