@@ -8,6 +8,7 @@ using System.Data;
 using System.Reflection;
 using System.Resources;
 using System.Diagnostics;
+using System.Globalization;
 using System.ServiceProcess;
 
 using UltraWave_Suite.Base_Classes;
@@ -352,7 +353,7 @@ namespace UltraWave_Suite.BackupRestore
                                 CurWave = new WaveFile(Resources.transfer22, "transfer22.wav", Convert.ToInt32(Measurements[i].CategoryID));
                                 break;
                         }
-                        if (CurWave.IsValid())
+                        if (CurWave != null && CurWave.IsValid())
                         {
                             Measurements[i].AttachedWaveFile = CurWave;
                         }
@@ -569,7 +570,7 @@ namespace UltraWave_Suite.BackupRestore
             // The date filter is appended to the measurement queries. date() drops the time part,
             // so both ends are inclusive whole days. Example: fromDate 1 March and toDate 31 March
             // include readings taken late on 31 March. Rows come back ordered by measurement time.
-            sqlQry = "and date(mes_datetime) >='" + fromDate.ToString("dd/MMM/yyyy") + "' and date(mes_datetime) <= '" + toDate.ToString("dd/MMM/yyyy") + "' order by mes_datetime";
+            sqlQry = "and date(mes_datetime) >='" + fromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' and date(mes_datetime) <= '" + toDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' order by mes_datetime";
             try
             {
                 sysconf.UpdateDefaultSetting(SysConfigBusinessLogic.DefaultSettings.TemperatureUnit, SensorBusinessLogic.TemparetureUnits.Celcius.GetHashCode().ToString());
@@ -686,7 +687,7 @@ namespace UltraWave_Suite.BackupRestore
                     XmlDat.TreeStructure = FullTreeStru;
 
                     string sqlQry = string.Empty;
-                    sqlQry = "and date(mes_datetime) >='" + fromDate.ToString("dd/MMM/yyyy") + "' and date(mes_datetime) <= '" + toDate.ToString("dd/MMM/yyyy") + "' order by mes_datetime";
+                    sqlQry = "and date(mes_datetime) >='" + fromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' and date(mes_datetime) <= '" + toDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' order by mes_datetime";
 
                     MeasurementBusinessLogic measureLogic;
                     List<MeasurementNode> _LstCats = Categories;
@@ -792,7 +793,7 @@ namespace UltraWave_Suite.BackupRestore
                     XmlDat.TreeStructure = FullTreeStru;
 
                     string sqlQry = string.Empty;
-                    sqlQry = "and date(mes_datetime) >='" + fromDate.ToString("dd/MMM/yyyy") + "' and date(mes_datetime) <= '" + toDate.ToString("dd/MMM/yyyy") + "' order by mes_datetime";
+                    sqlQry = "and date(mes_datetime) >='" + fromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' and date(mes_datetime) <= '" + toDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' order by mes_datetime";
 
                     MeasurementBusinessLogic measureLogic;
                     // This overload takes every category in the database rather than a
@@ -1150,62 +1151,29 @@ namespace UltraWave_Suite.BackupRestore
         /// <param name="_Process">process object</param>
         public void CreateEntireDatabaseBackup(String FilePath, String SchemaName, Process _Process)
         {
-            String File = "\\pg_dump.exe";
-            String XX = string.Empty;
             String Arguments = string.Empty;
-            string path = string.Empty;
             String tmpFile = string.Empty;
             DBConnection Conn = null;
             try
             {
-                // Both PostgreSQL tools are expected in Resources\BacRec under the application
-                // folder. The path is built from StartupPath, so the working directory does not
-                // matter.
-                XX = Application.StartupPath + "\\Resources\\BacRec";
                 Conn = DAShared.ConnectionSettings;
-                if (XX != String.Empty && Conn != null)
+                if (Conn != null)
                 {
                     // The output path is wrapped in quotes so a path with spaces reaches pg_dump
                     // as one argument.
-                    tmpFile = "\"" + FilePath + "\"";                   
-
-                    path = XX + File;
+                    tmpFile = QuoteArgument(FilePath);
 
                     // "-F c" writes a custom-format archive, which is the format
                     // RestoreEntireDatabase passes to pg_restore. "-n" limits the dump to one
                     // schema. With an empty SchemaName the whole database is dumped. Host, user,
                     // schema and database go through QuoteArgument so a value with spaces stays a
                     // single argument.
+                    Arguments = ConnectionArguments(Conn) + " -F c -v -f " + tmpFile;
                     if (SchemaName != string.Empty)
-                        Arguments = " -h " + QuoteArgument(Conn.ServerHost) + " -U " + QuoteArgument(Conn.UserName) + " -F c -i -v -f " + tmpFile + " -n " + QuoteArgument(SchemaName) + " " + QuoteArgument(Conn.Database);
-                    else
-                        Arguments = " -h " + QuoteArgument(Conn.ServerHost) + " -U " + QuoteArgument(Conn.UserName) + " -F c -i -v -f " + tmpFile + " " + QuoteArgument(Conn.Database);                    
-                    
-                    _Process.StartInfo.FileName = path;
-                    _Process.StartInfo.Arguments = Arguments;
-                    _Process.StartInfo.RedirectStandardError = true;
-                    // UseShellExecute must be false for RedirectStandardError to work. It also
-                    // lets the child inherit the environment variable set below.
-                    _Process.StartInfo.UseShellExecute = false;
-                    _Process.StartInfo.CreateNoWindow = true;
-                    _Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                        Arguments += " -n " + QuoteArgument(SchemaName);
+                    Arguments += " " + QuoteArgument(Conn.Database);
 
-                    // PGPASSWORD is set on this process so that the child tool inherits it and
-                    // does not stop to ask for a password. No console is attached, so a password
-                    // prompt could never be answered.
-                    Environment.SetEnvironmentVariable("PGPASSWORD", Conn.Password);
-                    _Process.Start();
-                    // Priority can only be changed on a started process, so these settings must
-                    // come after Start.
-                    _Process.PriorityBoostEnabled = true;
-                    _Process.PriorityClass = ProcessPriorityClass.High;
-
-                    // ReadToEnd blocks until the tool closes its standard error stream, which
-                    // happens when it exits. This method therefore returns only after the dump has
-                    // finished writing. Standard error is read so the verbose (-v) progress output
-                    // can be logged.
-                    string error = _Process.StandardError.ReadToEnd();
-                    Log.Instance.LogMsg("Received from database backup - " + error, Log.Level.Verbose);
+                    RunTool(_Process, "pg_dump", Arguments, Conn, "database backup");
                 }
             }
             catch (Exception ex)
@@ -1221,46 +1189,59 @@ namespace UltraWave_Suite.BackupRestore
         /// <param name="_Process">process object</param>
         public void RestoreEntireDatabase(String FilePath, Process _Process)
         {
-            String File = "\\pg_restore.exe";
-            String XX = string.Empty;
             String Arguments = string.Empty;
-            string path = string.Empty;
             DBConnection Conn = null;
             try
             {
-                XX = Application.StartupPath + "\\Resources\\BacRec";
                 Conn = DAShared.ConnectionSettings;
-                if (XX != String.Empty && Conn != null)
+                if (Conn != null)
                 {
-                    // The archive path is wrapped in quotes so a path with spaces reaches
-                    // pg_restore as one argument.
-                    FilePath = "\"" + FilePath + "\"";
+                    // "-c" drops existing objects before recreating them from the archive
+                    // ("--if-exists" keeps that quiet for the ones that are not there), and "-d"
+                    // names the database that receives them. The host, port and user come from
+                    // the same connection settings the application uses.
+                    Arguments = ConnectionArguments(Conn) + " -c --if-exists -d " + QuoteArgument(Conn.Database) + " -v " + QuoteArgument(FilePath);
 
-                    path = XX + File;
-                    // "-c" drops existing objects before recreating them from the archive, and
-                    // "-d" names the database that receives them. Both the host and the user come
-                    // from the same connection settings the application uses.
-                    Arguments = " -h " + QuoteArgument(Conn.ServerHost) + " -U " + QuoteArgument(Conn.UserName) + " -c -d " + QuoteArgument(Conn.Database) + " -v " + FilePath;
-
-                    _Process.StartInfo.FileName = path;
-                    _Process.StartInfo.Arguments = Arguments;
-                    _Process.StartInfo.RedirectStandardError = true;
-                    _Process.StartInfo.UseShellExecute = false;
-                    _Process.StartInfo.CreateNoWindow = true;
-                    _Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-
-                    Environment.SetEnvironmentVariable("PGPASSWORD", Conn.Password);
-                    _Process.Start();
-                    _Process.PriorityBoostEnabled = true;
-                    _Process.PriorityClass = ProcessPriorityClass.High;
-
-                    string error = _Process.StandardError.ReadToEnd();
-                    Log.Instance.LogMsg("Received from database restore - " + error, Log.Level.Verbose);
+                    RunTool(_Process, "pg_restore", Arguments, Conn, "database restore");
                 }
             }
             catch (Exception ex)
             {
                 throw new SDTException(ex.Message, "BacResBusinessLogic", "RestoreEntireDatabase(string FilePath)");
+            }
+        }
+
+        private static String ConnectionArguments(DBConnection Conn)
+        {
+            return " -h " + QuoteArgument(Conn.ServerHost) + " -p " + Conn.Port.ToString() + " -U " + QuoteArgument(Conn.UserName);
+        }
+
+        /// <summary>
+        /// Runs one of the PostgreSQL tools, from the folder the PgToolsFolder setting names or
+        /// else from the PATH, and waits for it. The password goes to the tool alone, through its
+        /// environment, so it never stops to ask for one. Its verbose output is logged; an exit
+        /// code other than 0 throws with that output.
+        /// </summary>
+        private static void RunTool(Process _Process, String Tool, String Arguments, DBConnection Conn, String What)
+        {
+            String Folder = System.Configuration.ConfigurationManager.AppSettings["PgToolsFolder"];
+            _Process.StartInfo.FileName = String.IsNullOrEmpty(Folder) ? Tool : Path.Combine(Folder, Tool);
+            _Process.StartInfo.Arguments = Arguments;
+            _Process.StartInfo.RedirectStandardError = true;
+            _Process.StartInfo.UseShellExecute = false;
+            _Process.StartInfo.CreateNoWindow = true;
+            _Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            _Process.StartInfo.EnvironmentVariables["PGPASSWORD"] = Conn.Password;
+            _Process.Start();
+
+            // ReadToEnd blocks until the tool closes its standard error stream, which happens
+            // when it exits.
+            string error = _Process.StandardError.ReadToEnd();
+            _Process.WaitForExit();
+            Log.Instance.LogMsg("Received from " + What + " - " + error, Log.Level.Verbose);
+            if (_Process.ExitCode != 0)
+            {
+                throw new SDTException(Tool + " exited with code " + _Process.ExitCode + ": " + error, "BacResBusinessLogic", "RunTool()");
             }
         }
 

@@ -124,5 +124,115 @@ namespace UltraWave_Suite.Properties
         {
             get { return (Bitmap)ResourceManager.GetObject("alarm_vi_warning_tree", resourceCulture); }
         }
+
+        internal static byte[] transfer1
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer1", resourceCulture); }
+        }
+
+        internal static byte[] transfer2
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer2", resourceCulture); }
+        }
+
+        internal static byte[] transfer3
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer3", resourceCulture); }
+        }
+
+        internal static byte[] transfer4
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer4", resourceCulture); }
+        }
+
+        internal static byte[] transfer5
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer5", resourceCulture); }
+        }
+
+        internal static byte[] transfer6
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer6", resourceCulture); }
+        }
+
+        internal static byte[] transfer7
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer7", resourceCulture); }
+        }
+
+        internal static byte[] transfer8
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer8", resourceCulture); }
+        }
+
+        internal static byte[] transfer9
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer9", resourceCulture); }
+        }
+
+        internal static byte[] transfer10
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer10", resourceCulture); }
+        }
+
+        internal static byte[] transfer11
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer11", resourceCulture); }
+        }
+
+        internal static byte[] transfer12
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer12", resourceCulture); }
+        }
+
+        internal static byte[] transfer13
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer13", resourceCulture); }
+        }
+
+        internal static byte[] transfer14
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer14", resourceCulture); }
+        }
+
+        internal static byte[] transfer15
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer15", resourceCulture); }
+        }
+
+        internal static byte[] transfer16
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer16", resourceCulture); }
+        }
+
+        internal static byte[] transfer17
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer17", resourceCulture); }
+        }
+
+        internal static byte[] transfer18
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer18", resourceCulture); }
+        }
+
+        internal static byte[] transfer19
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer19", resourceCulture); }
+        }
+
+        internal static byte[] transfer20
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer20", resourceCulture); }
+        }
+
+        internal static byte[] transfer21
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer21", resourceCulture); }
+        }
+
+        internal static byte[] transfer22
+        {
+            get { return (byte[])ResourceManager.GetObject("transfer22", resourceCulture); }
+        }
     }
 }
