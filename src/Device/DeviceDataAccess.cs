@@ -1425,6 +1425,8 @@ namespace UltraWave_Suite.Device
                         _ErrorsWarnings = true;
                         strMesingID += string.Format("Mapping id not found for CategoryID {0} in the measurement id={1}, RMS={2}, Value={3}, Date={4} \n",
                                        MesList[i].CategoryID, MesList[i].MeasurementID, MesList[i].MeasuredPrimeValue, MesList[i].MeasuredPrimeValue, MesList[i].MeasuredDateTime);
+                        // Skipped, so the loop goes on to the next measurement.
+                        MesList.Remove(MesList[i]);
                     }
                 }
 
