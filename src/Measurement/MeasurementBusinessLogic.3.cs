@@ -306,6 +306,11 @@ namespace UltraWave_Suite.Measurement
             return new MeasurementBusinessLogic(NodeID).IsMeasurementAvailable();
         }
 
+        public static bool MeasurementAvailable(int NodeID, SensorBusinessLogic.SensorGroups MeasureType)
+        {
+            return new MeasurementBusinessLogic(NodeID, MeasureType).IsMeasurementAvailable();
+        }
+
         public List<DataRow> GetAllUSStaticReadingsNeededForAlarmLevel(int ParentID) { return _DataAccess.GetAllUSStaticReadingsNeededForAlarmLevel(ParentID); }
         public List<DataRow> GetAllAcousticStaticReadingsNeededForAlarmLevel(int ParentID) { return _DataAccess.GetAllAcousticStaticReadingsNeededForAlarmLevel(ParentID); }
         public List<DataRow> GetAllRPMReadingsNeededForAlarmLevel(int ParentID) { return _DataAccess.GetAllRPMReadingsNeededForAlarmLevel(ParentID); }

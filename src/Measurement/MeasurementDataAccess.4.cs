@@ -433,6 +433,10 @@ namespace UltraWave_Suite.Measurement
         {
             StringBuilder Names = new StringBuilder();
             StringBuilder Parameters = new StringBuilder();
+            // A column without a value is left out: it takes its default (null).
+            foreach (string Name in new List<string>(Values.Keys))
+                if (Values[Name] == null)
+                    Values.Remove(Name);
             foreach (string Name in Values.Keys)
             {
                 Names.Append((Names.Length > 0 ? ", " : "") + Name);
@@ -443,7 +447,7 @@ namespace UltraWave_Suite.Measurement
             DBCommand.Connection = _Database.GetConnection();
             DBCommand.Transaction = _Database.CurrentTransaction;
             foreach (KeyValuePair<string, object> Value in Values)
-                _Database.SetParameter(DBCommand, Value.Value is DateTime ? DbType.DateTime : Value.Value is string ? DbType.String : Value.Value is byte[] ? DbType.Binary : Value.Value is int ? DbType.Int32 : DbType.Double, Value.Key, Value.Value ?? DBNull.Value);
+                _Database.SetParameter(DBCommand, Value.Value is DateTime ? DbType.DateTime : Value.Value is string ? DbType.String : Value.Value is byte[] ? DbType.Binary : Value.Value is int ? DbType.Int32 : DbType.Double, Value.Key, Value.Value);
             try
             {
                 _Database.OpenConnection();
