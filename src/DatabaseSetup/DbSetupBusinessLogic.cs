@@ -75,6 +75,10 @@ namespace UltraWave_Suite.DatabaseSetup
                 new Operator.OperatorDataAccess().CreateDatabaseObjects();
                 new Alarm.AlarmDataAccess().CreateDatabaseObjects();
                 new Narration.NarrativeDataAccess().CreateDatabaseObjects();
+                new Node.NodeBusinessLogic().InitializeNode();
+                new Measurement.MeasurementBusinessLogic().InitializeMeasurement();
+                new SurveyList.SurveyList170DataAccess().CreateSurveyListObjects();
+                new SurveyList.SurveyList270DataAccess().CreateSurveyListObjects();
                 DA.CommitTransaction();
             }
             catch
@@ -95,6 +99,7 @@ namespace UltraWave_Suite.DatabaseSetup
             try
             {
                 SysConfig version = new SysConfig(SysConfigBusinessLogic.SysConfigTypes.Default_Settings, SysConfigBusinessLogic.DefaultSettings.DatabaseVersion, ((int)Step).ToString());
+                Node.NodeBusinessLogic.VersionUpdate(Step);
                 new SysConfigBusinessLogic().UpdateSystemSetting(version, Trans);
                 DA.CommitTransaction();
             }

@@ -30,11 +30,10 @@ namespace Suite.Tests.SurveyListTests
         private static int[] MakeTree()
         {
             TestDatabase.UseProgramSchema("surveylists");
-            Scalar("CREATE TABLE IF NOT EXISTS tbl_mast_nodes (node_id serial PRIMARY KEY, node_name varchar(50), node_name_170 varchar(50), node_parentid int, node_key int, node_order int);");
-            int db = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_key) values ('Plant', 0) returning node_id;"));
-            int tree = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_name_170, node_parentid, node_key) values ('Pump', 'PMP1', " + db + ", 1) returning node_id;"));
-            int p1 = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_parentid, node_key) values ('Bearing A', " + tree + ", 2) returning node_id;"));
-            int p2 = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_parentid, node_key) values ('Bearing B', " + tree + ", 2) returning node_id;"));
+            int db = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_key, node_order) values ('Plant', 0, 0) returning node_id;"));
+            int tree = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_name_170, node_parentid, node_key, node_order) values ('Pump', 'PMP1', " + db + ", 1, 0) returning node_id;"));
+            int p1 = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_parentid, node_key, node_order) values ('Bearing A', " + tree + ", 2, 0) returning node_id;"));
+            int p2 = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_parentid, node_key, node_order) values ('Bearing B', " + tree + ", 2, 1) returning node_id;"));
             SurveyListBusinessLogic.CreateSurveyListObjects();
             BLShared.CurrentDatabaseID = db;
             return new int[] { db, tree, p1, p2 };

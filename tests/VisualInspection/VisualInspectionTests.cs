@@ -14,12 +14,11 @@ namespace Suite.Tests.VisualInspectionTests
         private static int CreateTables(string Schema)
         {
             TestDatabase.UseProgramSchema(Schema);
-            // The node tables are not in the set-up yet: a minimal tbl_mast_nodes until they are.
+            // A database node with one tree node, in the set-up's tbl_mast_nodes.
             var db = UltraWave_Suite.Database.DAShared.GetDatabase();
             var cmd = db.GetCommand();
             cmd.Connection = db.GetConnection();
-            cmd.CommandText = "CREATE TABLE tbl_mast_nodes (node_id serial primary key, node_name varchar(50) NOT NULL, node_parentid integer, node_key smallint NOT NULL, node_order integer NOT NULL, active boolean DEFAULT true);"
-                + "INSERT INTO tbl_mast_nodes(node_name, node_key, node_order) values('Plant', 0, 1);"
+            cmd.CommandText = "INSERT INTO tbl_mast_nodes(node_name, node_key, node_order) values('Plant', 0, 1);"
                 + "INSERT INTO tbl_mast_nodes(node_name, node_parentid, node_key, node_order) values('Pump 7', 1, 1, 1);";
             db.OpenConnection();
             cmd.ExecuteNonQuery();
