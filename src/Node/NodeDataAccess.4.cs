@@ -333,6 +333,10 @@ namespace UltraWave_Suite.Node
 							    MeasurementList.AccelerometerStaticMeasurements.AddRange(
 							        MeasureBusinessLayer.RetrieveAcceleroStaticMeasurements(true, false, string.Empty));
 							    break;
+                            case (SensorBusinessLogic.SensorGroups.Accelerometer_Extended):
+							    MeasurementList.AccelerometerDynamicMeasurements.AddRange(
+							        MeasureBusinessLayer.RetrieveAcceleroDynamicMeasurements());
+							    break;
                             case (SensorBusinessLogic.SensorGroups.Humidity_Temperature):
 							    MeasurementList.HumidityMeasurements.AddRange(
 							        MeasureBusinessLayer.RetrieveHumidityMeasurements());
