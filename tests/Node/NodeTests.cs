@@ -19,6 +19,8 @@ namespace Suite.Tests.Node
             NodeBusinessLogic NBL = new NodeBusinessLogic();
             DatabaseID = (int)NBL.SaveAndRetrieveDatabase(BLShared.DemoDatabaseName, null).NodeID;
             Plant = (int)NBL.SaveTreeNode(DatabaseID, "Plant", "PLANT", new List<UltraWave_Suite.SystemImage.SysImage>(), null);
+            NodeBusinessLogic.IsRescueDBLoaded = false;
+            NBL.LoadDefaultDatabase(null);
             return NBL;
         }
 
@@ -62,8 +64,6 @@ namespace Suite.Tests.Node
             int a = (int)NBL.SaveTreeNode(plant, "A", "A", null, null);
             int b = (int)NBL.SaveTreeNode(plant, "B", "B", null, null);
             int c = (int)NBL.SaveTreeNode(plant, "C", "C", null, null);
-            NodeBusinessLogic.IsRescueDBLoaded = false;
-            NBL.LoadDefaultDatabase(null);
 
             Assert.True(NBL.PasteNode(c, a, NodeBusinessLogic.CopyTypes.Cut, NodeBusinessLogic.PasteTypes.PasteBelow));
             Assert.True(NBL.PasteNode(b, a, NodeBusinessLogic.CopyTypes.Copy, NodeBusinessLogic.PasteTypes.PasteBelow));
@@ -80,6 +80,38 @@ namespace Suite.Tests.Node
             Assert.Equal("C", stored[2]);
             Assert.Equal("B", stored[3]);
             Assert.Equal(new HashSet<int?>(orders).Count, orders.Count);
+        }
+    
+
+        [Fact]
+        public void DeletingATreeNodeRemovesItsSubtreeAndTheCachedViews()
+        {
+            int db, plant;
+            NodeBusinessLogic NBL = NewTree("node_delete", out db, out plant);
+            int pumps = (int)NBL.SaveTreeNode(plant, "Pumps", "PUMPS", null, null);
+            int point = (int)NBL.SaveAndRetrieveCategory("Bearing", pumps, "0x0201", null, null, null, null, null, null, null, null, null, null, 0).NodeID;
+
+            Assert.True(NBL.DeleteNode(pumps));
+
+            Assert.Null(NBL.RetrieveNode(pumps));
+            Assert.Null(NBL.RetrieveNode(point));
+            Assert.False(NodeBusinessLogic.TreeNodes.ContainsKey(point));
+            Assert.Empty(NBL.RetrieveEntireNode(plant).ChildNodes);
+        }
+
+        [Fact]
+        public void AnIntervalSetForSeveralPointsIsStoredAndCached()
+        {
+            int db, plant;
+            NodeBusinessLogic NBL = NewTree("node_interval", out db, out plant);
+            int a = (int)NBL.SaveAndRetrieveCategory("A", plant, "0x0201", null, null, null, null, null, null, null, null, null, null, 0).NodeID;
+            int b = (int)NBL.SaveAndRetrieveCategory("B", plant, "0x0202", null, null, null, null, null, null, null, null, null, null, 0).NodeID;
+
+            Assert.True(NBL.UpdateCategoryIntervels(3, NodeBusinessLogic.CategoryIntervels.Month, new List<string> { a.ToString(), b.ToString() }));
+
+            Assert.Equal(3, NBL.RetrieveCategory(b).CategoryDetail.CategoryIntervel);
+            Assert.Equal(NodeBusinessLogic.CategoryIntervels.Month, NBL.RetrieveCategory(a).CategoryDetail.IntervelType);
+            Assert.Equal(NodeBusinessLogic.CategoryIntervels.Month, (NodeBusinessLogic.TreeNodes[a] as CategoryView).IntervelType);
         }
     }
 }
