@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UltraWave_Suite.Base_Classes;
 using UltraWave_Suite.Database;
 using UltraWave_Suite.Grease;
+using UltraWave_Suite.Node;
 using UltraWave_Suite.Operator;
 using UltraWave_Suite.Sensor;
 using UltraWave_Suite.SystemImage;
@@ -12,7 +13,8 @@ using Xunit;
 namespace Suite.Tests.Modules
 {
     /// <summary>
-    /// Sensors, operators, greases and images on a schema made by the program's set-up.
+    /// Sensors, operators, greases and images on a schema made by the program's set-up, alone and
+    /// through the tree.
     /// </summary>
     public class ModuleTests
     {
@@ -74,6 +76,36 @@ namespace Suite.Tests.Modules
             SysImage read = IBL.RetrieveImage(id);
             Assert.Equal(ImageBusinessLogic.ImageTypes.NavigationImage, read.ImageType);
             Assert.Equal(new byte[] { 1, 2, 3 }, read.ImageData);
+        }
+    
+
+        [Fact]
+        public void TheTreeKeepsAPointsSensorAndANodesImages()
+        {
+            TestDatabase.UseProgramSchema("modules_tree");
+            NodeBusinessLogic NBL = new NodeBusinessLogic();
+            ImageBusinessLogic IBL = new ImageBusinessLogic();
+            SysImage icon = new SysImage { ImageName = "pump", ImageType = ImageBusinessLogic.ImageTypes.NodeImage, ImageData = new byte[] { 4, 5 } };
+            SysImage picture = new SysImage { ImageName = "hall", ImageType = ImageBusinessLogic.ImageTypes.NavigationImage, ImageData = new byte[] { 6 } };
+            icon.ImageID = IBL.SaveImage(icon, null);
+            picture.ImageID = IBL.SaveImage(picture, null);
+
+            int db = NBL.SaveAndRetrieveDatabase("Plant", null).NodeID.Value;
+            int machine = NBL.SaveAndRetrieveTreeNode(db, "Pump", string.Empty, new List<SysImage> { icon }, picture).NodeID.Value;
+            int point = NBL.SaveAndRetrieveCategory("Bearing", machine, "0x030B", null, null, null, null, null, null, null, null, null, null, 0).NodeID.Value;
+            IBL.ClearImageCache();
+            new SensorBusinessLogic().ClearAllSensors();
+
+            Sensor sensor = NBL.RetrieveCategory(point).CategoryDetail.CategorySensor;
+            Assert.Equal("0x030B", sensor.SoftID);
+            Assert.True(sensor.IsLubeSense && sensor.IsDynamicHeterodyned);
+            TreeNode read = NBL.RetrieveTreeNode(machine);
+            Assert.Equal(new byte[] { 4, 5 }, Assert.Single(read.NodeIcons).ImageData);
+            Assert.Equal(picture.ImageID, read.NavigationImage.ImageID);
+            TreeNode entire = (TreeNode)NBL.RetrieveEntireNode(db).ChildNodes[0];
+            Assert.Equal(icon.ImageID, Assert.Single(entire.NodeIcons).ImageID);
+            Assert.Equal(picture.ImageID, entire.NavigationImage.ImageID);
+            Assert.True(new ImageDataAccess().IsImageReferenced(icon.ImageID.Value));
         }
     }
 }
