@@ -79,6 +79,7 @@ namespace UltraWave_Suite.DatabaseSetup
                 new Measurement.MeasurementBusinessLogic().InitializeMeasurement();
                 new SurveyList.SurveyList170DataAccess().CreateSurveyListObjects();
                 new SurveyList.SurveyList270DataAccess().CreateSurveyListObjects();
+                new VisualInspection.VisualInspectionBusinessLogic().InitializeVisualInspection();
                 DA.CommitTransaction();
             }
             catch
@@ -100,6 +101,7 @@ namespace UltraWave_Suite.DatabaseSetup
             {
                 SysConfig version = new SysConfig(SysConfigBusinessLogic.SysConfigTypes.Default_Settings, SysConfigBusinessLogic.DefaultSettings.DatabaseVersion, ((int)Step).ToString());
                 Node.NodeBusinessLogic.VersionUpdate(Step);
+                VisualInspection.VisualInspectionBusinessLogic.VersionUpdate(Step);
                 new SysConfigBusinessLogic().UpdateSystemSetting(version, Trans);
                 DA.CommitTransaction();
             }

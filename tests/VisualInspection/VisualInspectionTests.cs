@@ -23,7 +23,6 @@ namespace Suite.Tests.VisualInspectionTests
             db.OpenConnection();
             cmd.ExecuteNonQuery();
             db.CloseConnection();
-            new VisualInspectionBusinessLogic().InitializeVisualInspection();
             return 2;
         }
 

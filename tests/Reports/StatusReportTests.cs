@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using OfficeOpenXml;
+using Suite.Tests.VisualInspectionTests;
+using UltraWave_Suite.Measurement;
+using UltraWave_Suite.Reports;
+using UltraWave_Suite.VisualInspection;
+using Xunit;
+
+namespace Suite.Tests.Reports
+{
+    public class StatusReportTests
+    {
+        [Fact]
+        public void ReportHoldsOneRowPerItemWithItsValuesInTheirColumns()
+        {
+            VisualInspectionResponse response = CatalogueAndResponseTests.RecordLeakResponse("statusreport", DateTime.Now);
+            AcceleroStaticMeasurement reading = new AcceleroStaticMeasurement
+            {
+                MeasuredPrimeValue = 1.5, RealPeakValue = 4.25, Speed = 2, MeasuredDateTime = new DateTime(2026, 3, 1, 10, 30, 0),
+                Operator = response.RespondedBy, Sensor = new UltraWave_Suite.Sensor.Sensor { SensorName = "ACC 100" }
+            };
+            List<StatusReportItem> items = new List<StatusReportItem>
+            {
+                new StatusReportItem { NodePath = response.NodePath, Data = response },
+                new StatusReportItem { NodePath = response.NodePath, Data = reading }
+            };
+            string folder = Path.Combine(Path.GetTempPath(), "suite_report_" + Guid.NewGuid().ToString("N"));
+
+            string file = StatusReportGenerator.Create(folder, "status.xlsx", new StatusReportColumnMap(), new StatusReportConfig(), items);
+
+            using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+            {
+                ExcelWorksheet sheet = package.Workbook.Worksheets["Report"];
+                Func<int, StatusReportColumn, object> cell = (row, col) => sheet.Cells[row, 1 + (int)col].Value;
+                Assert.Equal("Full Path", cell(5, StatusReportColumn.TreeNode_FullPath));
+                Assert.Equal("Issue", cell(5, StatusReportColumn.VisualInspection_Issue));
+                Assert.Equal(7, sheet.Dimension.End.Row);
+
+                Assert.Equal("Plant/Pump 7", cell(6, StatusReportColumn.TreeNode_FullPath));
+                Assert.Equal("Pump 7", cell(6, StatusReportColumn.TreeNode_Level1Name));
+                Assert.Equal("Pump housing", cell(6, StatusReportColumn.VisualInspection_Name));
+                Assert.Equal("Leak", cell(6, StatusReportColumn.VisualInspection_Issue));
+                Assert.Equal("Danger", cell(6, StatusReportColumn.Status_AlarmLevel));
+
+                Assert.Equal("Plant", cell(7, StatusReportColumn.TreeNode_RootName));
+                Assert.Equal("ACC 100", cell(7, StatusReportColumn.Measurement_SensorName));
+                Assert.Equal(1.5, cell(7, StatusReportColumn.Measurement_ACC_RMS));
+                Assert.Equal(4.25, cell(7, StatusReportColumn.Measurement_ACC_Peak));
+                Assert.Equal(reading.MeasuredDateTime, DateTime.FromOADate((double)cell(7, StatusReportColumn.Status_Timestamp)));
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
