@@ -250,7 +250,7 @@ namespace UltraWave_Suite.Base_Classes
         {
             try
             {
-                Log.Instance.LogMsg("The demo data restore is not in this build; the demo database is not created.", Log.Level.Warning);
+                new BackupRestore.BacResBusinessLogic().RestoreDemodataTreeStructureBackup();
             }
             catch (Exception ex)
             {

@@ -77,8 +77,7 @@ namespace UltraWave_Suite.DatabaseSetup
                 new Narration.NarrativeDataAccess().CreateDatabaseObjects();
                 new Node.NodeBusinessLogic().InitializeNode();
                 new Measurement.MeasurementBusinessLogic().InitializeMeasurement();
-                new SurveyList.SurveyList170DataAccess().CreateSurveyListObjects();
-                new SurveyList.SurveyList270DataAccess().CreateSurveyListObjects();
+                SurveyList.SurveyListBusinessLogic.CreateSurveyListObjects();
                 new VisualInspection.VisualInspectionBusinessLogic().InitializeVisualInspection();
                 DA.CommitTransaction();
             }

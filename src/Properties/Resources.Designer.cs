@@ -234,5 +234,10 @@ namespace UltraWave_Suite.Properties
         {
             get { return (byte[])ResourceManager.GetObject("transfer22", resourceCulture); }
         }
+
+        internal static byte[] demodata
+        {
+            get { return (byte[])ResourceManager.GetObject("demodata", resourceCulture); }
+        }
     }
 }

@@ -34,7 +34,6 @@ namespace Suite.Tests.SurveyListTests
             int tree = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_name_170, node_parentid, node_key, node_order) values ('Pump', 'PMP1', " + db + ", 1, 0) returning node_id;"));
             int p1 = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_parentid, node_key, node_order) values ('Bearing A', " + tree + ", 2, 0) returning node_id;"));
             int p2 = Convert.ToInt32(Scalar("insert into tbl_mast_nodes (node_name, node_parentid, node_key, node_order) values ('Bearing B', " + tree + ", 2, 1) returning node_id;"));
-            SurveyListBusinessLogic.CreateSurveyListObjects();
             BLShared.CurrentDatabaseID = db;
             return new int[] { db, tree, p1, p2 };
         }

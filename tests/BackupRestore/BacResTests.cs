@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using Suite.Tests.Support;
+using UltraWave_Suite;
+using UltraWave_Suite.BackupRestore;
+using UltraWave_Suite.Base_Classes;
+using UltraWave_Suite.Database;
+using UltraWave_Suite.Measurement;
+using UltraWave_Suite.Node;
+using UltraWave_Suite.SurveyList;
+using Xunit;
+
+namespace Suite.Tests.BackupRestoreTests
+{
+    public class BacResTests
+    {
+        /// <summary>
+        /// The demo database's points as "name|readings|first reading" lines, in name order, and
+        /// its GARRALIA270 lists' sizes.
+        /// </summary>
+        private static List<string> Describe(out int DatabaseID)
+        {
+            NodeBusinessLogic nodes = new NodeBusinessLogic();
+            DatabaseNode demo = nodes.RetrieveDatabase(BLShared.DemoDatabaseName);
+            Assert.NotNull(demo);
+            DatabaseID = Convert.ToInt32(demo.NodeID);
+            List<string> lines = new List<string>();
+            foreach (MeasurementNode point in nodes.RetrieveAllCategories(DatabaseID, false))
+            {
+                MeasureList readings = new MeasureList();
+                MeasurementBusinessLogic m = new MeasurementBusinessLogic(Convert.ToInt32(point.NodeID));
+                List<BasicMeasurement> all = new List<BasicMeasurement>(m.RetrieveUltrasoundBasicMeasurements(true, false, "order by mes_datetime"));
+                all.AddRange(m.RetrieveUltrasoundExtendedMeasurements("order by mes_datetime"));
+                lines.Add(point.NodeName + "|" + all.Count + "|" + (all.Count > 0 ? all[0].MeasuredDateTime.ToString("s") + " " + all[0].MeasuredPrimeValue : ""));
+            }
+            lines.Sort();
+            foreach (UltraWave_Suite.SurveyList.SurveyList list in new SurveyListBusinessLogic(SurveyListBusinessLogic.SurveyListTypes.Survey_SDT270).RetriveEntireSurveyList(DatabaseID))
+                lines.Add(list.SurverListName + "|" + list.SurveyListItems.Count);
+            return lines;
+        }
+
+        [Fact]
+        public void TheTrialStartFillsAnEmptyDatabaseWithTheDemoData()
+        {
+            TestDatabase.UseProgramSchema("bacres_demo");
+            BLShared.CreateTrialModeDatabase();
+
+            int id;
+            List<string> demo = Describe(out id);
+            Assert.Contains(demo, l => l.StartsWith("Pump bearing DE|5|"));
+            Assert.Contains("Monthly route|4", demo);
+            // The extended readings got their recordings from the program's wave resources.
+            MeasurementNode point = new NodeBusinessLogic().RetrieveAllCategories(id, false).Find(p => p.NodeName == "Pump bearing DE");
+            List<ExtendedMeasurement> extended = new MeasurementBusinessLogic(Convert.ToInt32(point.NodeID)).RetrieveUltrasoundExtendedMeasurements("order by mes_datetime");
+            Assert.True(extended.TrueForAll(e => e.AttachedWaveFile != null));
+
+            // F12 again overwrites the demo database instead of adding a second one.
+            Assert.True(new BacResBusinessLogic().RestoreDemodataTreeStructureBackup());
+            int again;
+            Assert.Equal(demo, Describe(out again));
+        }
+
+        [Fact]
+        public void TreeAndMeasurementBackupsRestoreIntoAnEmptyDatabase()
+        {
+            string tree = Path.GetTempFileName(), readings = Path.GetTempFileName();
+            TestDatabase.UseProgramSchema("bacres_source");
+            BLShared.CreateTrialModeDatabase();
+            int id;
+            List<string> source = Describe(out id);
+            BacResBusinessLogic backup = new BacResBusinessLogic();
+            Assert.True(backup.CreateTreeStructureBackup(id, tree));
+            Assert.True(backup.CreateMeasurementBackup(id, readings, new DateTime(2000, 1, 1), DateTime.Today));
+
+            TestDatabase.UseProgramSchema("bacres_target");
+            BacResBusinessLogic restore = new BacResBusinessLogic();
+            Assert.True(restore.RestoreTreeStructureBackup(tree));
+            Assert.True(restore.RestoreMeasurementsBackup(readings));
+            Assert.Equal(source, Describe(out id));
+        }
+
+        [Fact]
+        public void TheDatabaseDumpRestoresWhatWasThere()
+        {
+            TestDatabase.UseProgramSchema("bacres_dump");
+            string schema = DAShared.SessionSchema;
+            string archive = Path.GetTempFileName();
+            BLShared.CreateTrialModeDatabase();
+            int id;
+            List<string> before = Describe(out id);
+
+            BacResBusinessLogic bacres = new BacResBusinessLogic();
+            bacres.CreateEntireDatabaseBackup(archive, schema, new Process());
+            new NodeBusinessLogic().DeleteNode(id);
+            Assert.Null(new NodeBusinessLogic().RetrieveDatabase(BLShared.DemoDatabaseName));
+
+            bacres.RestoreEntireDatabase(archive, new Process());
+            Assert.Equal(before, Describe(out id));
+
+            // A tool that fails is reported, not taken for a backup.
+            Assert.Throws<SDTException>(() => bacres.RestoreEntireDatabase(archive + ".missing", new Process()));
+        }
+    }
+}
