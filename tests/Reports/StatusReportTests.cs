@@ -12,20 +12,26 @@ namespace Suite.Tests.Reports
 {
     public class StatusReportTests
     {
-        [Fact]
-        public void ReportHoldsOneRowPerItemWithItsValuesInTheirColumns()
+        private static List<StatusReportItem> ResponseAndReading(string Schema, out AcceleroStaticMeasurement reading)
         {
-            VisualInspectionResponse response = CatalogueAndResponseTests.RecordLeakResponse("statusreport", DateTime.Now);
-            AcceleroStaticMeasurement reading = new AcceleroStaticMeasurement
+            VisualInspectionResponse response = CatalogueAndResponseTests.RecordLeakResponse(Schema, DateTime.Now);
+            reading = new AcceleroStaticMeasurement
             {
                 MeasuredPrimeValue = 1.5, RealPeakValue = 4.25, Speed = 2, MeasuredDateTime = new DateTime(2026, 3, 1, 10, 30, 0),
                 Operator = response.RespondedBy, Sensor = new UltraWave_Suite.Sensor.Sensor { SensorName = "ACC 100" }
             };
-            List<StatusReportItem> items = new List<StatusReportItem>
+            return new List<StatusReportItem>
             {
                 new StatusReportItem { NodePath = response.NodePath, Data = response },
                 new StatusReportItem { NodePath = response.NodePath, Data = reading }
             };
+        }
+
+        [Fact]
+        public void ReportHoldsOneRowPerItemWithItsValuesInTheirColumns()
+        {
+            AcceleroStaticMeasurement reading;
+            List<StatusReportItem> items = ResponseAndReading("statusreport", out reading);
             string folder = Path.Combine(Path.GetTempPath(), "suite_report_" + Guid.NewGuid().ToString("N"));
 
             string file = StatusReportGenerator.Create(folder, "status.xlsx", new StatusReportColumnMap(), new StatusReportConfig(), items);
@@ -49,6 +55,30 @@ namespace Suite.Tests.Reports
                 Assert.Equal(1.5, cell(7, StatusReportColumn.Measurement_ACC_RMS));
                 Assert.Equal(4.25, cell(7, StatusReportColumn.Measurement_ACC_Peak));
                 Assert.Equal(reading.MeasuredDateTime, DateTime.FromOADate((double)cell(7, StatusReportColumn.Status_Timestamp)));
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AHiddenColumnSetDropsItsItemsAndAnAliasRenamesAColumn()
+        {
+            AcceleroStaticMeasurement reading;
+            List<StatusReportItem> items = ResponseAndReading("statusreport_config", out reading);
+            StatusReportConfig config = new StatusReportConfig();
+            config.ColSetsToHide.Add(StatusReportColSet.Measurement_ACC);
+            config.ColAliases[StatusReportColumn.VisualInspection_Issue] = "Finding";
+            string folder = Path.Combine(Path.GetTempPath(), "suite_report_" + Guid.NewGuid().ToString("N"));
+
+            string file = StatusReportGenerator.Create(folder, "status.xlsx", new StatusReportColumnMap(), config, items);
+
+            using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+            {
+                ExcelWorksheet sheet = package.Workbook.Worksheets["Report"];
+                Assert.Equal("Finding", sheet.Cells[5, 1 + (int)StatusReportColumn.VisualInspection_Issue].Value);
+                Assert.Equal(6, sheet.Dimension.End.Row);
+                Assert.Equal("Leak", sheet.Cells[6, 1 + (int)StatusReportColumn.VisualInspection_Issue].Value);
+                Assert.True(sheet.Column(1 + (int)StatusReportColumn.Measurement_ACC_Peak).Hidden);
+                Assert.False(sheet.Column(1 + (int)StatusReportColumn.Measurement_US_Peak).Hidden);
             }
             Directory.Delete(folder, true);
         }
