@@ -100,6 +100,7 @@ namespace UltraWave_Suite.DatabaseSetup
             {
                 SysConfig version = new SysConfig(SysConfigBusinessLogic.SysConfigTypes.Default_Settings, SysConfigBusinessLogic.DefaultSettings.DatabaseVersion, ((int)Step).ToString());
                 Node.NodeBusinessLogic.VersionUpdate(Step);
+                Alarm.AlarmBusinessLogic.VersionUpdate(Step);
                 VisualInspection.VisualInspectionBusinessLogic.VersionUpdate(Step);
                 new SysConfigBusinessLogic().UpdateSystemSetting(version, Trans);
                 DA.CommitTransaction();
