@@ -67,8 +67,13 @@ namespace UltraWave_Suite.BackupRestore
                 MeasurementNode RestoredCategory;
                 NodeBusinessLogic CurNode = new NodeBusinessLogic();
                 // The category is looked up by the ID stored in the backup. If that ID no longer
-                // exists in this database, the reading cannot be placed and false is returned.
+                // exists in this database, or (in another database) names a point of another
+                // sensor family, whose table the reading does not fit, the reading cannot be
+                // placed and false is returned.
                 RestoredCategory = CurNode.RetrieveCategory(Convert.ToInt32(CureMeasurement.CategoryID),false);
+                if (RestoredCategory != null && CureMeasurement.Sensor != null && RestoredCategory.CategoryDetail != null && RestoredCategory.CategoryDetail.CategorySensor != null
+                    && RestoredCategory.CategoryDetail.CategorySensor.SensorGroupType != CureMeasurement.Sensor.SensorGroupType)
+                    RestoredCategory = null;
                 if (RestoredCategory != null)
                 {
                     MeasurementBusinessLogic CurMeasurement = new MeasurementBusinessLogic(RestoredCategory);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Xml.Serialization;
 using Suite.Tests.Support;
 using UltraWave_Suite;
 using UltraWave_Suite.BackupRestore;
@@ -77,6 +78,15 @@ namespace Suite.Tests.BackupRestoreTests
             TestDatabase.UseProgramSchema("bacres_target");
             BacResBusinessLogic restore = new BacResBusinessLogic();
             Assert.True(restore.RestoreTreeStructureBackup(tree));
+            Assert.True(restore.RestoreMeasurementsBackup(readings));
+            Assert.Equal(source, Describe(out id));
+
+            // A reading whose point ID names, here, a point of another sensor family is not placed.
+            MeasurementNode extendedPoint = new NodeBusinessLogic().RetrieveAllCategories(id, false).Find(p => p.NodeName == "Pump bearing DE");
+            MeasureList stray = new MeasureList();
+            stray.UltrasoundBasicMeasurements.Add(new BasicMeasurement { CategoryID = extendedPoint.NodeID, MeasuredDateTime = DateTime.Today, MeasuredPrimeValue = 1,
+                Sensor = new UltraWave_Suite.Sensor.SensorBusinessLogic().RetrieveSensor("0x0201") });
+            using (StreamWriter w = new StreamWriter(readings)) new XmlSerializer(typeof(MeasureList)).Serialize(w, stray);
             Assert.True(restore.RestoreMeasurementsBackup(readings));
             Assert.Equal(source, Describe(out id));
         }
