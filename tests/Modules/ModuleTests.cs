@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UltraWave_Suite.Base_Classes;
 using UltraWave_Suite.Database;
+using UltraWave_Suite.Event;
 using UltraWave_Suite.Grease;
 using UltraWave_Suite.Node;
 using UltraWave_Suite.Operator;
@@ -35,7 +36,7 @@ namespace Suite.Tests.Modules
         }
 
         [Fact]
-        public void RestoringOperatorsAndGreasesReusesNamesAndMapsOldIDs()
+        public void RestoringReusesKnownOperatorsGreasesAndMergedEvents()
         {
             TestDatabase.UseProgramSchema("modules_restore");
             Statistics counter = new Statistics();
@@ -50,11 +51,19 @@ namespace Suite.Tests.Modules
             new OperatorBusinessLogic().RestoreOperators(41, operators, new Hashtable(), DAShared.GetDatabase().CurrentTransaction, counter);
             new GreaseBusinessLogic().RestoreGreases(greases, greaseIDs, DAShared.GetDatabase().CurrentTransaction, counter);
             new GreaseBusinessLogic().RestoreGreases(greases, new Hashtable(), DAShared.GetDatabase().CurrentTransaction, counter);
+            List<Event> events = new List<Event> { new Event { EventDateTime = new System.DateTime(2024, 5, 2), EventDescription = "Oil change" } };
+            new EventBusinessLogic().RestoreEvents(40, events, DAShared.GetDatabase().CurrentTransaction, counter, true);
+            new EventBusinessLogic().RestoreEvents(40, events, DAShared.GetDatabase().CurrentTransaction, counter, true);
+            new EventBusinessLogic().RestoreEvents(41, events, DAShared.GetDatabase().CurrentTransaction, counter, false);
+            new EventBusinessLogic().RestoreEvents(41, events, DAShared.GetDatabase().CurrentTransaction, counter, false);
             DA.CommitTransaction();
             GreaseBusinessLogic.RefreshGreaseListCache();
 
             Assert.Equal(1, counter.NewOperators);
             Assert.Equal(1, counter.NewGreaseTypes);
+            Assert.Equal(3, counter.NewEvents);
+            Assert.Equal("Oil change", Assert.Single(new EventBusinessLogic().RetrieveEvents(40)).EventDescription);
+            Assert.Equal(2, new EventBusinessLogic().RetrieveEvents(41).Count);
             Assert.Equal(1, opIDs[1]);
             OperatorBusinessLogic OBL = new OperatorBusinessLogic();
             Assert.Equal("Ann", OBL.RetrieveOperator((int)opIDs[7]).OperatorName);
