@@ -199,8 +199,9 @@ namespace UltraWave_Suite.Measurement
                 Operator.OperatorBusinessLogic OperatorLogic = new Operator.OperatorBusinessLogic();
                 for (int i = 0; i < returnValue.Count; i++)
                 {
-                    if (WithOperator && OperatorIDs[i].HasValue)
-                        returnValue[i].Operator = OperatorLogic.RetrieveOperator(OperatorIDs[i].Value, false);
+                    // The grid rows read the operator's name: a reading without one gets an empty operator.
+                    if (WithOperator)
+                        returnValue[i].Operator = (OperatorIDs[i].HasValue ? OperatorLogic.RetrieveOperator(OperatorIDs[i].Value, false) : null) ?? new Operator.Operator();
                     if (WithWaveFile)
                         AttachWaveFile(returnValue[i]);
                     if (WithAlarmLevel && returnValue[i].Sensor != null)
