@@ -839,7 +839,7 @@ namespace UltraWave_Suite.Alarm
                 }
                 else
                 {
-                    return _DataAccess.AttachAlarm(CategoryID, AlarmID);
+                    return RefreshAttachedAlarms(new string[] { CategoryID.ToString() }, _DataAccess.AttachAlarm(CategoryID, AlarmID));
                 }
             }
             catch (Exception exp)
@@ -862,7 +862,7 @@ namespace UltraWave_Suite.Alarm
                 }
                 else
                 {
-                    return _DataAccess.AttachAlarm(CategoryIDs, AlarmID);
+                    return RefreshAttachedAlarms(CategoryIDs, _DataAccess.AttachAlarm(CategoryIDs, AlarmID));
                 }
             }
             catch (Exception exp)
@@ -877,7 +877,7 @@ namespace UltraWave_Suite.Alarm
         {
             try
             {
-                return _DataAccess.DetachAlarm(CategoryID, AlarmID);
+                return RefreshAttachedAlarms(new string[] { CategoryID.ToString() }, _DataAccess.DetachAlarm(CategoryID, AlarmID));
 
             }
             catch (Exception exp)
@@ -891,13 +891,34 @@ namespace UltraWave_Suite.Alarm
         {
             try
             {
-                return _DataAccess.DetachAllAlarms(CategoryID);
+                return RefreshAttachedAlarms(new string[] { CategoryID.ToString() }, _DataAccess.DetachAllAlarms(CategoryID));
 
             }
             catch (Exception exp)
             {
                 throw new GARRALIAException(exp.Message, "AlarmBusinessLogic", "DetachAllAlarms(int CategoryID)");
             }
+        }
+
+        /// <summary>
+        /// After an attach or detach, reloads the attached alarms of the points held in the tree
+        /// cache, which the points' alarm levels are computed from. Returns Done.
+        /// </summary>
+        private bool RefreshAttachedAlarms(string[] CategoryIDs, bool Done)
+        {
+            if (Done)
+            {
+                NodeBusinessLogic NodeBL = new NodeBusinessLogic();
+                for (int i = 0; i < CategoryIDs.Length; i++)
+                {
+                    CategoryView TempNodeView = NodeBusinessLogic.TreeNodes[Convert.ToInt32(CategoryIDs[i])] as CategoryView;
+                    if (TempNodeView != null)
+                    {
+                        TempNodeView.AttachedAlarms = NodeBL.RetrieveAttachedAlarms(Convert.ToInt32(CategoryIDs[i]));
+                    }
+                }
+            }
+            return Done;
         }
         #endregion
 
@@ -1034,7 +1055,7 @@ namespace UltraWave_Suite.Alarm
         /// as entered. Because it mutates the object, calling it twice on the same alarm converts
         /// twice.
         /// </summary>
-        private void ConvertValue(Alarm CurrentAlarm, bool InsertToDB)
+        internal void ConvertValue(Alarm CurrentAlarm, bool InsertToDB)
         {
             try
             {
@@ -1045,15 +1066,14 @@ namespace UltraWave_Suite.Alarm
                     {
                         for (int i = 0; i < CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels.Count; i++)
                         {
-                            // A null threshold likewise becomes the converted value of zero here.
-                            CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = MeasurementBusinessLogic.ConvertTemperatureValue(Convert.ToDouble(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue), InsertToDB);
+                            CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = ConvertNullable(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue, MeasurementBusinessLogic.ConvertTemperatureValue, InsertToDB);
                         }
                     }
                     //Convert Safe Levels
                     if (CurrentAlarm.SafeModeAlarm != null)
                     {
-                        CurrentAlarm.SafeModeAlarm.LowerLimit = MeasurementBusinessLogic.ConvertTemperatureValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.LowerLimit), InsertToDB);
-                        CurrentAlarm.SafeModeAlarm.UpperLimit = MeasurementBusinessLogic.ConvertTemperatureValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.UpperLimit), InsertToDB);
+                        CurrentAlarm.SafeModeAlarm.LowerLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.LowerLimit, MeasurementBusinessLogic.ConvertTemperatureValue, InsertToDB);
+                        CurrentAlarm.SafeModeAlarm.UpperLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.UpperLimit, MeasurementBusinessLogic.ConvertTemperatureValue, InsertToDB);
                     }
                     //Convert Relative Levels
                     if (CurrentAlarm.RelativeModeAlarm != null)
@@ -1061,11 +1081,9 @@ namespace UltraWave_Suite.Alarm
                         for (int i = 0; i < CurrentAlarm.RelativeModeAlarm.RelativeLevels.Count; i++)
                         {
                             // Relative levels hold differences, so they go through the percentage
-                            // converter rather than the value converter. WarningDifference.Value
-                            // throws if the difference is null, and the catch below turns that
-                            // into a GARRALIAException.
-                            CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = MeasurementBusinessLogic.ConvertTemperaturePercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference.Value, InsertToDB);
-                            CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = MeasurementBusinessLogic.ConvertTemperaturePercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference.Value, InsertToDB);
+                            // converter rather than the value converter.
+                            CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference, MeasurementBusinessLogic.ConvertTemperaturePercentage, InsertToDB);
+                            CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference, MeasurementBusinessLogic.ConvertTemperaturePercentage, InsertToDB);
                         }
                     }
                 }
@@ -1081,22 +1099,22 @@ namespace UltraWave_Suite.Alarm
                         {
                             for (int i = 0; i < CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels.Count; i++)
                             {
-                                CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = MeasurementBusinessLogic.ConvertTemperatureValue(Convert.ToDouble(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue), InsertToDB);
+                                CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = ConvertNullable(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue, MeasurementBusinessLogic.ConvertTemperatureValue, InsertToDB);
                             }
                         }
                         //Convert Safe Levels
                         if (CurrentAlarm.SafeModeAlarm != null)
                         {
-                            CurrentAlarm.SafeModeAlarm.LowerLimit = MeasurementBusinessLogic.ConvertTemperatureValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.LowerLimit), InsertToDB);
-                            CurrentAlarm.SafeModeAlarm.UpperLimit = MeasurementBusinessLogic.ConvertTemperatureValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.UpperLimit), InsertToDB);
+                            CurrentAlarm.SafeModeAlarm.LowerLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.LowerLimit, MeasurementBusinessLogic.ConvertTemperatureValue, InsertToDB);
+                            CurrentAlarm.SafeModeAlarm.UpperLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.UpperLimit, MeasurementBusinessLogic.ConvertTemperatureValue, InsertToDB);
                         }
                         //Convert Relative Levels
                         if (CurrentAlarm.RelativeModeAlarm != null)
                         {
                             for (int i = 0; i < CurrentAlarm.RelativeModeAlarm.RelativeLevels.Count; i++)
                             {
-                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = MeasurementBusinessLogic.ConvertTemperaturePercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference.Value, InsertToDB);
-                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = MeasurementBusinessLogic.ConvertTemperaturePercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference.Value, InsertToDB);
+                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference, MeasurementBusinessLogic.ConvertTemperaturePercentage, InsertToDB);
+                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference, MeasurementBusinessLogic.ConvertTemperaturePercentage, InsertToDB);
                             }
                         }
                     }
@@ -1117,22 +1135,22 @@ namespace UltraWave_Suite.Alarm
                         {
                             for (int i = 0; i < CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels.Count; i++)
                             {
-                                CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = MeasurementBusinessLogic.ConvertAccelerationValue(Convert.ToDouble(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue), InsertToDB);
+                                CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = ConvertNullable(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue, MeasurementBusinessLogic.ConvertAccelerationValue, InsertToDB);
                             }
                         }
                         //Convert Safe Mode
                         if (CurrentAlarm.SafeModeAlarm != null)
                         {
-                            CurrentAlarm.SafeModeAlarm.LowerLimit = MeasurementBusinessLogic.ConvertAccelerationValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.LowerLimit), InsertToDB);
-                            CurrentAlarm.SafeModeAlarm.UpperLimit = MeasurementBusinessLogic.ConvertAccelerationValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.UpperLimit), InsertToDB);
+                            CurrentAlarm.SafeModeAlarm.LowerLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.LowerLimit, MeasurementBusinessLogic.ConvertAccelerationValue, InsertToDB);
+                            CurrentAlarm.SafeModeAlarm.UpperLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.UpperLimit, MeasurementBusinessLogic.ConvertAccelerationValue, InsertToDB);
                         }
                         //Convert Relative Mode
                         if (CurrentAlarm.RelativeModeAlarm != null)
                         {
                             for (int i = 0; i < CurrentAlarm.RelativeModeAlarm.RelativeLevels.Count; i++)
                             {
-                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = MeasurementBusinessLogic.ConvertAccelerationPercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference.Value, InsertToDB);
-                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = MeasurementBusinessLogic.ConvertAccelerationPercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference.Value, InsertToDB);
+                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference, MeasurementBusinessLogic.ConvertAccelerationPercentage, InsertToDB);
+                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference, MeasurementBusinessLogic.ConvertAccelerationPercentage, InsertToDB);
                             }
                         }
                     }
@@ -1144,22 +1162,22 @@ namespace UltraWave_Suite.Alarm
                         {
                             for (int i = 0; i < CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels.Count; i++)
                             {
-                                CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = MeasurementBusinessLogic.ConvertVelocityValue(Convert.ToDouble(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue), InsertToDB);
+                                CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue = ConvertNullable(CurrentAlarm.AbsoluteModeAlarm.AbsoluteLevels[i].ThresholdValue, MeasurementBusinessLogic.ConvertVelocityValue, InsertToDB);
                             }
                         }
                         //Convert Safe Mode
                         if (CurrentAlarm.SafeModeAlarm != null)
                         {
-                            CurrentAlarm.SafeModeAlarm.LowerLimit = MeasurementBusinessLogic.ConvertVelocityValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.LowerLimit), InsertToDB);
-                            CurrentAlarm.SafeModeAlarm.UpperLimit = MeasurementBusinessLogic.ConvertVelocityValue(Convert.ToDouble(CurrentAlarm.SafeModeAlarm.UpperLimit), InsertToDB);
+                            CurrentAlarm.SafeModeAlarm.LowerLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.LowerLimit, MeasurementBusinessLogic.ConvertVelocityValue, InsertToDB);
+                            CurrentAlarm.SafeModeAlarm.UpperLimit = ConvertNullable(CurrentAlarm.SafeModeAlarm.UpperLimit, MeasurementBusinessLogic.ConvertVelocityValue, InsertToDB);
                         }
                         //Convert Relative Mode
                         if (CurrentAlarm.RelativeModeAlarm != null)
                         {
                             for (int i = 0; i < CurrentAlarm.RelativeModeAlarm.RelativeLevels.Count; i++)
                             {
-                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = MeasurementBusinessLogic.ConvertVelocityPercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference.Value, InsertToDB);
-                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = MeasurementBusinessLogic.ConvertVelocityPercentage(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference.Value, InsertToDB);
+                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].WarningDifference, MeasurementBusinessLogic.ConvertVelocityPercentage, InsertToDB);
+                                CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference = ConvertNullable(CurrentAlarm.RelativeModeAlarm.RelativeLevels[i].DangerDifference, MeasurementBusinessLogic.ConvertVelocityPercentage, InsertToDB);
                             }
                         }
                     }
@@ -1171,6 +1189,14 @@ namespace UltraWave_Suite.Alarm
             }
         }
         
+        /// <summary>
+        /// Converts a value that is set; an empty one (null) stays empty.
+        /// </summary>
+        private static double? ConvertNullable(double? Value, Func<double, bool, double> Converter, bool InsertToDB)
+        {
+            return Value.HasValue ? Converter(Value.Value, InsertToDB) : Value;
+        }
+
         #endregion
     }
 }
