@@ -223,8 +223,8 @@ namespace UltraWave_Suite.Alarm
                     ValidOn.Items.Add(Res("frmAlarm_ValidOn_" + Value));
                 ValidOn.SelectedIndex = 0;
             }
-            foreach (AlarmBusinessLogic.RelativeModes Value in new AlarmBusinessLogic.RelativeModes[] {
-                AlarmBusinessLogic.RelativeModes.PreviousValue, AlarmBusinessLogic.RelativeModes.ReferenceValue, AlarmBusinessLogic.RelativeModes.StartingValue })
+            // In the order of AlarmBusinessLogic.RelativeModes (PreviousValue has other names too).
+            foreach (string Value in new string[] { "PreviousValue", "ReferenceValue", "StartingValue" })
                 cboCompare.Items.Add(Res("frmAlarm_Mode_" + Value));
             cboCompare.SelectedIndex = 0;
 
@@ -355,7 +355,7 @@ namespace UltraWave_Suite.Alarm
         /// </summary>
         private Alarm BuildAlarm()
         {
-            double?[] Values = new double?[11];
+            double?[] Values = new double?[9];
             TextBox[] Boxes = { txtLower, txtUpper, txtAlert, txtWarning, txtDanger, txtUpWarning, txtUpDanger, txtDownWarning, txtDownDanger };
             for (int i = 0; i < Boxes.Length; i++)
             {
@@ -369,6 +369,16 @@ namespace UltraWave_Suite.Alarm
                     return null;
                 }
                 Values[i] = Parsed;
+            }
+            // The level of a point reads both differences of a direction.
+            for (int i = 5; i < 9; i += 2)
+            {
+                if (Values[i].HasValue != Values[i + 1].HasValue)
+                {
+                    MessageBox.Show(Res("frmAlarm_BothDifferences"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Boxes[Values[i].HasValue ? i + 1 : i].Focus();
+                    return null;
+                }
             }
             if (!chkSafe.Checked && !chkAbsolute.Checked && !chkRelative.Checked)
             {
