@@ -73,7 +73,7 @@ namespace UltraWave_Suite.DatabaseSetup
                 new Grease.GreaseDataAccess().CreateDatabaseObjects();
                 new Event.EventDataAccess().CreateDatabaseObjects();
                 new Operator.OperatorDataAccess().CreateDatabaseObjects();
-                new Alarm.AlarmDataAccess().CreateDatabaseObjects();
+                new Alarm.AlarmBusinessLogic().InitializeAlarm();
                 new Narration.NarrativeDataAccess().CreateDatabaseObjects();
                 new Node.NodeBusinessLogic().InitializeNode();
                 new Measurement.MeasurementBusinessLogic().InitializeMeasurement();
