@@ -3796,6 +3796,8 @@ namespace UltraWave_Suite.Node
             double? RealPeakval = null;
             double? CrestFactorVal = null;
             double? Speedval = null;
+            double? HumidityPrimeval = null;
+            double? HumidityPeakval = null;
             double? MeasureValue = null;
 
             // Sensor groups that are not listed leave every value null. So no alarm on such a
@@ -3811,12 +3813,12 @@ namespace UltraWave_Suite.Node
 
                 case SensorBusinessLogic.SensorGroups.Humidity_Temperature:
 
-                    // For humidity sensors the values are read into locals only. MeasureValue
-                    // therefore stays null for humidity measurements.
+                    // The dry temperature and the relative humidity, for the Dry and
+                    // RelativeHumidity fields below.
                     HumidityMeasurement Tempbase = CurrentMeasurement as HumidityMeasurement;
 
-                    double? HumidityPrimeval = Tempbase.MeasuredPrimeValue;
-                    double? HumidityPeakval = Tempbase.MeasuredRelativeHumidityValue;
+                    HumidityPrimeval = Tempbase.MeasuredPrimeValue;
+                    HumidityPeakval = Tempbase.MeasuredRelativeHumidityValue;
                     break;
 
                 case SensorBusinessLogic.SensorGroups.Ultrasound_Basic:
@@ -3867,6 +3869,12 @@ namespace UltraWave_Suite.Node
                     break;
                 case AlarmBusinessLogic.FieldsOnTrigger.RMSSpeed:
                     MeasureValue = Speedval;
+                    break;
+                case AlarmBusinessLogic.FieldsOnTrigger.Dry:
+                    MeasureValue = HumidityPrimeval;
+                    break;
+                case AlarmBusinessLogic.FieldsOnTrigger.RelativeHumidity:
+                    MeasureValue = HumidityPeakval;
                     break;
             }
 
