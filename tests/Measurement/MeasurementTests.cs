@@ -127,5 +127,27 @@ namespace Suite.Tests.Measurement
             Assert.Equal(wav, loaded.WaveData);
             Assert.Equal("rec.wav", logic.RetrieveAcceleroDynamicMeasurements()[0].AttachedWaveFile.WaveFileName);
         }
+        [Fact]
+        public void AReadingInTheGridShowsTheLevelOfTheAlarmItReaches()
+        {
+            TestDatabase.UseProgramSchema("measure_alarm");
+            int database;
+            int point = NewPoint("0x0201", out database);
+            AlarmDataAccess alarms = new AlarmDataAccess();
+            UltraWave_Suite.Alarm.Alarm alarm = new UltraWave_Suite.Alarm.Alarm { AlarmName = "Loud", TriggerField = AlarmBusinessLogic.FieldsOnTrigger.USRMS, AlarmSensor = new SensorBusinessLogic().RetrieveSensor("0x0201") };
+            alarm.AbsoluteModeAlarm = new AbsoluteModeAlarm();
+            alarm.AbsoluteModeAlarm.AbsoluteLevels.Add(new AbsoluteLevel { AbsoluteAlarmLevel = alarms.GetAlarmLevel(5), ThresholdValue = 60, ValidOn = AlarmBusinessLogic.ValidOn.One });
+            Assert.True(alarms.SaveAlarm(alarm));
+            Assert.True(alarms.AttachAlarm(point, alarm.AlarmID.Value));
+            MeasurementBusinessLogic logic = new MeasurementBusinessLogic(point);
+            logic.SaveMeasurement(Reading<BasicMeasurement>(point, "0x0201", 0, 50));
+            logic.SaveMeasurement(Reading<BasicMeasurement>(point, "0x0201", 1, 70));
+
+            MeasurementBusinessLogic.ResetMeasurementViews();
+            BasicMeasureView row = MeasurementBusinessLogic.RetrieveMeasurementViews(new string[] { point.ToString() })[0];
+
+            Assert.Equal("Danger", row.AlarmLevelName);
+            Assert.Equal(new[] { "Normal", "Danger" }, row.BasicFullMeasureViewList.ConvertAll(v => v.AlarmLevelName).ToArray());
+        }
     }
 }
