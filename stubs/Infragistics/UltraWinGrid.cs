@@ -1992,10 +1992,13 @@ namespace Infragistics.Win.UltraWinGrid
             return r;
         }
 
+        private static readonly Image NoImage = new Bitmap(1, 1);
+
         private static object CellDisplayValue(DataGridViewCell cell, object value)
         {
             if (cell is DataGridViewCheckBoxCell) return value is bool ? value : false;
-            if (cell is DataGridViewImageCell) return value;
+            // Mono draws its error image for an image cell without a value: an empty image instead.
+            if (cell is DataGridViewImageCell) return value ?? NoImage;
             if (value == null) return null;
             ValueListCell list = cell.Tag as ValueListCell;
             if (list != null) return list.List.TextOf(value) ?? value.ToString();
