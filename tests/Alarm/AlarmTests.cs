@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UltraWave_Suite.Alarm;
@@ -5,6 +6,7 @@ using UltraWave_Suite.Measurement;
 using UltraWave_Suite.Node;
 using UltraWave_Suite.Sensor;
 using UltraWave_Suite.SystemConfig;
+using UltraWave_Suite.Views.Alarm;
 using Suite.Tests.Support;
 using Xunit;
 using MeasurementTests = Suite.Tests.Measurement.MeasurementTests;
@@ -163,6 +165,46 @@ namespace Suite.Tests.Alarm
             Assert.Equal("Warning", LevelOf(alarm, 30, 37));
             alarm.AlarmName = "Relative down";
             Assert.Equal("Danger", LevelOf(alarm, 30, 19));
+        }
+
+        [Fact]
+        public void AlarmFiredCountsEachLevelHumidityIncluded()
+        {
+            TestDatabase.UseProgramSchema("alarm_fired");
+            int[] points = NewPoints(1);
+            NodeBusinessLogic nodes = new NodeBusinessLogic();
+            TreeNode room = nodes.SaveAndRetrieveTreeNode(nodes.RetrieveCategory(points[0]).ParentID.Value, "Room", string.Empty, new List<UltraWave_Suite.SystemImage.SysImage>(), null);
+            int air = nodes.SaveAndRetrieveCategory("Air", room.NodeID.Value, "0x0B01", null, null, null, null, null, null, null, null, null, null, 0).NodeID.Value;
+            new MeasurementBusinessLogic(points[0]).SaveMeasurement(MeasurementTests.Reading<BasicMeasurement>(points[0], "0x0201", 0, 45));
+            HumidityMeasurement humid = MeasurementTests.Reading<HumidityMeasurement>(air, "0x0B01", 0, 35);
+            humid.MeasuredRelativeHumidityValue = 55;
+            new MeasurementBusinessLogic(air).SaveMeasurement(humid);
+
+            AlarmBusinessLogic alarms = new AlarmBusinessLogic();
+            UltraWave_Suite.Alarm.Alarm bearing = NewAlarm("Bearing");
+            bearing.SafeModeAlarm = new SafeModeAlarm { LowerLimit = 0, UpperLimit = 40 };
+            bearing.AbsoluteModeAlarm = new AbsoluteModeAlarm();
+            bearing.AbsoluteModeAlarm.AbsoluteLevels.Add(Threshold(AlarmBusinessLogic.AlarmLevels.Alert, 20, AlarmBusinessLogic.ValidOn.One));
+            bearing.AbsoluteModeAlarm.AbsoluteLevels.Add(Threshold(AlarmBusinessLogic.AlarmLevels.Warning, 40, AlarmBusinessLogic.ValidOn.One));
+            bearing.AbsoluteModeAlarm.AbsoluteLevels.Add(Threshold(AlarmBusinessLogic.AlarmLevels.Danger, 70, AlarmBusinessLogic.ValidOn.One));
+            alarms.SaveAlarm(bearing);
+            alarms.AttachAlarm(points[0], bearing.AlarmID.Value);
+            foreach (AlarmBusinessLogic.FieldsOnTrigger field in new[] { AlarmBusinessLogic.FieldsOnTrigger.Dry, AlarmBusinessLogic.FieldsOnTrigger.RelativeHumidity })
+            {
+                UltraWave_Suite.Alarm.Alarm room_alarm = NewAlarm(field.ToString());
+                room_alarm.TriggerField = field;
+                room_alarm.AlarmSensor = new SensorBusinessLogic().RetrieveSensor("0x0B01");
+                room_alarm.AbsoluteModeAlarm = new AbsoluteModeAlarm();
+                room_alarm.AbsoluteModeAlarm.AbsoluteLevels.Add(Threshold(AlarmBusinessLogic.AlarmLevels.Danger, 30, AlarmBusinessLogic.ValidOn.One));
+                alarms.SaveAlarm(room_alarm);
+                alarms.AttachAlarm(air, room_alarm.AlarmID.Value);
+            }
+
+            Hashtable counts = nodes.GetAlarmLevelCount(new List<string> { points[0].ToString(), air.ToString() });
+            AlarmModeCountView pump = ((List<AlarmModeCountView>)counts[points[0].ToString()]).Single();
+            Assert.Equal(new[] { 1, 0, 1, 0 }, new[] { pump._SafeDangerCnt, pump._AbosluteDangerCnt, pump._AbosluteWarningCnt, pump._AbosluteAlertCnt });
+            List<AlarmModeCountView> room_counts = (List<AlarmModeCountView>)counts[air.ToString()];
+            Assert.Equal(new[] { 1, 1 }, room_counts.Select(v => v._AbosluteDangerCnt).ToArray());
         }
     }
 }
