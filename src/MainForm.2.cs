@@ -502,11 +502,11 @@ namespace UltraWave_Suite
                             {
                                 // Rows from the ExtMeasureViewList and
                                 // AcceleroDynamicMeasureViewList bands also pass a MeasurementID,
-                                // taken from the grid's active row. Rows from other bands open the
+                                // taken from the same selected row. Rows from other bands open the
                                 // graph by category only.
                                 if (this.ugMeasurementList.Selected.Rows[0].Band.Key == "ExtMeasureViewList" || this.ugMeasurementList.Selected.Rows[0].Band.Key == "AcceleroDynamicMeasureViewList")
                                 {
-                                    LoadGraph(Convert.ToInt32(this.ugMeasurementList.Selected.Rows[0].Cells["CategoryID"].Value.ToString()), Convert.ToInt32(this.ugMeasurementList.ActiveRow.Cells["MeasurementID"].Value.ToString()), DomainGraphBusinessLogic.DomainGraphs.TimeDomain, frmDynamicTrending.SpecialFFTFunction.None);
+                                    LoadGraph(Convert.ToInt32(this.ugMeasurementList.Selected.Rows[0].Cells["CategoryID"].Value.ToString()), Convert.ToInt32(this.ugMeasurementList.Selected.Rows[0].Cells["MeasurementID"].Value.ToString()), DomainGraphBusinessLogic.DomainGraphs.TimeDomain, frmDynamicTrending.SpecialFFTFunction.None);
                                 }
                                 else
                                 {
@@ -526,7 +526,7 @@ namespace UltraWave_Suite
                                 // frequency-domain view.
                                 if (this.ugMeasurementList.Selected.Rows[0].Band.Key == "ExtMeasureViewList" || this.ugMeasurementList.Selected.Rows[0].Band.Key == "AcceleroDynamicMeasureViewList")
                                 {
-                                    LoadGraph(Convert.ToInt32(this.ugMeasurementList.Selected.Rows[0].Cells["CategoryID"].Value.ToString()), Convert.ToInt32(this.ugMeasurementList.ActiveRow.Cells["MeasurementID"].Value.ToString()), DomainGraphBusinessLogic.DomainGraphs.FreqDomain, frmDynamicTrending.SpecialFFTFunction.None);
+                                    LoadGraph(Convert.ToInt32(this.ugMeasurementList.Selected.Rows[0].Cells["CategoryID"].Value.ToString()), Convert.ToInt32(this.ugMeasurementList.Selected.Rows[0].Cells["MeasurementID"].Value.ToString()), DomainGraphBusinessLogic.DomainGraphs.FreqDomain, frmDynamicTrending.SpecialFFTFunction.None);
                                 }
                                 else
                                 {
