@@ -102,6 +102,12 @@ namespace UltraWave_Suite
                 }
                 utMainTree.EndUpdate();
 
+                // Another database (or the same one restored) has its own survey lists.
+                if (Rebuild)
+                {
+                    LoadUploadedSurveys();
+                }
+
                 if (WithRescue && !NodeBusinessLogic.IsRescueDBLoaded)
                 {
                     LoadRescueTree(NodeBusinessLogic.TreeNodes, true, null);
