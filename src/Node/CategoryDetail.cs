@@ -6,7 +6,7 @@ namespace UltraWave_Suite.Node
     /// One row of tbl_mast_categorydetail: the sensor, interval and instrument settings of a category.
     /// </summary>
     [Serializable]
-    public partial class CategoryDetail
+    public class CategoryDetail
     {
         public int DetailID { get; set; }
         public int? CategoryID { get; set; }
@@ -25,6 +25,7 @@ namespace UltraWave_Suite.Node
         public int? MaxGreaseQty { get; set; }
         public int? MaxGreaseShot { get; set; }
         public int StopAtMaxGrease { get; set; }
+        public Sensor.Sensor CategorySensor { get; set; }
 
         public CategoryDetail()
         {

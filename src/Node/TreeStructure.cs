@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UltraWave_Suite.Measurement;
 
 namespace UltraWave_Suite.Node
 {
@@ -8,8 +9,9 @@ namespace UltraWave_Suite.Node
     /// and categories (each child knows its parent), with the measurements when asked for.
     /// </summary>
     [Serializable]
-    public partial class TreeStructure
+    public class TreeStructure
     {
+        public MeasureList Measurements { get; set; }
         public DatabaseNode DatabaseNode { get; set; }
         public List<TreeNode> TreeNodeList { get; set; }
         public List<MeasurementNode> CategoryList { get; set; }
