@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Windows.Forms;
 using UltraWave_Suite.Measurement;
+using UltraWave_Suite.SystemConfig;
+using StaticTrendingDefaults = UltraWave_Suite.SystemConfig.SysConfigBusinessLogic.StaticTrendingDefaults;
 using ZedGraph;
 
 namespace UltraWave_Suite.DomainGraphs
@@ -99,7 +103,24 @@ namespace UltraWave_Suite.DomainGraphs
                 Pane.XAxis.Type = AxisType.Date;
                 Pane.XAxis.Title.Text = "Date";
                 Pane.YAxis.Title.Text = "Value";
-                Pane.AddCurve(Sensor, Points, Color.Blue, SymbolType.Circle);
+                LineItem Curve = Pane.AddCurve(Sensor, Points, Color.Blue, SymbolType.Circle);
+                // The trending defaults, where saved: the line of the plotted value (LineStyle 0
+                // solid, 1 dash, 2 dot as DashStyle), the background and the date/time labels.
+                TrendingLineSetting Line = Logic.RetrieveTrendLine(Trend.Count > 0 ? Trend[0].Sensor : null);
+                if (Line != null)
+                {
+                    Curve.Color = Line.Color;
+                    Curve.Line.Width = Line.Thickness;
+                    Curve.Line.Style = (DashStyle)Line.LineStyle;
+                    if (Line.FixedY)
+                        Pane.YAxis.Scale.Max = Line.YValue;
+                }
+                Dictionary<int, string> Defaults = new SysConfigBusinessLogic().RetrieveSystemSettings(SysConfigBusinessLogic.SysConfigTypes.Static_Trending_Defaults);
+                string Value, Time;
+                if (Defaults.TryGetValue((int)StaticTrendingDefaults.BackColor, out Value))
+                    Pane.Chart.Fill = new Fill(Color.FromArgb(int.Parse(Value, CultureInfo.InvariantCulture)));
+                if (Defaults.TryGetValue((int)StaticTrendingDefaults.ShowDate, out Value) && Defaults.TryGetValue((int)StaticTrendingDefaults.ShowTime, out Time))
+                    Pane.XAxis.Scale.Format = ((bool.Parse(Value) ? "yyyy-MM-dd " : string.Empty) + (bool.Parse(Time) ? "HH:mm" : string.Empty)).Trim();
             }
             else
             {
