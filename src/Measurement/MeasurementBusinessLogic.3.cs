@@ -342,14 +342,6 @@ namespace UltraWave_Suite.Measurement
             return Measurements.Count > 0 ? Measurements[0] : null;
         }
 
-        /// <summary>
-        /// The newest readings under a node, for a report (see GetLastMeasurements).
-        /// </summary>
-        public List<MeasurementBase> RetrieveLastMeasurements(int ParentID, List<string> SoftIDs, int NoOfMeasurements)
-        {
-            return GetLastMeasurements(ParentID, SoftIDs, NoOfMeasurements);
-        }
-
         #endregion
 
         #region Readings

@@ -2,9 +2,6 @@
 
 using System;
 using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Xml.Serialization;
 
 #endregion
 
@@ -45,16 +42,6 @@ namespace UltraWave_Suite.SystemImage
         /// The picture as stored (PNG, BMP...); it goes into backups with the image.
         /// </summary>
         public byte[] ImageData { get; set; }
-
-        [XmlIgnore]
-        public Image Picture
-        {
-            get
-            {
-                if (ImageData == null) return null;
-                return Image.FromStream(new MemoryStream(ImageData));
-            }
-        }
 
         public override string ToString()
         {

@@ -137,24 +137,10 @@ namespace Infragistics.Win.UltraWinToolTip
     {
         private string _text;
         private string _title;
-        internal event EventHandler Changed;
-
         public UltraToolTipInfo(string toolTipText, ToolTipImage toolTipImage, string toolTipTitle, DefaultableBoolean enabled)
         {
             _text = toolTipText;
             _title = toolTipTitle;
-        }
-
-        public string ToolTipText
-        {
-            get { return _text; }
-            set { _text = value; if (Changed != null) Changed(this, EventArgs.Empty); }
-        }
-
-        public string ToolTipTitle
-        {
-            get { return _title; }
-            set { _title = value; if (Changed != null) Changed(this, EventArgs.Empty); }
         }
 
         internal string FullText
@@ -180,10 +166,6 @@ namespace Infragistics.Win.UltraWinToolTip
         public void SetUltraToolTip(Control control, UltraToolTipInfo info)
         {
             _toolTip.SetToolTip(control, info == null ? null : info.FullText);
-            if (info != null)
-            {
-                info.Changed += delegate { _toolTip.SetToolTip(control, info.FullText); };
-            }
         }
 
         protected override void Dispose(bool disposing)
