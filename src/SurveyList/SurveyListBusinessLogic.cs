@@ -280,9 +280,9 @@ namespace UltraWave_Suite.SurveyList
 
         /// <summary>
         /// Writes lists read from a backup or from the handheld, whose root and item node IDs are
-        /// already those of this database, in the caller's transaction. With SaveAsNew every list
-        /// is added; without it a list of the same name in the same database gets the items it
-        /// lacks instead (the lists uploaded to the handheld come back with its data).
+        /// already those of this database, in the caller's transaction. A list of the same name in
+        /// the same database gets the items it lacks (a backup restored into its own database, the
+        /// lists uploaded to the handheld coming back with its data); any other list is added.
         /// </summary>
         public bool RestoreSurveyLists(List<SurveyList> Lists, IDbTransaction Trans, Statistics Counter, bool SaveAsNew)
         {
@@ -290,11 +290,7 @@ namespace UltraWave_Suite.SurveyList
             {
                 for (int i = 0; i < Lists.Count; i++)
                 {
-                    int? ListID = null;
-                    if (!SaveAsNew)
-                    {
-                        ListID = _DataAccess.RetrieveSurveyListID(Convert.ToInt32(Lists[i].RootID), Lists[i].SurverListName, Trans);
-                    }
+                    int? ListID = _DataAccess.RetrieveSurveyListID(Convert.ToInt32(Lists[i].RootID), Lists[i].SurverListName, Trans);
                     if (ListID == null)
                     {
                         ListID = _DataAccess.SaveSurveyList(Lists[i], Trans);

@@ -103,15 +103,20 @@ namespace Suite.Tests.SurveyListTests
             Assert.Single(read);
             Assert.Equal(2, read[0].SurveyListItems.Count);
             Assert.Equal(1, counter.NewSurveys);
-            // From a backup (SaveAsNew) every list is added.
+            // A backup restored into its own database brings its list back once, no item twice;
+            // a list made after the backup stays.
+            bl.SaveSurveyList("Later");
             bl.RestoreSurveyLists(new List<UltraWave_Suite.SurveyList.SurveyList> { list }, null, counter, true);
-            Assert.Equal(2, bl.RetriveEntireSurveyList(ids[0]).Count);
+            read = bl.RetriveEntireSurveyList(ids[0]);
+            Assert.Equal(new[] { "Route", "Later" }, read.ConvertAll(l => l.SurverListName).ToArray());
+            Assert.Equal(2, read[0].SurveyListItems.Count);
+            Assert.Equal(1, counter.NewSurveys);
 
             // Deleting a point removes it from the lists; the node logic finds and deletes items by node.
             Scalar("delete from tbl_mast_nodes where node_id=" + ids[3] + ";");
             List<SurveyListItem> left = bl.RetrieveSurveyListsItemsByNodeIDs(new List<string> { ids[2].ToString() });
-            Assert.Equal(2, left.Count);
-            Assert.Equal(2, bl.RetrieveSurveyListsByItems(new[] { ids[2].ToString() }).Count);
+            Assert.Single(left);
+            Assert.Single(bl.RetrieveSurveyListsByItems(new[] { ids[2].ToString() }));
             Assert.True(bl.DeleteSurveyListItem(left.ConvertAll(i => Convert.ToInt32(i.SurveyListItemID))));
             Assert.Empty(bl.RetrieveSurveyListsByItems(new[] { ids[2].ToString(), ids[3].ToString() }));
         }
