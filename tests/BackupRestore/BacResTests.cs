@@ -61,6 +61,9 @@ namespace Suite.Tests.BackupRestoreTests
             Assert.True(new BacResBusinessLogic().RestoreDemodataTreeStructureBackup());
             int again;
             Assert.Equal(demo, Describe(out again));
+            // And again: the lists follow the demo database to its new ID.
+            Assert.True(new BacResBusinessLogic().RestoreDemodataTreeStructureBackup());
+            Assert.Equal(demo, Describe(out again));
         }
 
         [Fact]
