@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.IO;
 using System.Windows.Forms;
@@ -1052,9 +1051,6 @@ namespace UltraWave_Suite.BackupRestore
                        
                         if (existDB != null)
                         {
-                            // The demo survey lists name the demo data's own root, so they follow
-                            // it to the reused ID, which the restore then maps.
-                            foreach (SurveyList.SurveyList SL in RestoreDB.SDT170Surveys.Concat(RestoreDB.SDT270Surveys)) if (SL.RootID == RestoreDB.NodeID) SL.RootID = existDB.NodeID;
                             RestoreDB.NodeID = existDB.NodeID;                            
                         }
                         DBExists = true;

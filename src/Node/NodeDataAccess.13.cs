@@ -151,6 +151,10 @@ namespace UltraWave_Suite.Node {
                     case NodeBusinessLogic.TreeNodeTypes.Database:
                         DatabaseNode CurDB = CurrentNode as DatabaseNode;
                         int SelfID = Convert.ToInt32(CurDB.NodeID);
+                        // The children still name their database by its backup ID, which differs
+                        // from NodeID where the restore reuses an existing database's ID (the demo
+                        // data), so the map never meets that ID twice.
+                        if (CurDB.ChildNodes.Count > 0) SelfID = Convert.ToInt32(CurDB.ChildNodes[0].ParentID);
 
                         // Saving as new always inserts a fresh database node and records its ID as
                         // the default database setting, reloading the settings so later code sees

@@ -67,6 +67,23 @@ namespace Suite.Tests.BackupRestoreTests
         }
 
         [Fact]
+        public void TheDemoDataReplaceTheirDatabaseWhateverItsID()
+        {
+            TestDatabase.UseProgramSchema("bacres_owndb");
+            Assert.True(new NodeBusinessLogic().SaveDatabase("Plant North", null));
+            // The demo database gets ID 2, which is also one of the demo data's own node IDs.
+            Assert.True(new BacResBusinessLogic().RestoreDemodataTreeStructureBackup());
+            Assert.True(new BacResBusinessLogic().RestoreDemodataTreeStructureBackup());
+
+            int id;
+            List<string> demo = Describe(out id);
+            Assert.Contains(demo, l => l.StartsWith("Pump bearing DE|5|"));
+            Assert.Contains("Monthly route|4", demo);
+            Assert.Contains(new SurveyListBusinessLogic(SurveyListBusinessLogic.SurveyListTypes.Survey_SDT170).RetriveEntireSurveyList(id), l => l.SurverListName == "Boiler house");
+            Assert.Equal(2, new NodeBusinessLogic().RetrieveDatabases().Count);
+        }
+
+        [Fact]
         public void TreeAndMeasurementBackupsRestoreIntoAnEmptyDatabase()
         {
             string tree = Path.GetTempFileName(), readings = Path.GetTempFileName();
