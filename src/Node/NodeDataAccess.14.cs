@@ -120,19 +120,24 @@ namespace UltraWave_Suite.Node
             AlarmIDs.Values.CopyTo(AlIDs, 0);
             _sSQL = string.Empty;
 
+            if (AlIDs.Length == 0)
+                return true;
+
             try
             {
                 for (int iLoop = 0; iLoop < AlarmRef.Count; iLoop++)
                 {
                     // Each reference's old refval_id is rewritten to its mapped new id, but only
-                    // within the restored alarms. A reference with no entry in MesRefIDs formats
-                    // as empty, which makes the SQL invalid. An empty AlarmIDs gives "in ()".
+                    // within the restored alarms. A reference with no entry in MesRefIDs is skipped.
+                    if (string.IsNullOrEmpty(Convert.ToString(MesRefIDs[AlarmRef[iLoop].ReferenceID.ToString()])))
+                        continue;
                     _sSQL += string.Format("update tbl_mast_relativealarm set refval_id={0} where refval_id={1} and ah_id in ({2});", MesRefIDs[AlarmRef[iLoop].ReferenceID.ToString()], AlarmRef[iLoop].ReferenceID, string.Join(",", AlIDs));
                 }
 
                 // All the updates run as a single batch, so the updates are concatenated rather
                 // than run one by one.
-                AttachAndExecuteSQL(_sSQL);
+                if (_sSQL.Length > 0)
+                    AttachAndExecuteSQL(_sSQL);
                 return true;
             }
             catch (Exception ex)

@@ -4,14 +4,18 @@ using System.Diagnostics;
 using System.IO;
 using System.Xml.Serialization;
 using Suite.Tests.Support;
+using System.Linq;
 using UltraWave_Suite;
+using UltraWave_Suite.Alarm;
 using UltraWave_Suite.BackupRestore;
 using UltraWave_Suite.Base_Classes;
 using UltraWave_Suite.Database;
 using UltraWave_Suite.Measurement;
 using UltraWave_Suite.Node;
+using UltraWave_Suite.Sensor;
 using UltraWave_Suite.SurveyList;
 using Xunit;
+using MeasurementTests = Suite.Tests.Measurement.MeasurementTests;
 
 namespace Suite.Tests.BackupRestoreTests
 {
@@ -109,6 +113,36 @@ namespace Suite.Tests.BackupRestoreTests
             using (StreamWriter w = new StreamWriter(readings)) new XmlSerializer(typeof(MeasureList)).Serialize(w, stray);
             Assert.True(restore.RestoreMeasurementsBackup(readings));
             Assert.Equal(source, Describe(out id));
+        }
+
+        [Fact]
+        public void TheTreeWithItsReadingsRestoresWithoutTheReadingAnAlarmRefersTo()
+        {
+            string file = Path.GetTempFileName();
+            TestDatabase.UseProgramSchema("bacres_xml_source");
+            AlarmBusinessLogic.AlarmList.Clear();
+            int database;
+            int point = MeasurementTests.NewPoint("0x0201", out database);
+            MeasurementBusinessLogic readings = new MeasurementBusinessLogic(point);
+            int first = readings.SaveMeasurementAndRetrieveLastID(MeasurementTests.Reading<BasicMeasurement>(point, "0x0201", 0, 30), false).Value;
+            readings.SaveMeasurement(MeasurementTests.Reading<BasicMeasurement>(point, "0x0201", 48, 40));
+            AlarmBusinessLogic alarms = new AlarmBusinessLogic();
+            UltraWave_Suite.Alarm.Alarm alarm = new UltraWave_Suite.Alarm.Alarm { AlarmName = "Above the first", TriggerField = AlarmBusinessLogic.FieldsOnTrigger.USRMS, AlarmSensor = new SensorBusinessLogic().RetrieveSensor("0x0201") };
+            alarm.RelativeModeAlarm = new RelativeModeAlarm { Mode = AlarmBusinessLogic.RelativeModes.ReferenceValue,
+                Reference = alarms.RetrieveAlarmReference(alarm.TriggerField, readings.AttachAndSaveMeasurementReference(first, "0x0201").Value) };
+            alarm.RelativeModeAlarm.RelativeLevels.Add(new RelativeLevel { LevelType = AlarmBusinessLogic.RelativeLevelTypes.GrowingUp, DangerDifference = 5 });
+            Assert.True(alarms.SaveAlarm(alarm));
+            Assert.True(alarms.AttachAlarm(point, alarm.AlarmID.Value));
+            // The backup holds the later reading only, not the alarm's reference reading.
+            Assert.True(new BacResBusinessLogic().CreateXMLDataBackup(database, file, new DateTime(2024, 3, 3), new DateTime(2024, 3, 3)));
+
+            TestDatabase.UseProgramSchema("bacres_xml_target");
+            AlarmBusinessLogic.AlarmList.Clear();
+            Assert.True(new BacResBusinessLogic().RestoreXMLDataBackup(file));
+            NodeBusinessLogic nodes = new NodeBusinessLogic();
+            int restored = nodes.RetrieveAllCategories(Convert.ToInt32(nodes.RetrieveDatabase("Plant").NodeID), false).Single().NodeID.Value;
+            Assert.Equal(40, new MeasurementBusinessLogic(restored).RetrieveUltrasoundBasicMeasurements(true, false, "order by mes_datetime").Single().MeasuredPrimeValue);
+            Assert.Equal("Above the first", nodes.RetrieveAttachedAlarms(restored).Single().AlarmName);
         }
 
         [Fact]
