@@ -1129,7 +1129,15 @@ namespace UltraWave_Suite.Node
                         Trans.Commit();
 
                         //Need to Add this node to _TreeNodeList
-                        (CurrentTreeNode.Clone() as TreeNode).NodeID = nodeID;
+                        TreeNode cloneTreeNode = CurrentTreeNode.Clone() as TreeNode;
+                        cloneTreeNode.NodeID = nodeID;
+
+                        //In case nodeID is of any existing, then remove the key node
+                        if (_TreeNodeList.ContainsKey(nodeID))
+                        {
+                            _TreeNodeList.Remove(nodeID);
+                        }
+                        AddTreeNode(cloneTreeNode);
                     }
                     else
                     {
