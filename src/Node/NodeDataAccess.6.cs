@@ -262,10 +262,9 @@ namespace UltraWave_Suite.Node
                             Log.Instance.LogMsg(@"CategoryDetail GetCategoryDetail(int CategoryID) exception: No soft_id for node " + CategoryID.ToString(), Log.Level.Error);
                         }
 
-                        // This assumes PcInformationFromDeviceDB is set, although the query choice
-                        // above allowed for null; with it null the query carried the full column
-                        // list, yet this line throws before the optional columns are read.
-                        if (BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 7)
+                        // With PcInformationFromDeviceDB null the query carried the full column
+                        // list, so the optional columns are read as well.
+                        if (BLShared.PcInformationFromDeviceDB == null || BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 7)
                         {
                             if (R["emissivity"].ToString() != string.Empty)
                                 Det.Emissivity = Convert.ToDouble(R["emissivity"].ToString());
@@ -297,7 +296,7 @@ namespace UltraWave_Suite.Node
                         // The columns read here exist only in the query picked for version 10 and
                         // up, so this threshold must match the one that built the select, or the
                         // reader will be asked for a column it does not have.
-                        if (BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 10)
+                        if (BLShared.PcInformationFromDeviceDB == null || BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 10)
                         {
                             if (R["sensivity"].ToString() != string.Empty)
                                 Det.Sensivity = Convert.ToInt32(R["sensivity"].ToString());
