@@ -46,7 +46,7 @@ namespace UltraWave_Suite.Node
     {
       // This drops the table before its sequence, because the table's column default depends on
       // the sequence. Any existing node rows are lost when this script runs.
-      string sSQL = "DROP TABLE IF EXISTS tbl_mast_nodes;" +
+      string sSQL = "DROP TABLE IF EXISTS tbl_mast_nodes CASCADE;" +
                     "DROP SEQUENCE IF EXISTS seq_nodeid;";
 
       sSQL += "CREATE SEQUENCE seq_nodeid INCREMENT 1  MINVALUE 1  MAXVALUE 9223372036854775807  START 1  CACHE 1;ALTER TABLE seq_nodeid OWNER TO postgres;CREATE TABLE tbl_mast_nodes (  node_id integer NOT NULL DEFAULT nextval('seq_nodeid'::regclass),  node_name character varying(50) NOT NULL,  node_name_170 character varying(12),  node_parentid integer,  node_key smallint NOT NULL,  node_order integer NOT NULL, uid uuid, active boolean DEFAULT true,  CONSTRAINT pk_mast_nodes PRIMARY KEY (node_id))WITH (OIDS=FALSE);ALTER TABLE tbl_mast_nodes OWNER TO postgres;";
