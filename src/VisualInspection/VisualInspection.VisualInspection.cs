@@ -91,10 +91,10 @@ namespace UltraWave_Suite.VisualInspection
         protected override void InsertItem(int index, VisualInspection item)
         {
             base.InsertItem(index, item);
-            // Each inspection added to the list gets one default issue, even when it is loaded
-            // with issues already; the base insert runs first so the item is in the list before
-            // its issue is added.
-            item.Issues.Add(Issue.GetNewDefault());
+            // Each inspection added to the list without issues gets one default issue; the base
+            // insert runs first so the item is in the list before its issue is added.
+            if (item.Issues.Count == 0)
+                item.Issues.Add(Issue.GetNewDefault());
         }
 
         public override bool HasChangesOrDeletes()
