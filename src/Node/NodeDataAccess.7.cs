@@ -93,11 +93,9 @@ namespace UltraWave_Suite.Node
                         {
                             Log.Instance.LogMsg("CategoryDetail GetCategoryDetail(int CategoryID) exception: No soft_id for node " + CategoryID, Log.Level.Error);
                         }
-                        // This reads PcInformationFromDeviceDB without a null check. When it is
-                        // null, the query above falls through to the widest select, and this line
-                        // then throws NullReferenceException inside the try block, which is logged
-                        // and rethrown.
-                        if (BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 7)
+                        // With PcInformationFromDeviceDB null the query above is the widest select,
+                        // so every optional column is read.
+                        if (BLShared.PcInformationFromDeviceDB == null || BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 7)
                         {
                             if (pReader["emissivity"].ToString() != string.Empty)
                             {
@@ -141,7 +139,7 @@ namespace UltraWave_Suite.Node
                                 pCategoryDetail.Samplerate = Convert.ToInt32(pReader["samplerate"].ToString());
                             }
                         }
-                        if (BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 10)
+                        if (BLShared.PcInformationFromDeviceDB == null || BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 10)
                         {
                             if (pReader["sensivity"].ToString() != string.Empty)
                             {
@@ -171,7 +169,7 @@ namespace UltraWave_Suite.Node
                         // 10 query already selects it. A version 10 database has to carry that
                         // column for the query to succeed, even though the value is ignored until
                         // version 11.
-                        if (BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 11)
+                        if (BLShared.PcInformationFromDeviceDB == null || BLShared.PcInformationFromDeviceDB.SQLiteVersion >= 11)
                         {
                             if (pReader["stop_at_max_grease"].ToString() != string.Empty)
                             {
