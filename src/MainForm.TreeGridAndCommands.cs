@@ -17,7 +17,7 @@ using UltraWave_Suite.Views.TreeView;
 namespace UltraWave_Suite
 {
     /// <summary>
-    /// The main window's fields and the methods that MainForm.cs and MainForm.2.cs call: the
+    /// The main window's fields and the methods that MainForm.cs and MainForm.BottomPane.cs call: the
     /// database tree, the measurement grid, the survey-list panes, the graphs, the layout, the
     /// start's update check and the menu handlers.
     /// </summary>
