@@ -101,42 +101,41 @@ namespace UltraWave_Suite.Node
                     i = 0;
                     while (i < measurementNodeManager.Count)
                     {
-                        bool flag = false;
+                        bool isShown = false;
                         // Points that have no alarm level are never listed.
                         if (measurementNodeManager[i].AlarmLevel != null)
                         {
                             string levelName = measurementNodeManager[i].AlarmLevel.LevelName;
-                            string str = levelName;
                             if (levelName != null)
                             {
                                 // Level names are compared exactly and case-sensitively. A point
                                 // is shown only if its level is Alert, Warning or Danger and the
                                 // matching box is ticked.
-                                if (str == "Alert")
+                                if (levelName == "Alert")
                                 {
-                                    flag = (!this.chkAlert.Checked ? false : true);
+                                    isShown = (!this.chkAlert.Checked ? false : true);
                                 }
-                                else if (str == "Warning")
+                                else if (levelName == "Warning")
                                 {
-                                    flag = (!this.chkWarning.Checked ? false : true);
+                                    isShown = (!this.chkWarning.Checked ? false : true);
                                 }
                                 else
                                 {
-                                    if (str == "Danger")
+                                    if (levelName == "Danger")
                                     {
-                                        flag = (!this.chkDanger.Checked ? false : true);
+                                        isShown = (!this.chkDanger.Checked ? false : true);
                                     }
                                     else
                                     {
-                                        flag = false;
+                                        isShown = false;
                                     }
                                 }
                             }
                             else
                             {
-                                flag = false;
+                                isShown = false;
                             }
-                            if (flag)
+                            if (isShown)
                             {
                                 UltraListViewSubItem[] ultraListViewSubItemArray = new UltraListViewSubItem[] { new UltraListViewSubItem()
                                 {
@@ -162,9 +161,8 @@ namespace UltraWave_Suite.Node
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 // Errors are wrapped with the form and method name and rethrown. Nothing here
                 // shows them to the user.
                 throw new GARRALIAException(exception.Message, "frmCategoryAlarm", "ViewData()");
@@ -188,9 +186,8 @@ namespace UltraWave_Suite.Node
             {
                 this.ViewData();
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 // The exception is wrapped a second time, so callers see the message from the
                 // inner wrapper.
                 throw new GARRALIAException(exception.Message, "frmCategoryAlarm", "cmdView_Click(object sender, EventArgs e)");
@@ -213,9 +210,8 @@ namespace UltraWave_Suite.Node
                     this.ViewData();
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 throw new GARRALIAException(exception.Message, "frmCategoryAlarm", "frmCategoryAlarm_KeyDown(object sender, KeyEventArgs e)");
             }
         }
@@ -228,11 +224,11 @@ namespace UltraWave_Suite.Node
         {
             Hashtable alarmLevelCount;
             List<AlarmModeCountList> alarmModeCountLists;
-            string str;
-            string str1;
+            string primeValue;
+            string measuredDateTime;
             AlarmModeCountList alarmModeCountList;
             AlarmModeCountList unit;
-            string str2;
+            string databaseName;
             DatabaseNode databaseNode;
             UltraWave_Suite.SystemConfig.SysConfigBusinessLogic.PaperSizes paperSize;
 
@@ -278,8 +274,8 @@ namespace UltraWave_Suite.Node
                         // These are reset for every point. A point with no stored measurement, or
                         // with no prime value, then reports blank value and date text rather than
                         // the previous point's.
-                        str = string.Empty;
-                        str1 = string.Empty;
+                        primeValue = string.Empty;
+                        measuredDateTime = string.Empty;
                         // This reads the most recent stored measurement of the point; it may be
                         // null when nothing has been measured yet.
                         UltraWave_Suite.Measurement.MeasurementBusinessLogic measurementBusinessLogic = new UltraWave_Suite.Measurement.MeasurementBusinessLogic(Convert.ToInt32(measurementNodes[j].NodeID));
@@ -305,24 +301,24 @@ namespace UltraWave_Suite.Node
                                     // The value is rounded to two places and formatted in the
                                     // current culture. For example, 3.14159 becomes "3.14", or
                                     // "3,14" where the comma is the decimal separator.
-                                    str = string.Concat("Value ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
+                                    primeValue = string.Concat("Value ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
                                 }
                                 else if (measurementBase.Sensor.SensorGroupType == UltraWave_Suite.Sensor.SensorBusinessLogic.SensorGroups.Humidity_Temperature)
                                 {
-                                    str = string.Concat("Humidity ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
+                                    primeValue = string.Concat("Humidity ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
                                 }
                                 else if (measurementBase.Sensor.SensorGroupType != UltraWave_Suite.Sensor.SensorBusinessLogic.SensorGroups.Accelerometer_Basic)
                                 {
-                                    str = string.Concat("RMS ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
+                                    primeValue = string.Concat("RMS ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
                                 }
                                 else
                                 {
-                                    str = string.Concat("Acceleration ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
+                                    primeValue = string.Concat("Acceleration ", Math.Round(value, 2).ToString(BLShared.CurrentCulture));
                                 }
                             }
                             // The date of the last measurement is formatted in the current
                             // culture. It stays empty when there is no measurement.
-                            str1 = measurementBase.MeasuredDateTime.ToString(BLShared.CurrentCulture);
+                            measuredDateTime = measurementBase.MeasuredDateTime.ToString(BLShared.CurrentCulture);
                         }
                         // The unit comes from the sensor group of the point's category sensor. It
                         // can differ from the sensor of the last measurement that was used for the
@@ -360,8 +356,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String14", BLShared.CurrentUICulture),
                                     LevelName = "Danger",
@@ -380,8 +376,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String16", BLShared.CurrentUICulture),
                                     LevelName = "Danger",
@@ -398,8 +394,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String16", BLShared.CurrentUICulture),
                                     LevelName = "Warning",
@@ -416,8 +412,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String16", BLShared.CurrentUICulture),
                                     LevelName = "Alert",
@@ -435,8 +431,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String20", BLShared.CurrentUICulture),
                                     LevelName = "Danger",
@@ -453,8 +449,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String20", BLShared.CurrentUICulture),
                                     LevelName = "Warning",
@@ -472,8 +468,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String23", BLShared.CurrentUICulture),
                                     LevelName = "Danger",
@@ -490,8 +486,8 @@ namespace UltraWave_Suite.Node
                                     NodePath = nodeBusinessLogic.RetrieveNodeFullPath(Convert.ToInt32(measurementNodes[j].NodeID)),
                                     NodeAlarmLevel = measurementNodes[j].AlarmLevel.LevelName,
                                     Unit = sensorGroupUnit,
-                                    DateTime = str1,
-                                    PrimeValue = str,
+                                    DateTime = measuredDateTime,
+                                    PrimeValue = primeValue,
                                     AlarmName = alarmModeCountView._Alarm.AlarmName,
                                     AlarmMode = this._ResManager.GetString("String23", BLShared.CurrentUICulture),
                                     LevelName = "Warning",
@@ -504,12 +500,11 @@ namespace UltraWave_Suite.Node
                     }
                     // The database name stays empty when the current database cannot be found, and
                     // the report then gets an empty name.
-                    str2 = string.Empty;
-                    UltraWave_Suite.Node.NodeBusinessLogic nodeBusinessLogic1 = new UltraWave_Suite.Node.NodeBusinessLogic();
-                    databaseNode = nodeBusinessLogic1.RetrieveDatabase(Convert.ToInt32(BLShared.CurrentDatabaseID));
+                    databaseName = string.Empty;
+                    databaseNode = nodeBusinessLogic.RetrieveDatabase(Convert.ToInt32(BLShared.CurrentDatabaseID));
                     if (databaseNode != null)
                     {
-                        str2 = databaseNode.NodeName;
+                        databaseName = databaseNode.NodeName;
                     }
                     UltraWave_Suite.SystemConfig.SysConfigBusinessLogic sysConfigBusinessLogic = new UltraWave_Suite.SystemConfig.SysConfigBusinessLogic();
                     // The stored default setting is cast to the paper size enum. The switch below
@@ -523,9 +518,9 @@ namespace UltraWave_Suite.Node
                     {
                         // The resource text holds a literal backslash-n, which is turned into a
                         // real line break for the message box.
-                        string str4 = this._ResManager.GetString("crystalReport_caption", BLShared.CurrentUICulture).Replace("\\n", "\n");
-                        string str5 = this._ResManager.GetString("crystalReport_msg", BLShared.CurrentUICulture).Replace("\\n", "\n");
-                        DialogResult dialogResult = MessageBox.Show(str5, str4, MessageBoxButtons.YesNo, MessageBoxIcon.Hand);
+                        string caption = this._ResManager.GetString("crystalReport_caption", BLShared.CurrentUICulture).Replace("\\n", "\n");
+                        string message = this._ResManager.GetString("crystalReport_msg", BLShared.CurrentUICulture).Replace("\\n", "\n");
+                        DialogResult dialogResult = MessageBox.Show(message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Hand);
                         if (dialogResult == DialogResult.Yes)
                         {
                             UltraWave_Suite.UASUpdate.DownloadToolsForm instance = UltraWave_Suite.UASUpdate.DownloadToolsForm.GetInstance("CRRuntime_32bit_13_0_17.msi", "http://www.tools-download.example/tools/");
@@ -542,7 +537,7 @@ namespace UltraWave_Suite.Node
                                 rptAlarmModeCount _rptAlarmModeCount = new rptAlarmModeCount();
                                 _rptAlarmModeCount.SetDataSource(alarmModeCountLists);
                                 _rptAlarmModeCount.SetParameterValue("CompanyName", "GARRALIA");
-                                _rptAlarmModeCount.SetParameterValue("dbname", str2);
+                                _rptAlarmModeCount.SetParameterValue("dbname", databaseName);
                                 _rptAlarmModeCount.SetParameterValue("UserName", BLShared.CurrentUser.UserName);
                                 // The print date uses the short date pattern of the PC culture,
                                 // not the UI culture used for labels.
@@ -568,7 +563,7 @@ namespace UltraWave_Suite.Node
                                 rptAlarmModeCount_Letter _rptAlarmModeCountLetter = new rptAlarmModeCount_Letter();
                                 _rptAlarmModeCountLetter.SetDataSource(alarmModeCountLists);
                                 _rptAlarmModeCountLetter.SetParameterValue("CompanyName", "GARRALIA");
-                                _rptAlarmModeCountLetter.SetParameterValue("dbname", str2);
+                                _rptAlarmModeCountLetter.SetParameterValue("dbname", databaseName);
                                 _rptAlarmModeCountLetter.SetParameterValue("UserName", BLShared.CurrentUser.UserName);
                                 _rptAlarmModeCountLetter.SetParameterValue("PrintDate", string.Format(BLShared.PCCulture, "{0:d}", DateTime.Now));
                                 _rptAlarmModeCountLetter.SetParameterValue("reptitle", "Alarm Fired");
@@ -590,9 +585,8 @@ namespace UltraWave_Suite.Node
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                Exception exception = exception1;
                 // Any failure while building the report, including the lookups above, ends here as
                 // a message box. This handler does not rethrow.
                 MessageBox.Show(exception.Message, this._ResManager.GetString("String26", BLShared.CurrentUICulture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -786,9 +780,8 @@ namespace UltraWave_Suite.Node
                             }
                     }
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
-                    Exception exception = exception1;
                     // The error is logged with its context first; the user then sees a generic
                     // localized message instead of the raw exception text.
                     str = "Error occured with frmCategoryAlarm inside ueBottomPaneGroup_ItemClick \n";
