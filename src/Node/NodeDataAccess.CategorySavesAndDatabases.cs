@@ -21,8 +21,8 @@ namespace UltraWave_Suite.Node
         private int? SaveTreeNodeNode(TreeNode CurrentTreeNode, bool WithIcons, bool PreserveID, IDbTransaction Trans)
         {
             IDataReader dataReader = null;
-            int? nullable2;
-            int? nullable = null;
+            int? result;
+            int? nodeID = null;
             if (this._Database.DbType == DbTypes.SQLite)
             {
                 if (PreserveID)
@@ -55,42 +55,42 @@ namespace UltraWave_Suite.Node
                         // The value goes through its string form, so any integer width the
                         // provider returns is accepted. An id outside the Int32 range throws
                         // OverflowException instead of being cut short.
-                        nullable = new int?(Convert.ToInt32(dataReader[0].ToString()));
+                        nodeID = new int?(Convert.ToInt32(dataReader[0].ToString()));
                     }
                     // The reader is closed before the image saves issue further commands within
                     // the same transaction. The finally block closes it again, which also covers
                     // the exception path.
                     dataReader.Close();
-                    if (nullable.HasValue)
+                    if (nodeID.HasValue)
                     {
                         if (WithIcons)
                         {
                             if (CurrentTreeNode.NodeIcons.Count > 0)
                             {
-                                this.SaveNodeImages(CurrentTreeNode.NodeIcons, Convert.ToInt32(nullable), Trans);
+                                this.SaveNodeImages(CurrentTreeNode.NodeIcons, Convert.ToInt32(nodeID), Trans);
                             }
                             if (CurrentTreeNode.NavigationImage != null)
                             {
-                                this.SaveNodeImage(CurrentTreeNode.NavigationImage, Convert.ToInt32(nullable), Trans);
+                                this.SaveNodeImage(CurrentTreeNode.NavigationImage, Convert.ToInt32(nodeID), Trans);
                             }
                         }
                         // Only the cached clone receives the new id. On this SQLite path the
                         // caller's node keeps the NodeID it came in with.
                         TreeNode node = CurrentTreeNode.Clone() as TreeNode;
-                        node.NodeID = nullable;
+                        node.NodeID = nodeID;
                         // Any entry already held under this id is removed first, so the cache ends
                         // with one entry for the id: the fresh clone.
-                        if (_TreeNodeList.ContainsKey(nullable))
+                        if (_TreeNodeList.ContainsKey(nodeID))
                         {
-                            _TreeNodeList.Remove(nullable);
+                            _TreeNodeList.Remove(nodeID);
                         }
                         this.AddTreeNode(node);
                     }
-                    nullable2 = nullable;
+                    result = nodeID;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -107,7 +107,7 @@ namespace UltraWave_Suite.Node
                 if (!PreserveID)
                 {
                     CurrentTreeNode.m_guid = Guid.Empty;
-                    CurrentTreeNode.NodeID = nullable;
+                    CurrentTreeNode.NodeID = nodeID;
                 }
                 // On this path Trans is not used; the icons join the transaction begun here
                 // instead.
@@ -124,34 +124,34 @@ namespace UltraWave_Suite.Node
                     {
                         // Convert.ToInt32 maps a null NodeID to 0, so a stored node read back
                         // without an id yields 0 here, not null.
-                        nullable = new int?(Convert.ToInt32(((TreeNode)list[0]).NodeID));
+                        nodeID = new int?(Convert.ToInt32(((TreeNode)list[0]).NodeID));
                         if (WithIcons)
                         {
                             if (CurrentTreeNode.NodeIcons.Count > 0)
                             {
-                                this.SaveNodeImages(CurrentTreeNode.NodeIcons, Convert.ToInt32(nullable), this._Database.CurrentTransaction);
+                                this.SaveNodeImages(CurrentTreeNode.NodeIcons, Convert.ToInt32(nodeID), this._Database.CurrentTransaction);
                             }
                             if (CurrentTreeNode.NavigationImage != null)
                             {
-                                this.SaveNodeImage(CurrentTreeNode.NavigationImage, Convert.ToInt32(nullable), this._Database.CurrentTransaction);
+                                this.SaveNodeImage(CurrentTreeNode.NavigationImage, Convert.ToInt32(nodeID), this._Database.CurrentTransaction);
                             }
                         }
                     }
-                    TreeNode node2 = CurrentTreeNode.Clone() as TreeNode;
-                    node2.NodeID = nullable;
-                    if (_TreeNodeList.ContainsKey(nullable))
+                    TreeNode node = CurrentTreeNode.Clone() as TreeNode;
+                    node.NodeID = nodeID;
+                    if (_TreeNodeList.ContainsKey(nodeID))
                     {
-                        _TreeNodeList.Remove(nullable);
+                        _TreeNodeList.Remove(nodeID);
                     }
-                    this.AddTreeNode(node2);
-                    nullable2 = nullable;
+                    this.AddTreeNode(node);
+                    result = nodeID;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
-                    throw exception2;
+                    throw ex;
                 }
             }
-            return nullable2;
+            return result;
         }
 
         /// <summary>
@@ -163,8 +163,8 @@ namespace UltraWave_Suite.Node
         {
             IDataReader dataReader = null;
             IDbTransaction transaction = null;
-            int? nullable2;
-            int? nullable = null;
+            int? result;
+            int? categoryID = null;
             if (this._Database.DbType == DbTypes.SQLite)
             {
                 this._sSQL = "insert into tbl_mast_nodes (node_name, node_parentid, node_key, node_order) values ('{0}',{1},{2},{3});";
@@ -182,27 +182,27 @@ namespace UltraWave_Suite.Node
                     dataReader = command.ExecuteReader();
                     if (dataReader.Read())
                     {
-                        nullable = new int?(Convert.ToInt32(dataReader[0].ToString()));
+                        categoryID = new int?(Convert.ToInt32(dataReader[0].ToString()));
                     }
                     dataReader.Close();
-                    if (nullable.HasValue)
+                    if (categoryID.HasValue)
                     {
                         // The detail is keyed by the new node id, so the id must be assigned
                         // before SaveCategoryDetail runs.
-                        CurrentCategory.CategoryDetail.CategoryID = nullable;
+                        CurrentCategory.CategoryDetail.CategoryID = categoryID;
                         this.SaveCategoryDetail(CurrentCategory.CategoryDetail, transaction);
                         if (CurrentCategory.AttachedAlarms.Count > 0)
                         {
-                            this.SaveAttachedAlarms(Convert.ToInt32(nullable), CurrentCategory.AttachedAlarms, transaction);
+                            this.SaveAttachedAlarms(Convert.ToInt32(categoryID), CurrentCategory.AttachedAlarms, transaction);
                         }
                         // The cache is updated only after the commit, so a rolled-back save never
                         // leaves a cache entry behind.
                         transaction.Commit();
                         MeasurementNode node = CurrentCategory.Clone() as MeasurementNode;
-                        node.NodeID = nullable;
-                        if (_TreeNodeList.ContainsKey(nullable))
+                        node.NodeID = categoryID;
+                        if (_TreeNodeList.ContainsKey(categoryID))
                         {
-                            _TreeNodeList.Remove(nullable);
+                            _TreeNodeList.Remove(categoryID);
                         }
                         this.AddCategory(node);
                     }
@@ -212,12 +212,12 @@ namespace UltraWave_Suite.Node
                         // back instead of being kept without its detail.
                         transaction.Rollback();
                     }
-                    nullable2 = nullable;
+                    result = categoryID;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
                     transaction.Rollback();
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -248,34 +248,34 @@ namespace UltraWave_Suite.Node
                     {
                         // A stored node read back without an id gives 0 here, and 0 is then used
                         // as the category id for the detail and alarms.
-                        nullable = new int?(Convert.ToInt32(((MeasurementNode)list[0]).NodeID));
-                        if (nullable.HasValue)
+                        categoryID = new int?(Convert.ToInt32(((MeasurementNode)list[0]).NodeID));
+                        if (categoryID.HasValue)
                         {
-                            CurrentCategory.CategoryDetail.CategoryID = nullable;
+                            CurrentCategory.CategoryDetail.CategoryID = categoryID;
                             this.SaveCategoryDetail(CurrentCategory.CategoryDetail, this._Database.CurrentTransaction);
                             if (CurrentCategory.AttachedAlarms.Count > 0)
                             {
-                                this.SaveAttachedAlarms(Convert.ToInt32(nullable), CurrentCategory.AttachedAlarms, this._Database.CurrentTransaction);
+                                this.SaveAttachedAlarms(Convert.ToInt32(categoryID), CurrentCategory.AttachedAlarms, this._Database.CurrentTransaction);
                             }
                         }
                     }
-                    MeasurementNode node2 = CurrentCategory.Clone() as MeasurementNode;
-                    node2.NodeID = nullable;
-                    if (_TreeNodeList.ContainsKey(nullable))
+                    MeasurementNode node = CurrentCategory.Clone() as MeasurementNode;
+                    node.NodeID = categoryID;
+                    if (_TreeNodeList.ContainsKey(categoryID))
                     {
-                        _TreeNodeList.Remove(nullable);
+                        _TreeNodeList.Remove(categoryID);
                     }
-                    this.AddCategory(node2);
+                    this.AddCategory(node);
                     this._Database.CommitTransaction();
-                    nullable2 = nullable;
+                    result = categoryID;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     // After a rollback the persistence layer's cache is cleared before the
                     // exception is rethrown, so it does not keep objects from the undone Set.
                     this._Database.RollBackTransaction();
                     PersistenceFacade.GetInstance.ClearCache();
-                    throw exception2;
+                    throw ex;
                 }
                 finally
                 {
@@ -285,7 +285,7 @@ namespace UltraWave_Suite.Node
                     }
                 }
             }
-            return nullable2;
+            return result;
         }
 
         /// <summary>
@@ -297,8 +297,8 @@ namespace UltraWave_Suite.Node
         {
             IDataReader dataReader = null;
             IDbTransaction transaction = null;
-            int? nullable2;
-            int? nullable = null;
+            int? result;
+            int? categoryID = null;
             if (this._Database.DbType == DbTypes.SQLite)
             {
                 if (PreserveID)
@@ -323,16 +323,16 @@ namespace UltraWave_Suite.Node
                     dataReader = command.ExecuteReader();
                     if (dataReader.Read())
                     {
-                        nullable = new int?(Convert.ToInt32(dataReader[0].ToString()));
+                        categoryID = new int?(Convert.ToInt32(dataReader[0].ToString()));
                     }
                     dataReader.Close();
-                    if (nullable.HasValue)
+                    if (categoryID.HasValue)
                     {
-                        CurrentCategory.CategoryDetail.CategoryID = nullable;
+                        CurrentCategory.CategoryDetail.CategoryID = categoryID;
                         this.SaveCategoryDetail(CurrentCategory.CategoryDetail, transaction);
                         if (CurrentCategory.AttachedAlarms.Count > 0)
                         {
-                            this.SaveAttachedAlarms(Convert.ToInt32(nullable), CurrentCategory.AttachedAlarms, transaction);
+                            this.SaveAttachedAlarms(Convert.ToInt32(categoryID), CurrentCategory.AttachedAlarms, transaction);
                         }
                         // The commit covers the node row, detail and alarms. Unlike the other
                         // overloads, no cache entry is added on this SQLite path.
@@ -342,12 +342,12 @@ namespace UltraWave_Suite.Node
                     {
                         transaction.Rollback();
                     }
-                    nullable2 = nullable;
+                    result = categoryID;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
                     transaction.Rollback();
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -377,32 +377,32 @@ namespace UltraWave_Suite.Node
                     List<object> list = PersistenceFacade.GetInstance.Get(CurrentCategory, MeasurementNode.className);
                     if (list.Count == 1)
                     {
-                        nullable = new int?(Convert.ToInt32(((MeasurementNode)list[0]).NodeID));
-                        if (nullable.HasValue)
+                        categoryID = new int?(Convert.ToInt32(((MeasurementNode)list[0]).NodeID));
+                        if (categoryID.HasValue)
                         {
-                            CurrentCategory.CategoryDetail.CategoryID = nullable;
+                            CurrentCategory.CategoryDetail.CategoryID = categoryID;
                             this.SaveCategoryDetail(CurrentCategory.CategoryDetail, this._Database.CurrentTransaction);
                             if (CurrentCategory.AttachedAlarms.Count > 0)
                             {
-                                this.SaveAttachedAlarms(Convert.ToInt32(nullable), CurrentCategory.AttachedAlarms, this._Database.CurrentTransaction);
+                                this.SaveAttachedAlarms(Convert.ToInt32(categoryID), CurrentCategory.AttachedAlarms, this._Database.CurrentTransaction);
                             }
                         }
                     }
                     MeasurementNode node = CurrentCategory.Clone() as MeasurementNode;
-                    node.NodeID = nullable;
-                    if (_TreeNodeList.ContainsKey(nullable))
+                    node.NodeID = categoryID;
+                    if (_TreeNodeList.ContainsKey(categoryID))
                     {
-                        _TreeNodeList.Remove(nullable);
+                        _TreeNodeList.Remove(categoryID);
                     }
                     this.AddCategory(node);
                     this._Database.CommitTransaction();
-                    nullable2 = nullable;
+                    result = categoryID;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     this._Database.RollBackTransaction();
                     PersistenceFacade.GetInstance.ClearCache();
-                    throw exception2;
+                    throw ex;
                 }
                 finally
                 {
@@ -412,7 +412,7 @@ namespace UltraWave_Suite.Node
                     }
                 }
             }
-            return nullable2;
+            return result;
         }
 
         /// <summary>
@@ -423,7 +423,7 @@ namespace UltraWave_Suite.Node
         private int? SaveCategoryNode(MeasurementNode CurrentCategory, bool WithAlarms, IDbTransaction Trans)
         {
             IDataReader dataReader = null;
-            int? nullable2;
+            int? result;
             int? categoryID = null;
             if (this._Database.DbType == DbTypes.SQLite)
             {
@@ -460,11 +460,11 @@ namespace UltraWave_Suite.Node
                     }
                     // This line is logged whether or not an id was obtained.
                     Log.Instance.LogMsg("measurement node saved to DB " + this._Database.DbType.ToString() + " new id= " + categoryID.ToString() + " info " + CurrentCategory.ToString(), Log.Level.Verbose);
-                    nullable2 = categoryID;
+                    result = categoryID;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -497,21 +497,21 @@ namespace UltraWave_Suite.Node
                             }
                         }
                     }
-                    MeasurementNode node2 = CurrentCategory.Clone() as MeasurementNode;
-                    node2.NodeID = categoryID;
+                    MeasurementNode node = CurrentCategory.Clone() as MeasurementNode;
+                    node.NodeID = categoryID;
                     if (_TreeNodeList.ContainsKey(categoryID))
                     {
                         _TreeNodeList.Remove(categoryID);
                     }
-                    this.AddCategory(node2);
-                    nullable2 = categoryID;
+                    this.AddCategory(node);
+                    result = categoryID;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
-                    throw exception2;
+                    throw ex;
                 }
             }
-            return nullable2;
+            return result;
         }
 
         /// <summary>
@@ -548,19 +548,19 @@ namespace UltraWave_Suite.Node
                     dataReader.Close();
                     for (int i = 0; i < list.Count; i++)
                     {
-                        List<SysImage> list2 = this._ImageManager.RetrieveNodeImagesAttachWithNode(Convert.ToInt32(list[i].NodeID));
-                        if (list2.Count > 0)
+                        List<SysImage> images = this._ImageManager.RetrieveNodeImagesAttachWithNode(Convert.ToInt32(list[i].NodeID));
+                        if (images.Count > 0)
                         {
                             // Only the first attached image is used; any further images for the
                             // node are ignored.
-                            list[i].DatabaseIcon = list2[0];
+                            list[i].DatabaseIcon = images[0];
                         }
                     }
                     return list;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -572,21 +572,21 @@ namespace UltraWave_Suite.Node
             }
             try
             {
-                List<object> list3 = PersistenceFacade.GetInstance.Get(new DatabaseNode(), new OrderFilter(OrderBy.node_id), DatabaseNode.className);
-                for (int j = 0; j < list3.Count; j++)
+                List<object> databases = PersistenceFacade.GetInstance.Get(new DatabaseNode(), new OrderFilter(OrderBy.node_id), DatabaseNode.className);
+                for (int j = 0; j < databases.Count; j++)
                 {
-                    List<SysImage> list4 = this._ImageManager.RetrieveNodeImagesAttachWithNode(Convert.ToInt32(((DatabaseNode)list3[j]).NodeID));
-                    if (list4.Count > 0)
+                    List<SysImage> images = this._ImageManager.RetrieveNodeImagesAttachWithNode(Convert.ToInt32(((DatabaseNode)databases[j]).NodeID));
+                    if (images.Count > 0)
                     {
-                        ((DatabaseNode)list3[j]).DatabaseIcon = list4[0];
+                        ((DatabaseNode)databases[j]).DatabaseIcon = images[0];
                     }
-                    list.Add((DatabaseNode)list3[j]);
+                    list.Add((DatabaseNode)databases[j]);
                 }
                 return list;
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                throw exception2;
+                throw ex;
             }
         }
 
@@ -629,9 +629,9 @@ namespace UltraWave_Suite.Node
                     }
                     return node;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -645,21 +645,21 @@ namespace UltraWave_Suite.Node
             {
                 DatabaseNode query = new DatabaseNode();
                 query.NodeID = new int?(DatabaseID);
-                List<object> list2 = PersistenceFacade.GetInstance.Get(query, DatabaseNode.className);
-                if (list2.Count == 1)
+                List<object> list = PersistenceFacade.GetInstance.Get(query, DatabaseNode.className);
+                if (list.Count == 1)
                 {
-                    node = (DatabaseNode)list2[0];
-                    List<SysImage> list3 = this._ImageManager.RetrieveNodeImagesAttachWithNode(DatabaseID);
-                    if (list3.Count > 0)
+                    node = (DatabaseNode)list[0];
+                    List<SysImage> images = this._ImageManager.RetrieveNodeImagesAttachWithNode(DatabaseID);
+                    if (images.Count > 0)
                     {
-                        node.DatabaseIcon = list3[0];
+                        node.DatabaseIcon = images[0];
                     }
                 }
                 return node;
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                throw exception2;
+                throw ex;
             }
         }
 
@@ -701,9 +701,9 @@ namespace UltraWave_Suite.Node
                     Log.Instance.LogMsg("database node read from DB - " + this._Database.DbType.ToString() + " Info - " + Convert.ToString(node), Log.Level.Verbose);
                     return node;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -717,25 +717,25 @@ namespace UltraWave_Suite.Node
             {
                 DatabaseNode query = new DatabaseNode();
                 query.NodeID = new int?(DatabaseID);
-                List<object> list2 = PersistenceFacade.GetInstance.Get(query, DatabaseNode.className);
-                if (list2.Count == 1)
+                List<object> list = PersistenceFacade.GetInstance.Get(query, DatabaseNode.className);
+                if (list.Count == 1)
                 {
-                    node = (DatabaseNode)list2[0];
+                    node = (DatabaseNode)list[0];
                     if (WithIcons)
                     {
-                        List<SysImage> list3 = this._ImageManager.RetrieveNodeImagesAttachWithNode(DatabaseID);
-                        if (list3.Count > 0)
+                        List<SysImage> images = this._ImageManager.RetrieveNodeImagesAttachWithNode(DatabaseID);
+                        if (images.Count > 0)
                         {
-                            node.DatabaseIcon = list3[0];
+                            node.DatabaseIcon = images[0];
                         }
                     }
                 }
                 Log.Instance.LogMsg("database node read from DB - " + this._Database.DbType.ToString() + "\n\rInfo - " + Convert.ToString(node), Log.Level.Verbose);
                 return node;
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                throw exception2;
+                throw ex;
             }
         }
 
@@ -777,9 +777,9 @@ namespace UltraWave_Suite.Node
                     }
                     return node;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -793,21 +793,21 @@ namespace UltraWave_Suite.Node
             {
                 DatabaseNode query = new DatabaseNode();
                 query.NodeName = DatabaseName;
-                List<object> list2 = PersistenceFacade.GetInstance.Get(query, DatabaseNode.className);
-                if (list2.Count == 1)
+                List<object> list = PersistenceFacade.GetInstance.Get(query, DatabaseNode.className);
+                if (list.Count == 1)
                 {
-                    node = (DatabaseNode)list2[0];
-                    List<SysImage> list3 = this._ImageManager.RetrieveNodeImagesAttachWithNode(Convert.ToInt32(node.NodeID));
-                    if (list3.Count > 0)
+                    node = (DatabaseNode)list[0];
+                    List<SysImage> images = this._ImageManager.RetrieveNodeImagesAttachWithNode(Convert.ToInt32(node.NodeID));
+                    if (images.Count > 0)
                     {
-                        node.DatabaseIcon = list3[0];
+                        node.DatabaseIcon = images[0];
                     }
                 }
                 return node;
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                throw exception2;
+                throw ex;
             }
         }
 
@@ -821,21 +821,21 @@ namespace UltraWave_Suite.Node
             if (this._Database.DbType == DbTypes.SQLite)
             {
                 dataReader = null;
-                bool flag = false;
+                bool found = false;
                 this._sSQL = string.Format("select node_id from tbl_mast_nodes where node_name='{0}';", DatabaseName.Replace("'", "''"));
                 try
                 {
                     dataReader = this.ExecuteReader(this._sSQL);
                     if (dataReader.Read())
                     {
-                        flag = true;
+                        found = true;
                     }
                     dataReader.Close();
-                    return flag;
+                    return found;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -845,21 +845,21 @@ namespace UltraWave_Suite.Node
                     }
                 }
             }
-            bool flag2 = false;
+            bool exists = false;
             try
             {
                 DatabaseNode query = new DatabaseNode();
                 query.NodeName = DatabaseName;
                 if (PersistenceFacade.GetInstance.Get(query, DatabaseNode.className).Count > 0)
                 {
-                    flag2 = true;
+                    exists = true;
                 }
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                throw exception2;
+                throw ex;
             }
-            return flag2;
+            return exists;
         }
 
         /// <summary>
@@ -881,10 +881,10 @@ namespace UltraWave_Suite.Node
         public DatabaseNode SaveAndGetDatabase(DatabaseNode CurrentDatabase)
         {
             DatabaseNode node = null;
-            int? nullable = this.SaveDatabaseNode(CurrentDatabase);
-            if (nullable.HasValue)
+            int? nodeID = this.SaveDatabaseNode(CurrentDatabase);
+            if (nodeID.HasValue)
             {
-                node = this.GetDatabase(Convert.ToInt32(nullable));
+                node = this.GetDatabase(Convert.ToInt32(nodeID));
             }
             return node;
         }
@@ -917,10 +917,10 @@ namespace UltraWave_Suite.Node
                     this.ModifyDatabase(CurrentDatabase);
                     return true;
                 }
-                catch (Exception exception)
+                catch (Exception ex)
                 {
                     transaction.Rollback();
-                    throw exception;
+                    throw ex;
                 }
                 finally
                 {
@@ -942,11 +942,11 @@ namespace UltraWave_Suite.Node
                 this.ModifyDatabase(CurrentDatabase);
                 return true;
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
                 this._Database.RollBackTransaction();
                 PersistenceFacade.GetInstance.ClearCache();
-                throw exception2;
+                throw ex;
             }
             finally
             {
