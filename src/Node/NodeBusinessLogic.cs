@@ -3516,7 +3516,7 @@ namespace UltraWave_Suite.Node
                 char[] tnChars = Node.NodeName.ToCharArray();
                 for (int i = 0; i < tnChars.Length; i++)
                 {
-                    int tnchar = Convert.ToInt16(tnChars[i]);
+                    int tnchar = Convert.ToInt32(tnChars[i]);
                     if (tnchar >= 32 && tnchar <= 126)
                     {
                         TNstr += tnChars[i];
@@ -3538,7 +3538,7 @@ namespace UltraWave_Suite.Node
                 char[] sdt170Chars = Node.NodeName170.ToCharArray();
                 for (int i = 0; i < sdt170Chars.Length; i++)
                 {
-                    int sd170c = Convert.ToInt16(sdt170Chars[i]);
+                    int sd170c = Convert.ToInt32(sdt170Chars[i]);
                     if (sd170c >= 97 && sd170c <= 122)
                     {
                         // Lower-case ASCII is shifted by 32 to its upper-case letter. The shift

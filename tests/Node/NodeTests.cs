@@ -38,7 +38,8 @@ namespace Suite.Tests.Node
             int db, plant;
             NodeBusinessLogic NBL = NewTree("node_load", out db, out plant);
             int pumps = (int)NBL.SaveTreeNode(plant, "Pumps", "PUMPS", null, null);
-            NBL.SaveTreeNode(plant, "Fans", "FANS", null, null);
+            // A letter above U+7FFF is stripped from both names.
+            NBL.SaveTreeNode(plant, "Fan\uD32Cs", "FAN\uD32CS", null, null);
             Assert.True(NBL.SaveCategory("Bearing DE", pumps, "0x0201", 2, NodeBusinessLogic.CategoryIntervels.Week));
             Assert.True(NBL.SaveCategory("Bearing NDE", pumps, "0x0202"));
 
