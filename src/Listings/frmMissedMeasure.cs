@@ -103,8 +103,8 @@ namespace UltraWave_Suite.Listings
                 for (int i = 0; i < pointmeasures.Count; i++)
                 {
                     logic = new MeasurementBusinessLogic(Convert.ToInt32(pointmeasures[i].NodeID));
-                    // A point with no measurement at all is always listed, with placeholder texts
-                    // from the resources instead of a date and a day count.
+                    // A point with no measurement at all is listed when chkWithout is checked, with
+                    // placeholder texts from the resources instead of a date and a day count.
                     if (!logic.IsMeasurementAvailable())
                     {
                         if (!this.chkWithout.Checked) continue;
@@ -151,7 +151,7 @@ namespace UltraWave_Suite.Listings
                         // before now. Example: last reading on the 1st, interval 2 weeks, checked
                         // on the 20th: due on the 15th, so it is listed. An IntervelType not
                         // matched above leaves interd at DateTime.MinValue, which is always
-                        // earlier than now, so such a point is always listed.
+                        // earlier than now, so such a point is always overdue.
                         if (this.chkNotRespected.Checked && interd < DateTime.Now)
                         {
                             MesMissed miss = new MesMissed();
